@@ -1,0 +1,63 @@
+namespace evnerel.fusion
+{
+
+    /// <summary>
+    /// Interface for a defining a bound. Since all
+    /// ModelConstraints are either lower or upper bounded,
+    /// this class provides access to the bounds.
+    /// </summary>
+    public class BoundInterfaceConstraint : SliceConstraint
+    {
+        private RangedConstraint Origincon;
+        private bool Islower;
+        protected internal BoundInterfaceConstraint(RangedConstraint origin_, Set shape_, long first_, long[] strides_, bool islower_)
+            : base(origin_, shape_, first_, strides_)
+        {
+            Origincon = origin_; Islower = islower_;
+        }
+
+        protected internal override Constraint Slice_(Set shape_, long first_, long[] strides_)
+        {
+            return new BoundInterfaceConstraint(Origincon, shape_, first_, strides_, Islower);
+        }
+
+
+
+
+
+        ///  <summary>
+        ///            * Represents dual values in a slice of full dimensionality.
+        ///  </summary>
+        protected internal override void Dual_values(long start, int[] nsize, long[] strides_, int offset, double[] target)
+        {
+
+            if (Islower)
+            {
+                Origincon.Dual_l(start, nsize, strides_, offset, target);
+            }
+            else
+            {
+                Origincon.Dual_u(start, nsize, strides_, offset, target);
+            }
+
+        }
+
+
+
+        ///  <summary>
+        ///            * Represents dual values for a slice at integer indexes.
+        ///  </summary>
+        protected internal override void Dual_values(long[] idxs, int offset, double[] target)
+        {
+            if (Islower)
+            {
+                Origincon.Dual_l(idxs, offset, target);
+            }
+            else
+            {
+                Origincon.Dual_u(idxs, offset, target);
+            }
+        }
+
+    }
+}
