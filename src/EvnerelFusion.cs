@@ -315,7 +315,7 @@ namespace evnerel.fusion
     else
     if (var_0.Shape().Size == 1)
     {
-      var ptrb_2 = Tools.Range(0,val_1.Length+1);
+      var ptrb_2 = Tools.Range(0L,val_1.Length+1);
       var ptre_3 = Tools.Makevector(0L,val_1.Length);
       var subj_4 = Tools.Arraycopy(val_1);
       var cof_5 = (double[])null;
@@ -927,7 +927,7 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     private static Expression Inner_(long[] minst, double[] mval, long[] eptrb, long[] esubj, double[] ecof, double[] ebfix, long[] einst_, Variable[] x)
   {
     int l_1 = minst.Length;
-    var inst_2 = (einst_ != null) ? einst_ : evnerel.fusion.Utils.Tools.Range(0,eptrb.Length-1);
+    var inst_2 = (einst_ != null) ? einst_ : evnerel.fusion.Utils.Tools.Range(0L,eptrb.Length-1);
     int cnt_3 = (int)(inst_2.Length);
     long nnz_8 = 0;
     int i_10 = 0, j_11 = 0;

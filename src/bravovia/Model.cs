@@ -265,7 +265,7 @@ namespace evnerel.fusion
       int ptr = Task_alloc_vars(1);
       switch (relkey)
       {
-        case RelationKey.Equal: Task_var_putboundslice_fx(ptr, ptr + 1, new double[1] { bound }); break;
+        case RelationKey.EqualsTo: Task_var_putboundslice_fx(ptr, ptr + 1, new double[1] { bound }); break;
         case RelationKey.LessThan: Task_var_putboundslice_up(ptr, ptr + 1, new double[1] { bound }); break;
         case RelationKey.GreaterThan: Task_var_putboundslice_lo(ptr, ptr + 1, new double[1] { bound }); break;
         case RelationKey.IsFree: Task_var_putboundslice_fr(ptr, ptr + 1); break;
@@ -1922,7 +1922,7 @@ namespace evnerel.fusion
               case RelationKey.GreaterThan:
                 Task_var_putboundslice_lo(corevaridx, corevaridx + num, bounds);
                 break;
-              case RelationKey.Equal:
+              case RelationKey.EqualsTo:
                 Task_var_putboundslice_fx(corevaridx, corevaridx + num, bounds);
                 break;
             }
@@ -2017,7 +2017,7 @@ namespace evnerel.fusion
               case RelationKey.GreaterThan:
                 Task_var_putboundslice_lo(corevaridx, corevaridx + num, bounds);
                 break;
-              case RelationKey.Equal:
+              case RelationKey.EqualsTo:
                 Task_var_putboundslice_fx(corevaridx, corevaridx + num, bounds);
                 break;
             }
@@ -2843,7 +2843,7 @@ namespace evnerel.fusion
 
     private Constraint Constraint_(string name, Expression expr, PSDDomain dom)
     {
-      if (dom.Key == PSDKey.Nonsym)
+      if (dom.Key == PSDKey.IsSymPSD)
         return Nonsym_psdconstraint(name, expr, dom);
       else if (dom.Key == PSDKey.IsTrilPSD)
       {

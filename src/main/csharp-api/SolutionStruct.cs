@@ -386,7 +386,7 @@ namespace evnerel.fusion
         /// <param name="accstat">Type of acceptable solution.</param>
         private bool IsAcceptable(SolutionStatus stat, AccSolutionStatus accstat)
         {
-            if (accstat == AccSolutionStatus.Any)
+            if (accstat == AccSolutionStatus.Anything)
                 return true;
             else if (accstat == AccSolutionStatus.Optimal)
                 return stat == SolutionStatus.Optimal;

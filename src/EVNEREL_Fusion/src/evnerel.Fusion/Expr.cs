@@ -84,7 +84,7 @@ namespace evnerel.fusion
 
                     int[] inst_terms = new int[nrows];
                     int[] inst_elems = new int[nrows];
-                    long[] perm = Utils.Tools.Range(ex.Inst.Length);
+                    long[] perm = Utils.Tools.Range((long)ex.Inst.Length);
 
                     for (int i = 0; i < nrows; ++i)
                     {
@@ -243,7 +243,7 @@ namespace evnerel.fusion
                     int outnrows_ex = ex.Inst.Length;
                     int[] inst_terms_ex = new int[outnrows_ex];
                     int[] inst_elems_ex = new int[outnrows_ex];
-                    long[] perm_ex = Utils.Tools.Range(ex.Inst.Length);
+                    long[] perm_ex = Utils.Tools.Range((long)ex.Inst.Length);
 
                     for (int i = 0; i < outnrows_ex; ++i)
                     {

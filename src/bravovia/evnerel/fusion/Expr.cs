@@ -20,6 +20,13 @@ namespace evnerel.fusion
         double[] bfix;
         Set shape_p;
 
+        internal long[] Ptrb { get { return ptrb; } }
+        internal long[] Subj { get { return subj; } }
+        internal double[] Cof_v { get { return cof_v; } }
+        internal double[] Bfix { get { return bfix; } }
+        internal Set Shape_p { get { return shape_p; } }
+        internal long[] Inst { get { return inst; } }
+
         public Expr(
           long[] ptrb_, Variable[] v,
           long[] subj_, double[] cof_,
@@ -36,7 +43,7 @@ namespace evnerel.fusion
 
             long nz = ptrb_[ptrb_.Length - 1];
 
-            this.ValidateData(ptrb_, v, subj_, cof_, bfix_, shape_p, inst_);
+            ValidateData(ptrb_, v, subj_, cof_, bfix_, shape_p, inst_);
 
             if (inst_ != null)
                 this.inst = evnerel.fusion.Utils.Tools.Arraycopy(inst_);

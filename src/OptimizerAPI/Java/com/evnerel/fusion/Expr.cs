@@ -1221,7 +1221,7 @@ namespace evnerel.fusion {
     /// <returns>The model containing the expression</returns>
     public Model GetModel()
     {
-      return Model;
+      return _model;
     }
     /// <summary>
     /// Check that the data specified is consistent

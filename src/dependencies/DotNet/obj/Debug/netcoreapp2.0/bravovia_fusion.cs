@@ -98,5 +98,8 @@ namespace evnerel.fusion
          AsExpr();
   }
 
+  public interface SymmetricVariable : Variable
+  {
+  }
 
 } // end of namespace evnerel.fusion

@@ -83,7 +83,7 @@ namespace evnerel.fusion
 					evnerel.fusion.Utils.Tools.Arraycopy(vals),
 					evnerel.fusion.Utils.Tools.Range(vals.Length),
 					evnerel.fusion.Utils.Tools.Range(vals.Length),
-					evnerel.fusion.Utils.Tools.Makevector(1,vals.Length),1.0);
+					evnerel.fusion.Utils.Tools.Makevector(1.0,vals.Length),1.0);
 		}
 
 		public virtual evnerel.fusion.SymmetricMatrix Add(evnerel.fusion.SymmetricMatrix m)

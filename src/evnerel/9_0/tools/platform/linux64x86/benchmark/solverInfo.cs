@@ -377,7 +377,7 @@ class SolverInfo {
     evnerel.liinfitem.rd_numqnz                    };
 
     protected internal static bool getdouinf(String infname, out evnerel.dinfitem itm) {
-        int p = Array.BinarySearch(dinfnames,infname);
+        int p = Array.BinarySearch(dinfnames,infname,StringComparer.Ordinal);
         if (p>=0) {
             itm=dinfsyms[p];
             return true;
@@ -388,7 +388,7 @@ class SolverInfo {
 
 
     protected internal static bool getintinf(String infname, out evnerel.iinfitem itm) {
-        int p = Array.BinarySearch(iinfnames,infname);
+        int p = Array.BinarySearch(iinfnames,infname,StringComparer.Ordinal);
         if (p>=0) {
             itm=iinfsyms[p];
             return true;
@@ -398,7 +398,7 @@ class SolverInfo {
     }
 
     protected internal static bool getlintinf(String infname, out evnerel.liinfitem itm) {
-        int p = Array.BinarySearch(liinfnames,infname);
+        int p = Array.BinarySearch(liinfnames,infname,StringComparer.Ordinal);
         if (p>=0) {
             itm=liinfsyms[p];
             return true;
