@@ -112,7 +112,7 @@ namespace evnerel.fusion
         /// <param name="key">The element.</param>
         public virtual int Getidx(int key)
         {
-            if (key < First || key > Last)
+            if (key < First || key >= Last)
                 throw new IndexError("Index out of bounds");
 
             return key - First;

@@ -98,7 +98,7 @@ namespace evnerel.fusion
 
             for (int i = 0; i < Nd; ++i)
             {
-                if (key[i] < 0 || key[i] >= Dimdef[i] + 1)
+                if (key[i] < 0 || key[i] >= Dimdef[i])
                     throw new IndexError("Key dimensions do not match set dimensions.");
             }
 

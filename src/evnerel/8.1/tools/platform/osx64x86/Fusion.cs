@@ -64,7 +64,7 @@ namespace evnerel.fusion
 		{
 			int n = vals.Length;
 			int[] usubj = new int[n];
-			for (int i=0; i<n; ++i) usubj[i] = n-i;
+			for (int i=0; i<n; ++i) usubj[i] = n-1-i;
 
 			return new SymmetricMatrix(n,n,
 					evnerel.fusion.Utils.Tools.Range(n),
@@ -188,7 +188,7 @@ namespace evnerel.fusion
 			}
 			for (int i=0,_n=sub.GetLength(0); i<_n; ++i) {
 				long ii=0;
-				for (int j=0,_k=sub.GetLength(1); j<_k; ++j) ii=ii*dims_[rank_-j-1]+sub[i,j];
+				for (int j=0,_k=sub.GetLength(1); j<_k; ++j) ii=ii*dims_[j]+sub[i,j];
 				inst[i]=ii;
 			}
 			
@@ -199,7 +199,7 @@ namespace evnerel.fusion
 			
 			if (sorted) 
 			{
-				int nuniq = 1;
+				int nuniq = inst.Length > 0 ? 1 : 0;
 				for (int i=1,_n=inst.Length; i<_n; ++i) 
 				  if (inst[i-1]<inst[i]) 
 				      nuniq++;
@@ -271,7 +271,7 @@ namespace evnerel.fusion
 			
 			if (sorted) 
 			{
-				int nuniq = 1;
+				int nuniq = inst_.Length > 0 ? 1 : 0;
 				for (int i=1,_n = inst_.Length; i<_n; ++i) if (inst_[i-1]<inst_[i]) nuniq++;
 
 				if (nuniq==inst_.Length) {
