@@ -1195,7 +1195,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numcon = buc.Length;
+              numcon = buc.Length; first_call = true;
             }
             else if (numcon != buc.Length)
             {
@@ -1206,7 +1206,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numcon = blc.Length;
+              numcon = blc.Length; first_call = true;
             }
             else if (numcon != blc.Length)
             {
@@ -1217,7 +1217,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numcon = bkc.Length;
+              numcon = bkc.Length; first_call = true;
             }
             else if (numcon != bkc.Length)
             {
@@ -1234,7 +1234,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = c.Length;
+              numvar = c.Length; first_call = true;
             }
             else if (numvar != c.Length)
             {
@@ -1245,7 +1245,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = bux.Length;
+              numvar = bux.Length; first_call = true;
             }
             else if (numvar != bux.Length)
             {
@@ -1256,7 +1256,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = blx.Length;
+              numvar = blx.Length; first_call = true;
             }
             else if (numvar != blx.Length)
             {
@@ -1267,7 +1267,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = bkx.Length;
+              numvar = bkx.Length; first_call = true;
             }
             else if (numvar != bkx.Length)
             {
@@ -1278,7 +1278,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = aptrb.Length;
+              numvar = aptrb.Length; first_call = true;
             }
             else if (numvar != aptrb.Length)
             {
@@ -1289,7 +1289,7 @@ namespace evnerel
           {
             if (!first_call)
             {
-              numvar = aptre.Length;
+              numvar = aptre.Length; first_call = true;
             }
             else if (numvar != aptre.Length)
             {

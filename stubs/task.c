@@ -1045,7 +1045,19 @@ int32_t MSK_XX_getsolution(void *task, int32_t whichsol, int32_t *prosta, int32_
 }
 int32_t MSK_XX_getsolsta(void *task, int32_t whichsol, int32_t *solsta) { TASK; SOL(0); SET(solsta, S->solsta); return 0; }
 int32_t MSK_XX_getprosta(void *task, int32_t whichsol, int32_t *prosta) { TASK; SOL(0); SET(prosta, S->prosta); return 0; }
-int32_t MSK_XX_getprimalobj(void *task, int32_t whichsol, double *primalobj) { TASK; SOL(0); SET(primalobj, S->pobj); return 0; }
+/* c'xx + <barC, barX> + cfix, from the stored data and solution S (a put solution has no stored value). */
+static int32_t solprimalobj(task_t *t, const sol_t *S, double *obj) {
+  trip_t C; double o = t->cfix;
+  for (int32_t j = 0; j < t->num[VAR]; j++) o += t->c[j] * S->xx[j];
+  int32_t rc = expand(t, 0, &C);
+  for (int64_t e = 0; !rc && e < C.n; e++) {
+    const double *X = S->barx[C.j[e]]; int32_t d = t->bardim[C.j[e]], r = C.k[e], c = C.l[e];
+    if (X) o += (r == c ? 1 : 2) * C.v[e] * X[c * d + r - c * (c + 1) / 2];
+  }
+  trip_free(&C); *obj = o;
+  return rc;
+}
+int32_t MSK_XX_getprimalobj(void *task, int32_t whichsol, double *primalobj) { TASK; SOL(0); double o; int32_t rc = solprimalobj(t, S, &o); if (!rc) SET(primalobj, o); return rc; }
 int32_t MSK_XX_getdualobj(void *task, int32_t whichsol, double *dualobj) { TASK; SOL(0); SET(dualobj, S->dobj); return 0; }
 #define BARJ(name, fld) \
 int32_t MSK_XX_get##name(void *task, int32_t whichsol, int32_t j, double *v) { \
@@ -1219,7 +1231,8 @@ static int32_t quality(task_t *t, const sol_t *S, double q[11]) {
   double *v = malloc((size_t)m * 8);
   if (!v) return SPACE();
   memset(q, 0, 11 * sizeof *q);
-  q[0] = S->pobj; q[6] = S->dobj;
+  q[6] = S->dobj;
+  if ((rc = solprimalobj(t, S, q))) { free(v); return rc; }
   for (int k = 0; k < 8 && !rc; k++) {
     rc = viols(t, S, k, v);
     for (int32_t i = 0; !rc && i < t->num[viol_ax[k]]; i++) q[at[k]] = fmax(q[at[k]], v[i]);
