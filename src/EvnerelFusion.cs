@@ -1020,8 +1020,6 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     if (e.Shape().Nd != 1 || e.Shape().Nd != 1)
       throw new DimensionError("Arguments must be one-dimensional");
 
-    if (e.Shape().Dim(0) != a.Length)
-      throw new DimensionError("Argument lengths do not match");
     {
       var flat_0 = e.Eval();
       var oneshape_4 = flat_0.Shape.Dim(0);

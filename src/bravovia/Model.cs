@@ -273,7 +273,7 @@ namespace evnerel.fusion
 
       Natvarmap_ensure(1);
       Natvarmap_idx[ptr] = linearidx;
-      Natvarmap_Var[ptr] = Vars_used;
+      Natvarmap_Var[ptr] = (int)v.Varid;
       ++Natvarmap_num;
 
       return ptr;
@@ -286,7 +286,7 @@ namespace evnerel.fusion
 
       Natvarmap_ensure(1);
       Natvarmap_idx[ptr] = linearidx;
-      Natvarmap_Var[ptr] = Vars_used;
+      Natvarmap_Var[ptr] = (int)v.Varid;
       ++Natvarmap_num;
 
       return ptr;
@@ -1318,12 +1318,12 @@ namespace evnerel.fusion
 
     public virtual Variable Variable(int n, int m, LinPSDDomain lpsddom)
     {
-      return Variable_("", Set.Make(n, n, m), lpsddom);
+      return Variable_("", Set.Make(n * (n + 1) / 2, m), lpsddom);
     }
 
     public virtual Variable Variable(int n, LinPSDDomain lpsddom)
     {
-      return Variable_("", Set.Make(n, n), lpsddom);
+      return Variable_("", Set.Make(n * (n + 1) / 2), lpsddom);
     }
 
     public virtual Variable Variable(string name, LinPSDDomain lpsddom)
@@ -1333,12 +1333,12 @@ namespace evnerel.fusion
 
     public virtual Variable Variable(string name, int n, int m, LinPSDDomain lpsddom)
     {
-      return Variable_(name, Set.Make(n, n, m), lpsddom);
+      return Variable_(name, Set.Make(n * (n + 1) / 2, m), lpsddom);
     }
 
     public virtual Variable Variable(string name, int n, LinPSDDomain lpsddom)
     {
-      return Variable_(name, Set.Make(n, n), lpsddom);
+      return Variable_(name, Set.Make(n * (n + 1) / 2), lpsddom);
     }
 
     public virtual Variable Variable(string name, Set shp, LinPSDDomain lpsddom)
@@ -1358,7 +1358,7 @@ namespace evnerel.fusion
     { return Variable_("", (Set)null, psddom); }
 
     public virtual Variable Variable(int n, int m, PSDDomain psddom)
-    { return Variable_("", Set.Make(n, n, m), psddom); }
+    { return Variable_("", Set.Make(m, n, n), psddom); }
 
     public virtual Variable Variable(int n, PSDDomain psddom)
     { return Variable_("", Set.Make(n, n), psddom); }
@@ -1368,7 +1368,7 @@ namespace evnerel.fusion
     { return Variable_(name, (Set)null, psddom); }
 
     public virtual Variable Variable(string name, int n, int m, PSDDomain psddom)
-    { return Variable_(name, Set.Make(n, n, m), psddom); }
+    { return Variable_(name, Set.Make(m, n, n), psddom); }
 
     public virtual Variable Variable(string name, int n, PSDDomain psddom)
     { return Variable_(name, Set.Make(n, n), psddom); }
@@ -1907,7 +1907,7 @@ namespace evnerel.fusion
             int ptr = 0; int lim = dim;
             for (int i = 0; i < lim; ++i)
             {
-              int dmlim = i;
+              int dmlim = i + 1;
               for (int j = 0; j < dmlim; ++j)
               {
                 bounds[ptr] = dom.Get_rhs_item(i * dim + j);
@@ -3136,7 +3136,7 @@ namespace evnerel.fusion
       long cnt = 0;
       for (int i = 0, ilim = perm.Length; i < ilim; ++i) cnt += ptrb[(int)(perm[i] + 1)] - ptrb[(int)(perm[i])];
       /* buffer for subsets of var. instance mappings */
-      int[] tmp_es = new int[cnt]; int[] tmp_ei = new int[cnt]; int[] tmp_ej = new int[cnt];
+      int[] tmp_es = new int[cnt]; int[] tmp_ei = new int[cnt]; int[] tmp_ej = new int[cnt]; double[] tmp_cof = new double[cnt];
 
       long[] tmp_ptr = new long[perm.Length + 1];
       int tmpe_ptr = 0;
@@ -3145,9 +3145,11 @@ namespace evnerel.fusion
         Inst(v, (int)ptrb[(int)(perm[i])], (int)ptrb[(int)(perm[i] + 1)],
           vsubj, tmpe_ptr,
           tmp_es, tmp_ei, tmp_ej);
+        Array.Copy(vcof, ptrb[(int)(perm[i])], tmp_cof, tmpe_ptr, ptrb[(int)(perm[i] + 1)] - ptrb[(int)(perm[i])]);
         tmpe_ptr += (int)(ptrb[(int)(perm[i] + 1)] - ptrb[(int)(perm[i])]);
         tmp_ptr[i + 1] = tmpe_ptr;
       }
+      vcof = tmp_cof;
 
       int nc = m * (n * (n + 1) / 2); // number of new rows
                                       // NOTE: row indexes refer to elements in the triangular lower part of
@@ -3268,8 +3270,8 @@ namespace evnerel.fusion
         {
           for (int k = 0, klim = perm.Length; k < klim; ++k)
           {
-            long pstart = ptrb[(int)(perm[k])];
-            long pend = ptrb[(int)(perm[k] + 1)];
+            long pstart = tmp_ptr[k];
+            long pend = tmp_ptr[k + 1];
             long fiptr = pstart;
             while (fiptr < pend && tmp_es[(int)(sorti[(int)(fiptr)])] < 0)
               ++fiptr;
@@ -3311,6 +3313,7 @@ namespace evnerel.fusion
                     lastj = ej[entptr];
                   }
                 int dim_elim = Task_barvardim(symdim);
+                for (int q = 0; q < nent; ++q) if (ei[q] != ej[q]) cof[q] *= 0.5;
                 int psdref = Task_append_barmatrix(dim_elim,
                   ei, ej, cof);
                 Task_putbaraij((int)(nptb[k] + new_con_begin),

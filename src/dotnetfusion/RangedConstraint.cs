@@ -72,7 +72,7 @@ namespace evnerel.fusion
             {
                 for (long i = 0; i < allsize; i++)
                 {
-                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]] + Cache.Bfix[(int)counter.Get()];
+                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]];
                     counter.Inc();
                 }
             }
@@ -95,7 +95,7 @@ namespace evnerel.fusion
             if (Nativeindexes != null)
             {
                 for (int i = 0, _tmp_idx_740 = (idxs.Length); i < _tmp_idx_740; ++i)
-                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]] + Cache.Bfix[(int)idxs[i]]; }
+                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {
@@ -123,7 +123,7 @@ namespace evnerel.fusion
             {
                 for (long i = 0; i < allsize; i++)
                 {
-                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]] + Cache.Bfix[(int)counter.Get()];
+                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]];
                     counter.Inc();
                 }
             }
@@ -146,7 +146,7 @@ namespace evnerel.fusion
             if (Nativeindexes != null)
             {
                 for (int i = 0, _tmp_idx_744 = (idxs.Length); i < _tmp_idx_744; ++i)
-                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]] + Cache.Bfix[(int)idxs[i]]; }
+                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {
@@ -184,7 +184,7 @@ namespace evnerel.fusion
             {
                 for (long i = 0; i < allsize; i++)
                 {
-                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]] + Cache.Bfix[(int)counter.Get()];
+                    target[(int)(i + offset)] = xx[Nativeindexes[(int)counter.Get()]];
                     counter.Inc();
                 }
             }
@@ -212,7 +212,7 @@ namespace evnerel.fusion
             if (Nativeindexes != null)
             {
                 for (int i = 0, _tmp_idx_748 = (idxs.Length); i < _tmp_idx_748; ++i)
-                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]] + Cache.Bfix[(int)idxs[i]]; }
+                { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {

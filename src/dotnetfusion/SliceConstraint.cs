@@ -74,7 +74,7 @@ namespace evnerel.fusion
             for (int i = 0, _tmp_idx_719 = (num); i < _tmp_idx_719; ++i)
             {
                 int[] indexes_ = this.Shape_p.Idxtokey(subi[srcoffset + i] - subibase);
-                long outidx = 0;
+                long outidx = First;
                 for (int j = 0, _tmp_idx_720 = (indexes_.Length); j < _tmp_idx_720; ++j)
                 { outidx += indexes_[j] * Strides[j]; }
                 origindexes[i] = outidx;
@@ -168,7 +168,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                     for (long i = 0; i < allsize; i++)
                     {
                         long _idx = start + locoffsets[0];
-                        long outidx = 0;
+                        long outidx = First;
 
                         for (int j = 0, _tmp_idx_737 = (this.Shape_p.Nd); j < _tmp_idx_737; ++j)
                         {
@@ -209,7 +209,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
             for (int i = 0, _tmp_idx_739 = (idxs.Length); i < _tmp_idx_739; ++i)
             {
                 int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
-                long outidx = 0;
+                long outidx = First;
                 for (int j = 0, _tmp_idx_740 = (this.Shape_p.Nd); j < _tmp_idx_740; ++j)
                 { outidx += indexes[j] * Strides[j]; }
                 originidxs[i] = outidx;
@@ -268,7 +268,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                     for (long i = 0; i < allsize; i++)
                     {
                         long _idx = start + locoffsets[0];
-                        long outidx = 0;
+                        long outidx = First;
 
                         for (int j = 0, _tmp_idx_754 = (this.Shape_p.Nd); j < _tmp_idx_754; ++j)
                         {
@@ -309,7 +309,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
             for (int i = 0, _tmp_idx_756 = (idxs.Length); i < _tmp_idx_756; ++i)
             {
                 int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
-                long outidx = 0;
+                long outidx = First;
                 for (int j = 0, _tmp_idx_757 = (this.Shape_p.Nd); j < _tmp_idx_757; ++j)
                 { outidx += indexes[j] * Strides[j]; }
                 originidxs[i] = outidx;
@@ -328,7 +328,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
             for (int i = 0, _tmp_idx_758 = (subi.Length); i < _tmp_idx_758; ++i)
             {
                 int[] indexes = this.Shape_p.Idxtokey(subi[i]);
-                long outidx = 0;
+                long outidx = First;
                 for (int j = 0, _tmp_idx_759 = (this.Shape_p.Nd); j < _tmp_idx_759; ++j)
                 { outidx += indexes[j] * Strides[j]; }
                 a[i] = outidx;

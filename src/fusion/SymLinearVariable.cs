@@ -316,7 +316,7 @@ namespace evnerel
         if (Nativeidxs != null) {
           Model m = GetModel();
           int[] inp;
-          {int t = 0,s = 0; inp = new int[Math.Max(idxs.Length-t,0)]; for (int j_ = t; j_ < idxs.Length; ++j_){ inp[s] = Nativeidxs[(int)idxs[j_]]; s++; }}
+          {int t = 0,s = 0; inp = new int[Math.Max(idxs.Length-t,0)]; for (int j_ = t; j_ < idxs.Length; ++j_){ inp[s] = Nativeidxs[(int)Tril_lin_idx(idxs[j_])]; s++; }}
           m.Task_var_putcontlist(inp);
         }
         else { 
@@ -330,7 +330,7 @@ namespace evnerel
         if (Nativeidxs != null) {
           Model m = GetModel();
           int[] inp;
-          {int t = 0,s = 0; inp = new int[Math.Max(idxs.Length-t,0)]; for (int j_ = t; j_ < idxs.Length; ++j_){ inp[s] = Nativeidxs[(int)idxs[j_]]; s++; }}
+          {int t = 0,s = 0; inp = new int[Math.Max(idxs.Length-t,0)]; for (int j_ = t; j_ < idxs.Length; ++j_){ inp[s] = Nativeidxs[(int)Tril_lin_idx(idxs[j_])]; s++; }}
           m.Task_var_putintlist(inp);
         }
         else {

@@ -483,9 +483,9 @@ namespace evnerel.fusion
                 case prosta.dual_infeas: sol.Probstatus = ProblemStatus.DualInfeasible; break;
                 case prosta.prim_and_dual_infeas: sol.Probstatus = ProblemStatus.PrimalAndDualInfeasible; break;
                 case prosta.ill_posed: sol.Probstatus = ProblemStatus.IllPosed; break;
-                case prosta.near_prim_and_dual_feas: sol.Probstatus = ProblemStatus.PrimalAndDualInfeasible; break;
-                case prosta.near_prim_feas: sol.Probstatus = ProblemStatus.PrimalInfeasible; break;
-                case prosta.near_dual_feas: sol.Probstatus = ProblemStatus.DualInfeasible; break;
+                case prosta.near_prim_and_dual_feas: sol.Probstatus = ProblemStatus.PrimalAndDualFeasible; break;
+                case prosta.near_prim_feas: sol.Probstatus = ProblemStatus.PrimalFeasible; break;
+                case prosta.near_dual_feas: sol.Probstatus = ProblemStatus.DualFeasible; break;
                 case prosta.prim_infeas_or_unbounded: sol.Probstatus = ProblemStatus.PrimalInfeasibleOrUnbounded; break;
                 default: sol.Probstatus = ProblemStatus.Unknown; break;
             }

@@ -352,7 +352,7 @@ namespace evnerel
       /// <returns>Domain thus constructed</returns>
       public static LinPSDDomain IsLinPSD(int n, int m)
       {
-        return new LinPSDDomain(new NDSet(m, n * (n + 1) / 2));
+        return new LinPSDDomain(new NDSet(n * (n + 1) / 2, m));
       }
 
       /// <summary>

@@ -240,7 +240,7 @@ namespace evnerel
 
                     for (long _p = 0; _p < L; ++_p)
                     {
-                        idxs[_p] = Origin.GetShape().Linearidx(Shape_p.Idxtokey(start + k[0])) + First;
+                        idxs[_p] = start + k[0];
 
                         int j = 0;
                         key[0]++;
@@ -257,7 +257,7 @@ namespace evnerel
                             k[i] = k[j];
                     }
 
-                    this.Origin.Values(idxs, offset, target, primal);
+                    this.Values(idxs, offset, target, primal);
                 }
             }
 

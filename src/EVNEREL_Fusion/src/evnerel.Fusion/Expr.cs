@@ -530,7 +530,7 @@ namespace evnerel.fusion
                 long m_nnz = varsize * m_.Dimi;
 
 
-                long[] ptrb = Utils.Tools.Range(0L, varsize * (1 + varsize), varsize);
+                long[] ptrb = Utils.Tools.Range(0L, m_.Dimi * (1 + varsize), m_.Dimi);
                 long[] subj = Utils.Tools.Range(m_nnz);
 
                 // DENSE instances only - we must transpose matrix to avoid stride

@@ -288,7 +288,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() / _coo ;
 long _e = _ic.Get() % _coo ; 
-target[_i] = _barx[Coneidx][(int)_e] ; 
+target[_i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }
@@ -321,7 +321,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() / _coo ;
 long _e = _ic.Get() % _coo ; 
-target[_i] = _barx[Coneidx][(int)_e] ; 
+target[_i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }

@@ -577,7 +577,7 @@ namespace evnerel.fusion
                 d_res[i_r] = fe.Shape.Dim(i); ++i_r;
             }
 
-            Set d = new NDSet(d_res);
+            Set d = d_res.Length == 0 ? new IntSet(1) : new NDSet(d_res);
 
             long[] sinst = null;
             if (nnz_new < d.Size)

@@ -55,6 +55,7 @@ namespace evnerel.fusion
                                     long[] einst, Variable[] ex,
                                     double[] a, int[] sub, int dim, bool transpose) {
       Set tm = (!transpose) ? Set.Make(edim,dim) :  Set.Make(dim,edim);
+      if (einst == null) einst = Tools.Range(0L, (long)edim);
       int inst_len = a.Length*einst.Length;
       int nz_len   = a.Length*esubj.Length;
       
@@ -112,7 +113,7 @@ namespace evnerel.fusion
           for (int inst=0,iend=einst.Length; inst < iend; ++inst)
           {
             long ninst = eptrb[inst+1]-eptrb[inst];
-            tinstsubj[inst_c] = einst[inst]*dim+sub[j];
+            tinstsubj[inst_c] = sub[j]*edim+einst[inst];
             tptrb[inst_c+1]  = tptrb[inst_c] + ninst;
 
             ++inst_c;

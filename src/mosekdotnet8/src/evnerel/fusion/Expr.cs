@@ -118,7 +118,7 @@ namespace evnerel.fusion
           }
         }
 
-        res = new Expr(ptrb, e.X, subjarr, cofarr, bfix, null, instvec.Length < mdense.Dimi ? instvec : null);
+        res = new Expr(ptrb, e.X, subjarr, cofarr, bfix, Set.Make(mdense.Dimi), instvec.Length < mdense.Dimi ? instvec : null);
       }
       else
       {

@@ -51,7 +51,7 @@ namespace evnerel.fusion
       for (int k = 0, dk = flat_exprs.Length; k < dk; ++k)
       {
         Expression expr = exprs[k];
-        for (int i = 0; i < expr.Shape().Nd; ++i)
+        for (int i = 0; i < nd; ++i)
           if (dim != i && e0.Shape().Dim(i) != expr.Shape().Dim(i))
             throw new DimensionError("Mismatching dimensions");
 
@@ -531,7 +531,7 @@ namespace evnerel.fusion
       if (vs == null)
         throw new System.ArgumentNullException("Argument vs may not be null");
       if (vs.Length == 0)
-        return new Expr(new long[1], null, new long[0], new double[0], null, Set.Make(0), new long[0], 1);
+        return new Expr(new long[1], new Variable[0], new long[0], new double[0], null, Set.Make(0), new long[0], 1);
 
       if (vs.Length > 0 && vs[0] == null)
         throw new System.ArgumentNullException("Argument vs may contain null");

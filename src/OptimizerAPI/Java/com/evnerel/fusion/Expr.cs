@@ -36,11 +36,11 @@ namespace evnerel.fusion {
 
       // (1,n)
       if (Texpr.Shape().Dim(0) == 1)
-          return Reshape(Texpr, Set.Make(1, Texpr.Shape().Dim(1)));
+          return Reshape(Texpr, Set.Make(Texpr.Shape().Dim(1), 1));
 
       // (n,1)
       if (Texpr.Shape().Dim(1) == 1)
-          return Reshape(Texpr, Set.Make(Texpr.Shape().Dim(0)));
+          return Reshape(Texpr, Set.Make(1, Texpr.Shape().Dim(0)));
 
       // (n,m)
       FlatExpr e = Texpr.Eval();
