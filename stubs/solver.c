@@ -55,8 +55,7 @@ typedef struct {                      /* solve state */
 static double now(void) { struct timespec ts; clock_gettime(CLOCK_MONOTONIC, &ts); return ts.tv_sec + 1e-9 * ts.tv_nsec; }
 static int isfin(double v) { return fabs(v) < INF_BOUND; }
 
-/* Effective key of (bk, bl, bu): infinite sides dropped, equal ranged bounds fixed. */
-static int effkey(int32_t bk, double bl, double bu, double *lo, double *up)
+int sdp_effkey(int32_t bk, double bl, double bu, double *lo, double *up)
 {
   *lo = (bk == BK_LO || bk == BK_RA || bk == BK_FX) && isfin(bl) ? bl : -INFINITY;
   *up = (bk == BK_UP || bk == BK_RA) && isfin(bu) ? bu : bk == BK_FX && isfin(bl) ? bl : INFINITY;
@@ -159,7 +158,7 @@ static int32_t tocsdp(const sdp_problem *p, map *m, build *b, int *pn, int *pk, 
   b->ncon = 0;
   double lo, up;
   for (int i = 0; i < nc; i++)
-    if (effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up) != BK_FR)
+    if (sdp_effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up) != BK_FR)
       for (int64_t e = p->aptr[i]; e < p->aptr[i + 1]; e++) if (p->aval[e] != 0) used[p->asub[e]] = 1;
   /* cone blocks and their members */
   for (int k = 0; k < p->numcone; k++) {
@@ -185,7 +184,7 @@ static int32_t tocsdp(const sdp_problem *p, map *m, build *b, int *pn, int *pk, 
   m->nblk = b->nblk;
   /* scalar variables */
   for (int j = 0; j < nv; j++) {
-    int key = effkey(p->bkx[j], p->blx[j], p->bux[j], &lo, &up);
+    int key = sdp_effkey(p->bkx[j], p->blx[j], p->bux[j], &lo, &up);
     size_t t0; int nt;
     if (cone[j]) {
       if (key == BK_FR) continue;
@@ -206,7 +205,7 @@ static int32_t tocsdp(const sdp_problem *p, map *m, build *b, int *pn, int *pk, 
   }
   /* rows */
   for (int i = 0; i < nc; i++) {
-    int key = effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up);
+    int key = sdp_effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up);
     if (key == BK_FR) continue;
     int c = m->rowcon[i] = newcon(b, 0);
     if (b->oom) goto out;
@@ -403,7 +402,7 @@ static void extract(const sdp_problem *p, const map *m, const build *b, struct b
   double dobj = p->cfix;
   for (int j = 0; j < nv; j++) r->snx[j] = p->c[j];               /* r = c - A'y, collected in snx */
   for (int i = 0; i < nc; i++) {
-    int key = effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up);
+    int key = sdp_effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up);
     r->y[i] = m->rowcon[i] ? -sg * y[m->rowcon[i]] : 0;
     split(key, r->y[i], sg, &r->slc[i], &r->suc[i]);
     if (isfinite(lo)) dobj += lo * r->slc[i];
@@ -411,7 +410,7 @@ static void extract(const sdp_problem *p, const map *m, const build *b, struct b
     for (int64_t e = p->aptr[i]; e < p->aptr[i + 1]; e++) r->snx[p->asub[e]] -= p->aval[e] * r->y[i];
   }
   for (int j = 0; j < nv; j++) {
-    int key = effkey(p->bkx[j], p->blx[j], p->bux[j], &lo, &up);
+    int key = sdp_effkey(p->bkx[j], p->blx[j], p->bux[j], &lo, &up);
     double rj = r->snx[j];
     if (m->bndcon[j]) { split(key, -sg * y[m->bndcon[j]], sg, &r->slx[j], &r->sux[j]); r->snx[j] = rj - r->slx[j] + r->sux[j]; }
     else if (m->cone[j]) { r->slx[j] = r->sux[j] = 0; }
@@ -538,7 +537,7 @@ static int dfs(state *S, const sdp_problem *q, int32_t *bk, double *bl, double *
   r->mio_num_branch++;
   double v = nd->xx[br], lo, up, ob = bl[br], ou = bu[br];
   int32_t ok = bk[br];
-  effkey(ok, ob, ou, &lo, &up);
+  sdp_effkey(ok, ob, ou, &lo, &up);
   for (int side = 0; side < 2 && !S->stopped; side++) {
     int down = (side == 0) == (v - floor(v) < 0.5);
     int rc = 0;

@@ -66,4 +66,8 @@ typedef struct {
    Returns 0, or a non-zero rescode (err_*) on a real failure (such as out of memory). */
 int32_t sdp_optimize(const sdp_problem *p, sdp_result *r, const sdp_hooks *h, int32_t *trmcode);
 
+/* Bounds (bk, bl, bu) read by key into [*lo, *up] (infinite sides +-INFINITY); returns the effective key:
+   infinite sides dropped, equal ranged bounds fixed. */
+int sdp_effkey(int32_t bk, double bl, double bu, double *lo, double *up);
+
 #endif

@@ -354,12 +354,6 @@ static int32_t setbounds(task_t *t, int32_t acc, int32_t num, const int32_t *sub
   }
   return 0;
 }
-static void bounds_of(int32_t bk, double bl, double bu, double *lo, double *up) {  /* read by key */
-  *lo = -INF_BOUND; *up = INF_BOUND;
-  if (bk == BK_LO || bk == BK_RA || bk == BK_FX) *lo = FIN(bl) ? bl : -INF_BOUND;
-  if (bk == BK_UP || bk == BK_RA) *up = FIN(bu) ? bu : INF_BOUND;
-  if (bk == BK_FX) *up = *lo;
-}
 
 /* barC (isA 0) or barA (isA 1) as lower-triangle triplets: block triplets plus the expanded terms. */
 static int32_t expand(task_t *t, int isA, trip_t *o) {
@@ -913,7 +907,7 @@ static void log_hook(void *ctx, const char *text) {
 }
 static int32_t stakey(int32_t bk, double bl, double bu, double v) {   /* where v sits against its bounds */
   double lo, up;
-  bounds_of(bk, bl, bu, &lo, &up);
+  sdp_effkey(bk, bl, bu, &lo, &up);
   if (bk == BK_FX) return SK_FIX;
   if (FIN(lo) && v - lo <= 1e-7 * (1 + fabs(lo))) return SK_LOW;
   if (FIN(up) && up - v <= 1e-7 * (1 + fabs(up))) return SK_UPR;
@@ -1148,7 +1142,7 @@ static double lmin(const double *P, int32_t d, double sg) {   /* smallest eigenv
 }
 static double bviol(int32_t bk, double bl, double bu, double v) {
   double lo, up, r = 0;
-  bounds_of(bk, bl, bu, &lo, &up);
+  sdp_effkey(bk, bl, bu, &lo, &up);
   if (FIN(lo)) r = fmax(r, lo - v);
   if (FIN(up)) r = fmax(r, v - up);
   return r;
@@ -1194,7 +1188,7 @@ static int32_t viols(task_t *t, const sol_t *S, int kind, double *v) {
       int32_t bk = kind == DCON ? t->bkc[k] : t->bkx[k];
       double sl = sg * (kind == DCON ? S->slc[k] : S->slx[k]), su = sg * (kind == DCON ? S->suc[k] : S->sux[k]);
       double res = kind == DCON ? sg * S->y[k] - (sl - su) : sg * (r[k] - S->snx[k]) - (sl - su);
-      bounds_of(bk, kind == DCON ? t->blc[k] : t->blx[k], kind == DCON ? t->buc[k] : t->bux[k], &lo, &up);
+      sdp_effkey(bk, kind == DCON ? t->blc[k] : t->blx[k], kind == DCON ? t->buc[k] : t->bux[k], &lo, &up);
       v[k] = fmax(fmax(fabs(res), fmax(-sl, 0)), fmax(-su, 0));
       if (!FIN(lo)) v[k] = fmax(v[k], fabs(sl));
       if (!FIN(up)) v[k] = fmax(v[k], fabs(su));

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Lo1")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+ced5b8847aa770b63eca21cb191a70cf2f32f6be")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+8490b851ac987e1526f7814d37d06a46048571d9")]
 [assembly: System.Reflection.AssemblyProductAttribute("Lo1")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Lo1")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
