@@ -21,6 +21,7 @@
 #include <time.h>
 #include <unistd.h>
 #include <fcntl.h>
+#include <pthread.h>
 #include <csdp/declarations.h>
 #include "solver.h"
 
@@ -428,11 +429,14 @@ static void extract(const sdp_problem *p, const map *m, const build *b, struct b
   free(off);
 }
 
-/* Calls easy_sdp with stdout captured; the text goes to the log hook. */
+/* Calls easy_sdp with stdout captured; the text goes to the log hook. stdout is the whole process's:
+   one lock holds the redirect, the solve and the restore, and no callback runs inside it. */
+static pthread_mutex_t stdout_lock = PTHREAD_MUTEX_INITIALIZER;
 static int run_csdp(state *S, int n, int k, struct blockmatrix C, double *a, struct constraintmatrix *cons,
                     double offset, struct blockmatrix *X, double **y, struct blockmatrix *Z)
 {
   double pobj, dobj;
+  pthread_mutex_lock(&stdout_lock);
   fflush(stdout);
   FILE *tf = tmpfile();
   int fd = tf ? fileno(tf) : open("/dev/null", O_WRONLY), saved = fd >= 0 ? dup(1) : -1;
@@ -440,6 +444,7 @@ static int run_csdp(state *S, int n, int k, struct blockmatrix C, double *a, str
   int ret = easy_sdp(n, k, C, a, cons, offset, X, y, Z, &pobj, &dobj);
   fflush(stdout);
   if (saved >= 0) { dup2(saved, 1); close(saved); }
+  pthread_mutex_unlock(&stdout_lock);
   if (!tf) { if (fd >= 0) close(fd); return ret; }
   long len = (fseek(tf, 0, SEEK_END), ftell(tf));
   char *text = len >= 0 ? malloc(len + 1) : NULL;

@@ -129,10 +129,7 @@ namespace evnerel.Tests
         public void MismatchedConesAreRefused(string what, Action<Model> make)
         {
             using (Model M = new Model())
-            {
-                Assert.NotNull(what);
-                Assert.ThrowsAny<DimensionError>(() => make(M));
-            }
+                Assert.True(Record.Exception(() => make(M)) is DimensionError, what);
         }
     }
 }

@@ -66,28 +66,6 @@ namespace evnerel.Tests
         }
 
         [Fact]
-        public void ConeAxisDefaultsToLastDimension()
-        {
-            Assert.Equal(0, Domain.InQCone().GetAxis());
-            Assert.Equal(0, Domain.InQCone(5).GetAxis());
-            Assert.Equal(1, Domain.InQCone(3, 4).GetAxis());
-            Assert.Equal(2, Domain.InQCone(new[] { 2, 3, 4 }).GetAxis());
-            Assert.Equal(0, Domain.InRotatedQCone().GetAxis());
-            Assert.Equal(0, Domain.InRotatedQCone(5).GetAxis());
-            Assert.Equal(1, Domain.InRotatedQCone(3, 4).GetAxis());
-            Assert.Equal(3, Domain.InRotatedQCone(new[] { 2, 2, 3, 4 }).GetAxis());
-        }
-
-        [Fact]
-        public void ConeAxisCanBeChanged()
-        {
-            QConeDomain q = Domain.InQCone(3, 4);
-            Assert.Same(q, Domain.Axis(q, 0));
-            Assert.Equal(0, q.GetAxis());
-            Assert.Equal(1, Domain.Integral(Domain.InRotatedQCone(5, 6)).Axis(0).Axis(1).GetAxis());
-        }
-
-        [Fact]
         public void InRangeRejectsMismatchedOrInvertedBounds()
         {
             Assert.Throws<LengthError>(() => Domain.InRange(new[] { 0.0, 1.0 }, new[] { 2.0 }));

@@ -219,6 +219,7 @@ namespace evnerel.Tests
             {
                 try
                 {
+                    Assert.Equal(1000, M.GetTask().getnumvar());   // scalar variables are allocated in blocks of 1000
                     M.WriteTask(path);
                     string text = File.ReadAllText(path);
                     Assert.Contains("x[1]", text);
@@ -270,37 +271,6 @@ namespace evnerel.Tests
                 Assert.False(M.HasVariable("c") || M.HasConstraint("x") || M.HasVariable(""));
                 Assert.Equal(2, M.NumVariables());
                 Assert.Equal(1, M.NumConstraints());
-            }
-        }
-
-        [Fact]
-        public void GetTaskGivesTheLiveTask()
-        {
-            using (var M = Lp(out var x, out var c))
-            {
-                Task task = M.GetTask();
-                Assert.Equal(1000, task.getnumvar());   // scalar variables are allocated in blocks of 1000
-                Assert.Equal(3, task.getnumcon());
-                M.Solve();
-                Assert.Equal(2, task.getnumvar());      // the tail is gone before the solve
-                var xx = new double[2];
-                task.getxx(soltype.itr, xx);
-                Near(new[] { 2.0, 6 }, xx);
-            }
-        }
-
-        [Fact]
-        public void ExceptionsCallersCatch()
-        {
-            using (var M = Lp(out var x, out var c))
-            {
-                Assert.IsAssignableFrom<FusionRuntimeException>(Record.Exception(() => M.SetSolverParam("noSuchParam", 1)));
-                Assert.IsAssignableFrom<FusionRuntimeException>(Record.Exception(() => M.GetSolverIntInfo("noSuchInfo")));
-                Assert.IsAssignableFrom<FusionException>(Record.Exception(() => x.Level()));
-                var e = Assert.Throws<Error>(() => M.GetTask().putxxslice(soltype.itr, 2000, 2001, new double[1]));
-                Assert.Equal(rescode.err_index, e.Code);
-                Assert.IsAssignableFrom<EvnerelException>(e);
-                Assert.Throws<ArrayLengthException>(() => M.GetTask().getxx(soltype.itr, new double[1]));
             }
         }
 

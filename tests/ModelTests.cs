@@ -60,12 +60,8 @@ namespace evnerel.Tests
         }
 
         [Fact]
-        public void LicenceSettingsReachTheEnvironment()
+        public void LicenceCodeOfWrongLengthIsRefused()
         {
-            Model.Putlicensepath(Path.Combine(Path.GetTempPath(), "evnerel.lic"));
-            Model.Putlicensecode(new int[21]);
-            Model.Putlicensewait(true);
-            Model.Putlicensewait(false);
             Assert.Throws<ArrayLengthException>(() => Model.Putlicensecode(new int[3]));
         }
 

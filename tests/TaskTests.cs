@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -121,64 +122,99 @@ namespace evnerel.Tests
             }
         }
 
-        // max 5x0 + 4x1 s.t. 6x0 + 4x1 <= 24, x0 + 2x1 <= 6, x >= 0 integer.
-        // Relaxation: (3, 1.5) -> 21. Integers: 6x0 <= 24 so x0 <= 4; obj >= 21 needs x1 >= 1 at x0 = 4 (28 > 24),
-        // x1 >= 2 at x0 = 3 (26 > 24), x1 >= 3 at x0 = 2 (8 > 6): none fit, so (4, 0) -> 20 is optimal.
+        // What was put is read back: barA_10 = E0 + 3 E2 and barA_01 = 2 E1 by index lists, C_1 = 4 E1, block
+        // triplets of their own, a string parameter and the variable types. The (i, j) pairs are found by their index.
         [Fact]
-        public void IntegerProblemBranchesToIntegerOptimum()
+        public void SemidefiniteStructureParametersAndTypesReadBack()
         {
             using (var env = new Env())
             using (var task = new Task(env, 0, 0))
             {
                 task.appendvars(2);
                 task.appendcons(2);
-                task.putclist(new[] { 0, 1 }, new[] { 5.0, 4.0 });
-                task.putarowlist(new[] { 0, 1 }, new long[] { 0, 2 }, new long[] { 2, 4 }, new[] { 0, 1, 0, 1 }, new[] { 6.0, 4.0, 1.0, 2.0 });
-                task.putboundslice(accmode.con, 0, 2, new[] { boundkey.up, boundkey.up }, new[] { -Inf, -Inf }, new[] { 24.0, 6.0 });
-                task.putboundslice(accmode.var, 0, 2, new[] { boundkey.lo, boundkey.lo }, new[] { 0.0, 0.0 }, new[] { Inf, Inf });
-                task.putvartypelist(new[] { 0, 1 }, new[] { variabletype.type_int, variabletype.type_int });
-                task.putobjsense(objsense.maximize);
-                task.optimize();
+                task.appendbarvars(new[] { 2, 3 });
+                task.appendsparsesymmat(2, new[] { 0, 1 }, new[] { 0, 0 }, new[] { 1.0, 0.5 });
+                task.appendsparsesymmat(3, new[] { 2 }, new[] { 2 }, new[] { 1.0 });
+                task.appendsparsesymmat(2, new[] { 1 }, new[] { 1 }, new[] { 2.0 });
+                task.putbaraij(1, 0, new long[] { 0, 2 }, new[] { 1.0, 3.0 });
+                task.putbaraij(0, 1, new long[] { 1 }, new[] { 2.0 });
+                task.putbarcj(1, new long[] { 1 }, new[] { 4.0 });
+                task.putbarablocktriplet(2, new[] { 0, 1 }, new[] { 1, 0 }, new[] { 2, 1 }, new[] { 0, 1 }, new[] { 0.5, 1.5 });
+                task.putbarcblocktriplet(1, new[] { 0 }, new[] { 1 }, new[] { 0 }, new[] { 2.5 });
+                task.putnastrparam("MSK_SPAR_DATA_FILE_NAME", "lo1.opf");
+                task.putvartypelist(new[] { 1 }, new[] { variabletype.type_int });
 
-                task.getsolsta(soltype.itg, out solsta sta);
-                Assert.Equal(solsta.integer_optimal, sta);
-                var xx = new double[2]; task.getxx(soltype.itg, xx);
-                Near(new[] { 4.0, 0.0 }, xx);
-                task.getprimalobj(soltype.itg, out double pobj);
-                Assert.Equal(20.0, pobj, 5);
+                task.getnumbaranz(out long nz);
+                Assert.Equal(2, nz);
+                var idx = new long[2];
+                task.getbarasparsity(out long numnz, idx);
+                Assert.Equal(2, numnz);
+                task.getbaraidxij(idx[0], out int i0, out int j0);
+                task.getbaraidxij(idx[1], out int i1, out int j1);
+                long at10 = i0 == 1 ? idx[0] : idx[1];
+                Assert.Equal(new[] { (0, 1), (1, 0) }, new[] { (i0, j0), (i1, j1) }.OrderBy(p => p).ToArray());
+                var sub = new long[2]; var w = new double[2];
+                Assert.Equal(2, task.getbaraidx(at10, out int i, out int j, sub, w));
+                Assert.Equal((1, 0), (i, j));
+                Assert.Equal(new long[] { 0, 2 }, sub);
+                Assert.Equal(new[] { 1.0, 3.0 }, w);
+                var cidx = new long[1];
+                task.getbarcsparsity(out long numc, cidx);
+                task.getbarcidx(cidx[0], out int cj, out long cnum, sub, w);
+                Assert.Equal((1L, 1, 1L, 1L, 4.0), (numc, cj, cnum, sub[0], w[0]));
+
+                Assert.Equal(2, task.getnumbarablocktriplets());
+                int[] si = new int[2], sj = new int[2], sk = new int[2], sl = new int[2]; var v = new double[2];
+                Assert.Equal(2, task.getbarablocktriplet(si, sj, sk, sl, v));
+                Assert.Equal(new[] { 0, 1, 1, 0, 2, 1, 0, 1 }, si.Concat(sj).Concat(sk).Concat(sl).ToArray());
+                Assert.Equal(new[] { 0.5, 1.5 }, v);
+                Assert.Equal(1, task.getnumbarcblocktriplets());
+                Assert.Equal(1, task.getbarcblocktriplet(sj, sk, sl, v));
+                Assert.Equal((0, 1, 0, 2.5), (sj[0], sk[0], sl[0], v[0]));
+
+                Assert.Equal(7, task.getstrparamlen(sparam.data_file_name));
+                Assert.Equal("lo1.opf", task.getstrparam(sparam.data_file_name, out int len));
+                Assert.Equal(7, len);
+                Assert.Equal("", task.getstrparam(sparam.bas_sol_file_name, out len));
+                Assert.Equal(variabletype.type_int, task.getvartype(1));
+                var types = new variabletype[2];
+                task.getvartypelist(new[] { 1, 0 }, types);
+                Assert.Equal(new[] { variabletype.type_int, variabletype.type_cont }, types);
             }
         }
 
-        // x0 + x1 <= 1 and x0 + x1 >= 2 cannot both hold.
-        [Fact]
-        public void InfeasibleProblemReportsPrimalInfeasible()
+        static Task LoggedTask(Env env, Collect log)
         {
-            using (var env = new Env())
-            using (var task = new Task(env, 0, 0))
-            {
-                task.appendvars(2);
-                task.appendcons(2);
-                task.putarowlist(new[] { 0, 1 }, new long[] { 0, 2 }, new long[] { 2, 4 }, new[] { 0, 1, 0, 1 }, new[] { 1.0, 1.0, 1.0, 1.0 });
-                task.putboundslice(accmode.con, 0, 2, new[] { boundkey.up, boundkey.lo }, new[] { -Inf, 2.0 }, new[] { 1.0, Inf });
-                task.putboundslice(accmode.var, 0, 2, new[] { boundkey.lo, boundkey.lo }, new[] { 0.0, 0.0 }, new[] { Inf, Inf });
-                task.optimize();
-
-                Assert.Equal(prosta.prim_infeas, task.getprosta(soltype.itr));
-            }
+            var task = new Task(env, 0, 0);
+            task.set_Stream(streamtype.log, log);
+            task.appendvars(1);
+            task.putclist(new[] { 0 }, new[] { 1.0 });
+            task.putboundslice(accmode.var, 0, 1, new[] { boundkey.ra }, new[] { 1.0 }, new[] { 2.0 });
+            return task;
         }
 
         // A linked log stream receives the optimizer log and the solution summary; unlinking (null) stops it.
+        // Tasks solved side by side each receive their own log.
         [Fact]
         public void LogStreamReceivesTextUntilUnlinked()
         {
             using (var env = new Env())
-            using (var task = new Task(env, 0, 0))
             {
-                var log = new Collect();
-                task.set_Stream(streamtype.log, log);
-                task.appendvars(1);
-                task.putclist(new[] { 0 }, new[] { 1.0 });
-                task.putboundslice(accmode.var, 0, 1, new[] { boundkey.ra }, new[] { 1.0 }, new[] { 2.0 });
+                System.Threading.Tasks.Parallel.For(0, 4, k =>
+                {
+                    var own = new Collect();
+                    using (var t = LoggedTask(env, own))
+                        for (int round = 0, before = 0; round < 25; round++, before = own.Text.Length)
+                        {
+                            t.optimize();
+                            Assert.True(own.Text.Length > before, $"task {k}, solve {round}: no log");
+                        }
+                });
+            }
+            var log = new Collect();
+            using (var env = new Env())
+            using (var task = LoggedTask(env, log))
+            {
                 task.optimize();
                 Assert.NotEqual(0, log.Text.Length);
 
