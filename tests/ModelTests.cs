@@ -107,6 +107,7 @@ namespace evnerel.Tests
         {
             // maximize r0 - r1 with 1 <= r0 <= 3, -1 <= r1 <= 2: r = (3, -1), objective 4.
             // Max convention: c = slx - sux with slacks <= 0, so r0 has sux = -1, r1 has slx = -1; Dual() = (1, -1).
+            // The upper view's dual is sux = (-1, 0), the lower view's slx = (0, -1), also through their slices.
             using (var M = new Model())
             {
                 var r = M.Variable("r", 2, Domain.InRange(new[] { 1.0, -1 }, new[] { 3.0, 2 }));
@@ -118,6 +119,10 @@ namespace evnerel.Tests
                 Assert.Equal(2, up.GetShape().GetSize());
                 Near(new[] { 3.0, -1 }, up.Level());
                 Near(new[] { -1.0 }, ((RangedVariable)r).LowerBoundVar().Index(1).Level());
+                Near(new[] { -1.0, 0 }, up.Dual());
+                Near(new[] { 0.0, -1 }, ((RangedVariable)r).LowerBoundVar().Dual());
+                Near(new[] { 0.0 }, up.Slice(1, 2).Dual());
+                Near(new[] { 0.0 }, ((RangedVariable)r).LowerBoundVar().Index(0).Dual());
                 Assert.Equal(4.0, M.PrimalObjValue(), Tol);
             }
         }
@@ -153,14 +158,18 @@ namespace evnerel.Tests
         public void SparseVariableMakesOnlyTheElementsUsed()
         {
             // minimize s1 + 2 s3 s.t. s1 + s3 >= 3, s >= 1: s3 = 1, s1 = 2, objective 4.
-            // Elements never used have no native variable and report their bound, 1.
+            // Elements never used have no native variable and report their bound, 1, and dual 0; s3 has dual 2 - 1.
             using (var M = new Model())
             {
                 var s = M.Variable("s", 5, Domain.Sparse(Domain.GreaterThan(1.0)));
+                var r = (RangedVariable)M.Variable("r", 2, Domain.Sparse(Domain.InRange(1.0, 2.0)));
                 var c = M.Constraint("c", Expr.Add(s.Index(1), s.Index(3)), Domain.GreaterThan(3.0));
                 M.Objective(ObjectiveSense.Minimize, Expr.Add(s.Index(1), Expr.Mul(2.0, s.Index(3))));
                 M.Solve();
                 Near(new[] { 1.0, 2, 1, 1, 1 }, s.Level());
+                Near(new[] { 0.0, 0, 0, 1, 0 }, s.Dual());
+                foreach (var v in new[] { s.Index(2), r, r.Index(1), r.UpperBoundVar(), r.LowerBoundVar(), r.UpperBoundVar().Index(0), r.LowerBoundVar().Index(0) })
+                    Assert.All(v.Dual(), d => Assert.Equal(0.0, d));
                 Assert.Equal(4.0, M.PrimalObjValue(), Tol);
                 Assert.Equal(2, M.GetTask().getnumvar());
                 string text = c.ToString();

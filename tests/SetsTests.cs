@@ -30,6 +30,15 @@ namespace evnerel.Tests
             Assert.Equal("1,0,1", s.IndexToString(13));
             Assert.Equal("1,2,3", s.Getname(new[] { 1, 2, 3 }));
             Assert.Equal("0,2,1", s.Getname(9L));
+            var cnt = new IndexCounter(Set.Make(2, 3));
+            cnt.Inc(); cnt.Inc(); cnt.Inc(); cnt.Inc(); // Reset midway, then after a full pass: both start over at 0
+            for (int pass = 0; pass < 2; pass++)
+            {
+                cnt.Reset();
+                var seen = new System.Collections.Generic.List<long>();
+                while (!cnt.AtEnd()) seen.Add(cnt.Next());
+                Assert.Equal(new long[] { 0, 1, 2, 3, 4, 5 }, seen);
+            }
         }
 
         [Fact]

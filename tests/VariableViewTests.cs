@@ -37,6 +37,7 @@ namespace evnerel.Tests
                 Check("antidiag", X.Antidiag().AsExpr(), new[] { 3 }, "X[0,2]", "X[1,1]", "X[2,0]");
                 Check("antidiag 1", X.Antidiag(1).AsExpr(), new[] { 2 }, "X[0,1]", "X[1,0]");
                 Check("antidiag -1", X.Antidiag(-1).AsExpr(), new[] { 2 }, "X[1,2]", "X[2,1]");
+                Check("diag slice", X.Diag().Slice(1, 3).AsExpr(), new[] { 2 }, "X[1,1]", "X[2,2]");
                 Check("T", X.Slice(new[] { 0, 0 }, new[] { 2, 3 }).Transpose().AsExpr(), new[] { 3, 2 }, "X[0,0]", "X[1,0]", "X[0,1]", "X[1,1]", "X[0,2]", "X[1,2]");
                 Check("T 1d", x.Transpose().AsExpr(), new[] { 1, 4 }, "x[0]", "x[1]", "x[2]", "x[3]");
             }
@@ -60,6 +61,7 @@ namespace evnerel.Tests
                 Near(new double[] { 4, 5, 7, 8 }, X.Slice(new[] { 1, 0 }, new[] { 3, 2 }).Level());
                 Near(new double[] { 2, 6 }, X.Diag(1).Level());
                 Near(new double[] { 6, 8 }, X.Antidiag(-1).Level());
+                Near(new double[] { 5, 7 }, X.Antidiag().Slice(1, 3).Level());
                 Near(new double[] { 8, 1 }, X.Pick(new int[,] { { 2, 1 }, { 0, 0 } }).Level());
                 Near(new double[] { 5 }, X.Index(1, 1).Level());
                 Near(new double[] { 4, 7, 5, 8 }, X.Slice(new[] { 1, 0 }, new[] { 3, 2 }).Transpose().Level());

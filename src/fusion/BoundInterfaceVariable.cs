@@ -13,15 +13,15 @@ namespace evnerel
         Originvar = origin_;
         Islower = islower_;
       }
-      protected internal virtual Variable Slice_(Set shape_, long first_, long[] strides_) {
+      protected internal override Variable Slice_(Set shape_, long first_, long[] strides_) {
         return new BoundInterfaceVariable(Originvar,shape_,first_,strides_, Islower);
       }
 
-      protected internal virtual void Dual_values(long start,int[] nsize, long[] strides,int offset, double[] target) {
+      protected internal override void Dual_values(long start,int[] nsize, long[] strides,int offset, double[] target) {
         if(Islower) Originvar.Dual_l(start,nsize,strides,offset,target);
         else Originvar.Dual_u(start,nsize,strides,offset,target);
       }
-      protected internal virtual void Dual_values(long[] idxs,int offset,double[] target) {
+      protected internal override void Dual_values(long[] idxs,int offset,double[] target) {
         if (Islower) Originvar.Dual_l(idxs,offset,target);
         else Originvar.Dual_u(idxs,offset,target);
       }

@@ -138,7 +138,7 @@ namespace evnerel
               }
               else if (sst == SolutionStatus.Optimal || sst == SolutionStatus.NearOptimal ||
                        sst == SolutionStatus.Feasible || sst == SolutionStatus.NearFeasible)
-                target[offset+i] = Dom.Get_rhs_item(idxc.Get());
+                target[offset+i] = 0.0;
               else 
                 target[offset+i] = 0.0;
               idxc.Inc();          
@@ -168,7 +168,7 @@ namespace evnerel
               }
               else if (sst == SolutionStatus.Optimal || sst == SolutionStatus.NearOptimal ||
                        sst == SolutionStatus.Feasible || sst == SolutionStatus.NearFeasible)
-                target[offset+i] = Dom.Get_rhs_item(idxs[i]);
+                target[offset+i] = 0.0;
               else 
                 target[offset+i] = 0.0;
             }  

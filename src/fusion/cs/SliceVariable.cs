@@ -178,14 +178,23 @@ namespace evnerel
                 for (int i = 0; i < firstidx.Length; ++i)
                     _first += Strides[i] * firstidx[i];
 
-                return new SliceVariable(this.Origin, resShape, _first, this.Strides);
+                return Slice_(resShape, _first, this.Strides);
             }
             public override Variable Slice(int firstidx, int lastidx)
             {
-                return new SliceVariable(this.Origin,
-                                         this.Shape_p.Slice(firstidx, lastidx),
-                                         First + firstidx,
-                                         Strides);
+                return Slice_(this.Shape_p.Slice(firstidx, lastidx), First + Strides[0] * firstidx, Strides);
+            }
+            protected internal virtual Variable Slice_(Set shape, long first, long[] strides)
+            {
+                return new SliceVariable(this.Origin, shape, first, strides);
+            }
+            protected internal virtual void Dual_values(long start, int[] nsize, long[] strides, int offset, double[] target)
+            {
+                this.Origin.Values(start, nsize, strides, offset, target, false);
+            }
+            protected internal virtual void Dual_values(long[] idxs, int offset, double[] target)
+            {
+                this.Origin.Values(idxs, offset, target, false);
             }
 
             public override void Values(long start, int[] nsize, long[] strides_, int offset,
@@ -199,7 +208,8 @@ namespace evnerel
                     int[] dims = new int[Shape_p.Nd];
                     for (int i = 0; i < dims.Length; ++i)
                         dims[i] = Shape_p.Dim(i);
-                    this.Origin.Values(First,
+                    if (!primal) Dual_values(First, dims, Strides, offset, target);
+                    else this.Origin.Values(First,
                                             dims,
                                             Strides,
                                             offset, target, primal);
@@ -225,7 +235,8 @@ namespace evnerel
                         j -= strides_[i] * tmp;
                         oidx += Shape_p.Stride(i) * tmp;
                     }
-                    this.Origin.Values(oidx, nsize, Strides,
+                    if (!primal) Dual_values(oidx, nsize, Strides, offset, target);
+                    else this.Origin.Values(oidx, nsize, Strides,
                                             offset, target, primal);
                     return;
                 }
@@ -276,7 +287,8 @@ namespace evnerel
                         o += key[j] * Strides[j];
                     sour[i] = o;
                 }
-                this.Origin.Values(sour, offset, target, primal);
+                if (!primal) Dual_values(sour, offset, target);
+                else this.Origin.Values(sour, offset, target, primal);
             }
 
             public override void Make_continuous(long[] idxs)

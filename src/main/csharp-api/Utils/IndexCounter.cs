@@ -157,6 +157,7 @@ namespace evnerel.fusion
             public virtual void Reset()
         {
             St = new long[N];
+            Ii = new int[N];
             for (int i = 0, i_end = N; i < i_end; ++i)
             {
                 St[i] = Start;

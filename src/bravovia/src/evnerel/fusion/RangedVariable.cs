@@ -153,7 +153,7 @@ namespace evnerel.fusion
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = su[j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = Dom.Get_ub_item (cnt.Get ());
+						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -178,7 +178,7 @@ namespace evnerel.fusion
 						int j = this.Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = su [j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = Dom.Get_ub_item (idxs [v_i]);
+						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
@@ -208,7 +208,7 @@ namespace evnerel.fusion
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = Dom.Get_ub_item (cnt.Get ());
+						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -233,7 +233,7 @@ namespace evnerel.fusion
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = Dom.Get_ub_item (idxs [v_i]);
+						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
@@ -264,7 +264,7 @@ namespace evnerel.fusion
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j] - su [j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = Dom.Get_ub_item (cnt.Get ());
+						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -289,7 +289,7 @@ namespace evnerel.fusion
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j] - su [j];
 					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = Dom.Get_ub_item (idxs [v_i]);
+						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
