@@ -122,26 +122,33 @@ namespace evnerel.Tests
             { "int[]", 2, m => m.Variable("X", new[] { 6, 2 }, Domain.IsLinPSD()) },
         };
 
-        // Each block is a 3x3 matrix packed by columns: (X00, X10, X20, X11, X21, X22); the blocks follow each other.
-        // Block 0 fixes the diagonal (1, 4, 9) and X20 = X21 = 0, so X10 <= sqrt(1*4) = 2; block 1 the diagonal
-        // (4, 9, 1), so X10 <= 6. Maximizing the X10 sum gives 2 (one block) or 8 (two).
+        // Each block is a 3x3 matrix packed by columns: (X00, X10, X20, X11, X21, X22); element (i, k) of the (6, m)
+        // shape is entry i of block k, flat position i*m + k. Block 0 fixes the diagonal (1, 4, 9) and X20 = X21 = 0,
+        // so X10 <= sqrt(1*4) = 2; block 1 the diagonal (4, 9, 1), so X10 <= 6. Maximizing the X10 sum gives 2 or 8.
+        // The slack S of each block is PSD with S10 = -1/2 (sign flipped for Maximize) and S*X = 0: as in the
+        // constraint test below.
         [Theory, MemberData(nameof(LinPsdForms))]
         public void LinearPsdVariablePackedByColumns(string form, int count, Func<Model, Variable> make)
         {
             using (Model M = new Model(form))
             {
                 Variable X = make(M);
-                double[] opt = { 1, 2, 0, 4, 0, 9, 4, 6, 0, 9, 0, 1 };
-                int[] fixd = Enumerable.Range(0, 6 * count).Where(f => f % 6 != 1).ToArray();
+                double[] opt = count == 1 ? new double[] { 1, 2, 0, 4, 0, 9 } : new double[] { 1, 4, 2, 6, 0, 0, 4, 9, 0, 0, 9, 1 };
+                int[] fixd = Enumerable.Range(0, 6 * count).Where(f => f / count != 1).ToArray();
+                int[] x10 = Enumerable.Range(count, count).ToArray();
                 M.Constraint(PickFlat(X, fixd), Domain.EqualsTo(fixd.Select(f => opt[f]).ToArray()));
-                M.Objective(ObjectiveSense.Maximize, Expr.Sum(PickFlat(X, Enumerable.Range(0, count).Select(k => 6 * k + 1).ToArray())));
+                M.Objective(ObjectiveSense.Maximize, Expr.Sum(PickFlat(X, x10)));
                 M.Solve();
                 Assert.Equal(count == 1 ? 2.0 : 8.0, M.PrimalObjValue(), 5);
-                Near(opt.Take(6 * count).ToArray(), X.Level());
+                Near(opt, X.Level());
+                Near(x10.Select(f => opt[f]).ToArray(), PickFlat(X, x10).Level());
+                Near(LinPsdDual.Where((y, f) => f % 2 == 0 || count == 2).Select(y => -y).ToArray(), X.Dual());
             }
         }
 
-        // The same two blocks as a linear-PSD constraint on a free (6, 2) variable v, written as min -(v[1] + v[7]).
+        static readonly double[] LinPsdDual = { 1, 0.75, -0.5, -0.5, 0, 0, 0.25, 1 / 3.0, 0, 0, 0, 0 };
+
+        // The same two blocks as a linear-PSD constraint on a free (6, 2) variable v, written as min -(v[2] + v[3]).
         // Level is the packed matrices. Dual: the rows give Y10 = -1/2 for each block and Y must be orthogonal to the
         // singular X, so Y = a*w*w' with w = (2, -1, 0), a = 1/4, and w = (3, -2, 0), a = 1/12.
         [Fact]
@@ -150,15 +157,15 @@ namespace evnerel.Tests
             using (Model M = new Model("lpsd"))
             {
                 Variable v = M.Variable("v", new[] { 6, 2 }, Domain.Unbounded());
-                double[] opt = { 1, 2, 0, 4, 0, 9, 4, 6, 0, 9, 0, 1 };
-                int[] fixd = Enumerable.Range(0, 12).Where(f => f % 6 != 1).ToArray();
+                double[] opt = { 1, 4, 2, 6, 0, 0, 4, 9, 0, 0, 9, 1 };
+                int[] fixd = Enumerable.Range(0, 12).Where(f => f / 2 != 1).ToArray();
                 M.Constraint(PickFlat(v, fixd), Domain.EqualsTo(fixd.Select(f => opt[f]).ToArray()));
                 Constraint c = M.Constraint("c", v, Domain.IsLinPSD(3, 2));
-                M.Objective(ObjectiveSense.Minimize, Expr.Mul(-1.0, Expr.Sum(PickFlat(v, new[] { 1, 7 }))));
+                M.Objective(ObjectiveSense.Minimize, Expr.Mul(-1.0, Expr.Sum(PickFlat(v, new[] { 2, 3 }))));
                 M.Solve();
                 Assert.Equal(-8.0, M.PrimalObjValue(), 5);
                 Near(opt, c.Level());
-                Near(new[] { 1, -0.5, 0, 0.25, 0, 0, 0.75, -0.5, 0, 1 / 3.0, 0, 0 }, c.Dual());
+                Near(LinPsdDual, c.Dual());
             }
         }
 

@@ -2818,7 +2818,7 @@ namespace evnerel.fusion
               superi, superj, supervalues);
             for (int k = 0, klim = permutedsize; k < klim; ++k)
             {
-              Task_putbaraij(newcon + ptr_ + k * conesize,
+              Task_putbaraij(newcon + ptr_ * permutedsize + k,
                 idx + k,
                 superidx);
             }

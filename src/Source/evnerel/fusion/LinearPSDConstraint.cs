@@ -286,8 +286,8 @@ double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
 int _coo = Conesize;
 for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++) 
 {
-long _p = _ic.Get() / _coo ;
-long _e = _ic.Get() % _coo ; 
+long _p = _ic.Get() % Numcones ;
+long _e = _ic.Get() / Numcones ; 
 target[_i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
@@ -300,8 +300,8 @@ double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
 int _coo = Conesize;
 for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
 {
-long _p = idxs[_i] / _coo + Coneidx; 
-long _e = idxs[_i] % _coo ; 
+long _p = idxs[_i] % Numcones + Coneidx; 
+long _e = idxs[_i] / Numcones ; 
 target[_i] = _barx[(int)_p][(int)_e] ; 
 }
 }
@@ -319,8 +319,8 @@ double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
 int _coo = Conesize;
 for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++) 
 {
-long _p = _ic.Get() / _coo ;
-long _e = _ic.Get() % _coo ; 
+long _p = _ic.Get() % Numcones ;
+long _e = _ic.Get() / Numcones ; 
 target[_i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
@@ -333,8 +333,8 @@ double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
 int _coo = Psdvardim;
 for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
 {
-long _p = idxs[_i] / _coo + Coneidx; 
-long _e = idxs[_i] % _coo ; 
+long _p = idxs[_i] % Numcones + Coneidx; 
+long _e = idxs[_i] / Numcones ; 
 target[_i] = _barx[(int)_p][(int)_e] ; 
 }
 }

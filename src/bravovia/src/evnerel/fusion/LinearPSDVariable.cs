@@ -76,8 +76,8 @@ namespace evnerel.fusion
 			int dim = Sdpvardim;
 			for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++) {
 				long lidx = (long)index [v_i] - index_offset;
-				int blockidx = (int)(lidx / Blocksize);
-				long blockpos = lidx % Blocksize;
+				int blockidx = (int)(lidx % Numcones);
+				long blockpos = lidx / Numcones;
 				dst_nindex [bpos] = -(1 + Coneidx + blockidx);
 				int c = (int)((((double)dim + 0.5 - Tools.Sqrt ((((double)dim + 0.5) * ((double)dim + 0.5)) - (double)(blockpos * 2L)))));
 				int r = (int)((blockpos - ((((long)c) * ((2L * dim) - ((long)c) - 1L)) / 2L)));
@@ -105,8 +105,8 @@ namespace evnerel.fusion
 			if (index < 0L || index >= Shape_p.Size)
 				throw new IndexError ("Index out of bounds");
 			int dim = Sdpvardim;
-			int blockidx = (int)(index / Blocksize);
-			long blockpos = index % Blocksize;
+			int blockidx = (int)(index % Numcones);
+			long blockpos = index / Numcones;
 			nindex [offset] = -(1 + Coneidx + blockidx);
 			int c = (int)((((double)dim + 0.5 - Tools.Sqrt ((((double)dim + 0.5) * ((double)dim + 0.5)) - (double)(blockpos * 2L)))));
 			int r = (int)((blockpos - ((((long)c) * ((2L * dim) - ((long)c) - 1L)) / 2L)));
@@ -148,8 +148,8 @@ namespace evnerel.fusion
 				nelm *= nsize [i];
 
 			for (long i = 0, _tmp_i = nelm; i < _tmp_i; i++) {
-				long blockpos = cnt.Get () / (long)Blocksize;
-				long spos = cnt.Get () % (long)Blocksize;
+				long blockpos = cnt.Get () % (long)Numcones;
+				long spos = cnt.Get () / (long)Numcones;
 				target [i] = result [Coneidx + blockpos] [spos];
 				cnt.Inc ();
 			}
@@ -169,8 +169,8 @@ namespace evnerel.fusion
 				if (idxs [v_i] < 0 || idxs [v_i] >= Shape_p.Size)
 					throw new IndexError ("Index out of bounds");
 			for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
-				long blockpos = idxs [v_i] / (long)Blocksize;
-				long spos = idxs [v_i] % (long)Blocksize;
+				long blockpos = idxs [v_i] % (long)Numcones;
+				long spos = idxs [v_i] / (long)Numcones;
 				target [v_i] = sol [Coneidx + blockpos] [spos];
 			}
 		}
