@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using evnerel.fusion;
 using Xunit;
@@ -166,6 +167,12 @@ namespace evnerel.Tests
                 Assert.Equal(-8.0, M.PrimalObjValue(), 5);
                 Near(opt, c.Level());
                 Near(LinPsdDual, c.Dual());
+                // the row of entry 0 of block 1 is v[0,1] (x1), named c[block,entry]
+                Assert.Contains("c[1,0] :  + 1 v[0,1] ", c.ToString());
+                string path = Path.Combine(Path.GetTempPath(), "evnerel-" + Guid.NewGuid().ToString("N") + ".opf");
+                M.WriteTask(path);
+                try { Assert.Matches(@"c\[1,0\] fx .*: 1\*x1\n", File.ReadAllText(path)); }
+                finally { File.Delete(path); }
             }
         }
 

@@ -134,8 +134,8 @@ evnerel.fusion.Utils.StringBuffer _buf = new evnerel.fusion.Utils.StringBuffer()
 long _nbarent = Cache.Order_barentries() ;
 for (int _k = 0, _kTo = subi.Length; _k < _kTo; _k++) {
 long _ii = subi[_k] ; /// key         
-long _pidx = _ii / Conesize ;
-long _eidx = _ii % Conesize ; 
+long _pidx = _ii % Numcones ;
+long _eidx = _ii / Numcones ; 
 long _tidx = _ii + Coneidx ; /// native index
 
 _buf.Clear().A(Name).A("[").A((double )_pidx).A(",").A((double )_eidx).A("] : ") ;
@@ -233,7 +233,7 @@ if ((!Names_flushed && Name.Length > 0)) {
         {
             for (int _j = 0, _jTo = Conesize; _j < _jTo; _j++)
             {
-                Model.Task_con_name(Nativeindexes[ _nidx ] , _buf.Clear().A(Name).A("[").A(_i).A(",").A(_j).A("]").ToString() ) ;
+                Model.Task_con_name(Nativeindexes[ _j * Numcones + _i ] , _buf.Clear().A(Name).A("[").A(_i).A(",").A(_j).A("]").ToString() ) ;
                 _nidx ++ ;
             }
         }
