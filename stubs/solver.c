@@ -386,12 +386,12 @@ static double xval(const struct blockmatrix *X, const map *m, const build *b, in
   return v;
 }
 
-/* Primal and dual values of p from CSDP's X, y into r. */
-static void extract(const sdp_problem *p, const map *m, const build *b, struct blockmatrix X, const double *y, sdp_result *r)
+/* Primal and dual values of p from CSDP's X, y into r; a certificate (code 1) has c, cfix, barC 0, a ray (code 2) no constants. */
+static void extract(const sdp_problem *p, const map *m, const build *b, struct blockmatrix X, const double *y, int code, sdp_result *r)
 {
   int nv = p->numvar, nc = p->numcon, sg = p->maximize ? -1 : 1;
-  double lo, up;
-  for (int j = 0; j < nv; j++) r->xx[j] = xval(&X, m, b, j);
+  double lo, up, f = code != 1;
+  for (int j = 0; j < nv; j++) r->xx[j] = xval(&X, m, b, j) - (code == 2 ? m->vcst[j] : 0);
   size_t s = 0;
   for (int j = 0; j < p->numbarvar; j++) {
     struct blockrec *B = &X.blocks[m->bblk[j]];
@@ -399,8 +399,8 @@ static void extract(const sdp_problem *p, const map *m, const build *b, struct b
     for (int c = 0; c < d; c++) for (int q = c; q < d; q++) r->barx[s++] = B->data.mat[ijtok(q + 1, c + 1, d)];
   }
   activities(p, r->xx, r->barx, r->xc, &r->pobj);
-  double dobj = p->cfix;
-  for (int j = 0; j < nv; j++) r->snx[j] = p->c[j];               /* r = c - A'y, collected in snx */
+  double dobj = f * p->cfix;
+  for (int j = 0; j < nv; j++) r->snx[j] = f * p->c[j];           /* r = c - A'y, collected in snx */
   for (int i = 0; i < nc; i++) {
     int key = sdp_effkey(p->bkc[i], p->blc[i], p->buc[i], &lo, &up);
     r->y[i] = m->rowcon[i] ? -sg * y[m->rowcon[i]] : 0;
@@ -423,7 +423,7 @@ static void extract(const sdp_problem *p, const map *m, const build *b, struct b
   size_t *off = offsets(p);
   memset(r->bars, 0, nbarx(p) * sizeof(double));
   if (!off) return;
-  for (int64_t e = 0; e < p->nbarc; e++) { int j = p->barc_j[e]; r->bars[off[j] + pk(p->bardim[j], p->barc_k[e], p->barc_l[e])] += p->barc_v[e]; }
+  for (int64_t e = 0; e < p->nbarc; e++) { int j = p->barc_j[e]; r->bars[off[j] + pk(p->bardim[j], p->barc_k[e], p->barc_l[e])] += f * p->barc_v[e]; }
   for (int64_t e = 0; e < p->nbara; e++) { int j = p->bara_j[e]; r->bars[off[j] + pk(p->bardim[j], p->bara_k[e], p->bara_l[e])] -= r->y[p->bara_i[e]] * p->bara_v[e]; }
   free(off);
 }
@@ -472,7 +472,7 @@ static int relax(state *S, const sdp_problem *p, sdp_result *r)
   else {
     initsoln(n, k, C, a, cons, &X, &y, &Z);
     code = run_csdp(S, n, k, C, a, cons, offset, &X, &y, &Z);
-    extract(p, &m, &b, X, y, r);
+    extract(p, &m, &b, X, y, code, r);
   }
   free_prob(n, k, C, a, cons, X, y, Z);
   freemap(&m, &b);

@@ -982,6 +982,7 @@ int32_t MSK_XX_optimizetrm(void *task, int32_t *trmcode) {
     p.nbara = A.n; p.bara_i = A.i; p.bara_j = A.j; p.bara_k = A.k; p.bara_l = A.l; p.bara_v = A.v;
     int32_t *n = t->iinf;   /* opt_numcon, opt_numvar, rd_numbarvar, rd_numcon, rd_numcone, rd_numintvar, rd_numvar */
     n[49] = nc; n[50] = nv; n[52] = nb; n[53] = nc; n[54] = nk; n[55] = nint; n[57] = nv;
+    if (nint) { n[37] = nc; n[38] = nint; n[39] = nv; }   /* mio_numcon, mio_numint, mio_numvar */
     t->liinf[11] = nnz;     /* rd_numanz */
     sdp_hooks h = { t, progress_hook, log_hook };
     rc = sdp_optimize(&p, &r, &h, &trm);
@@ -1001,6 +1002,18 @@ int32_t MSK_XX_optimizetrm(void *task, int32_t *trmcode) {
   return 0;
 }
 
+static double bdual(int32_t bk, double bl, double bu, double sl, double su) {
+  double lo, up;
+  sdp_effkey(bk, bl, bu, &lo, &up);
+  return (FIN(lo) ? lo * sl : 0) - (FIN(up) ? up * su : 0);
+}
+/* cfix (not for a certificate) + l'slc - u'suc + l'slx - u'sux over finite bounds, from the stored data and solution S. */
+static double soldualobj(const task_t *t, const sol_t *S) {
+  double o = S->solsta == SOLSTA_PRIM_INFEAS_CER ? 0 : t->cfix;
+  for (int32_t i = 0; i < t->num[CON]; i++) o += bdual(t->bkc[i], t->blc[i], t->buc[i], S->slc[i], S->suc[i]);
+  for (int32_t j = 0; j < t->num[VAR]; j++) o += bdual(t->bkx[j], t->blx[j], t->bux[j], S->slx[j], S->sux[j]);
+  return o;
+}
 int32_t MSK_XX_solutionsummary(void *task, int32_t whichstream) {
   TASK; char buf[1024]; int n;
   if (whichstream < 0 || whichstream > 3) return fail(t, ERR_INVALID_STREAM, "Invalid stream %d.", (int)whichstream);
@@ -1014,7 +1027,7 @@ int32_t MSK_XX_solutionsummary(void *task, int32_t whichstream) {
                  "    Primal.  obj: %.10e\n", sol_names[s],
                  S->prosta >= 0 && S->prosta < 12 ? prosta_names[S->prosta] : "?",
                  S->solsta >= 0 && S->solsta < 17 ? solsta_names[S->solsta] : "?", S->pobj);
-    if (s != 2 && n > 0 && n < (int)sizeof buf) snprintf(buf + n, sizeof buf - n, "    Dual.    obj: %.10e\n", S->dobj);
+    if (s != 2 && n > 0 && n < (int)sizeof buf) snprintf(buf + n, sizeof buf - n, "    Dual.    obj: %.10e\n", soldualobj(t, S));
     f(h, buf);
   }
   return 0;
@@ -1052,7 +1065,7 @@ static int32_t solprimalobj(task_t *t, const sol_t *S, double *obj) {
   return rc;
 }
 int32_t MSK_XX_getprimalobj(void *task, int32_t whichsol, double *primalobj) { TASK; SOL(0); double o; int32_t rc = solprimalobj(t, S, &o); if (!rc) SET(primalobj, o); return rc; }
-int32_t MSK_XX_getdualobj(void *task, int32_t whichsol, double *dualobj) { TASK; SOL(0); SET(dualobj, S->dobj); return 0; }
+int32_t MSK_XX_getdualobj(void *task, int32_t whichsol, double *dualobj) { TASK; SOL(0); SET(dualobj, soldualobj(t, S)); return 0; }
 #define BARJ(name, fld) \
 int32_t MSK_XX_get##name(void *task, int32_t whichsol, int32_t j, double *v) { \
   TASK; SOL(0); CHKIDX(j, t->num[BAR], "PSD variable"); size_t n = (size_t)LEN(t->bardim[j]); \
@@ -1110,8 +1123,8 @@ int32_t MSK_XX_getsolutionslice(void *task, int32_t whichsol, int32_t solitem, i
   if (solitem < 0 || solitem > 7) return fail(t, ERR_SOLITEM, "Invalid solution item %d.", (int)solitem);
   return solget(t, whichsol, off[solitem], sizeof(double), ax[solitem], 0, first, last, values);
 }
-static double *redcosts(task_t *t, const sol_t *S) {   /* c - A'y */
-  double *r = dupmem(t->c, (size_t)t->num[VAR] * 8);
+static double *redcosts(task_t *t, const sol_t *S) {   /* c - A'y, c = 0 for a certificate */
+  double *r = S->solsta == SOLSTA_PRIM_INFEAS_CER ? calloc((size_t)t->num[VAR] + 1, 8) : dupmem(t->c, (size_t)t->num[VAR] * 8);
   for (int32_t i = 0; r && i < t->num[CON]; i++)
     for (int32_t q = 0; q < t->rown[i]; q++) r[t->rsub[i][q]] -= t->rval[i][q] * S->y[i];
   return r;
@@ -1225,7 +1238,7 @@ static int32_t quality(task_t *t, const sol_t *S, double q[11]) {
   double *v = malloc((size_t)m * 8);
   if (!v) return SPACE();
   memset(q, 0, 11 * sizeof *q);
-  q[6] = S->dobj;
+  q[6] = soldualobj(t, S);
   if ((rc = solprimalobj(t, S, q))) { free(v); return rc; }
   for (int k = 0; k < 8 && !rc; k++) {
     rc = viols(t, S, k, v);
@@ -1377,7 +1390,7 @@ int32_t MSK_XX_writedata(void *task, const char *filename) {
   for (int s = 0; s < 3 && t->ipar[89]; s++) {   /* iparam.opf_write_solutions */
     const sol_t *S = &t->sol[s];
     if (!S->def) continue;
-    fprintf(f, "solution %s %s %s pobj %.17g dobj %.17g\n", sol_names[s], prosta_names[S->prosta % 12], solsta_names[S->solsta % 17], S->pobj, S->dobj);
+    fprintf(f, "solution %s %s %s pobj %.17g dobj %.17g\n", sol_names[s], prosta_names[S->prosta % 12], solsta_names[S->solsta % 17], S->pobj, soldualobj(t, S));
     for (int32_t j = 0; j < t->num[VAR]; j++) fprintf(f, "  x%d %.17g\n", (int)j, S->xx[j]);
   }
   int err = ferror(f);

@@ -56,7 +56,8 @@ namespace evnerel.Tests
         [Fact]
         public void StatusesOfAnInfeasibleModel()
         {
-            // x >= 2 and x <= 1: primal infeasible. A Farkas certificate has y = -t on the row and slx = t, t > 0.
+            // x >= 2 and x <= 1: primal infeasible. A Farkas certificate has y = -t on the row and slx = t, t > 0
+            // (A'y + slx = 0, c does not enter), dual objective 2 slx - 1 suc = t (suc = -y, no cfix).
             using (var M = new Model())
             {
                 var x = M.Variable("x", Domain.GreaterThan(2.0));
@@ -76,9 +77,25 @@ namespace evnerel.Tests
                 Assert.Equal(AccSolutionStatus.Certificate, M.GetAcceptedSolutionStatus());
                 Assert.True(c.Dual()[0] < -Tol);
                 Assert.True(x.Dual()[0] > Tol);
+                Assert.Equal(-c.Dual()[0], x.Dual()[0], Tol);
+                Assert.Equal(x.Dual()[0], M.DualObjValue(), Tol);
                 Assert.Throws<SolutionError>(() => x.Level());
                 M.AcceptedSolutionStatus(AccSolutionStatus.Anything);
                 Assert.Single(x.Level());
+            }
+            // min -x0, x0 - x1 <= 1, x0 >= 2, x1 >= 0: unbounded along the ray (t, t), on which x0 - x1 = 0.
+            using (var M = new Model())
+            {
+                var x = M.Variable("x", 2, Domain.GreaterThan(new[] { 2.0, 0 }));
+                var c = M.Constraint("c", Expr.Dot(new[] { 1.0, -1 }, x), Domain.LessThan(1.0));
+                M.Objective(ObjectiveSense.Minimize, Expr.Dot(new[] { -1.0, 0 }, x));
+                M.Solve();
+                Assert.Equal(ProblemStatus.DualInfeasible, M.GetProblemStatus(SolutionType.Default));
+                M.AcceptedSolutionStatus(AccSolutionStatus.Certificate);
+                double t = x.Level()[0];
+                Assert.True(t > Tol);
+                Near(new[] { t, t }, x.Level());
+                Near(new[] { 0.0 }, c.Level());
             }
         }
 
@@ -88,6 +105,7 @@ namespace evnerel.Tests
             using (var M = Knapsack(out var b))
             {
                 M.Solve();
+                Assert.Equal(new[] { 3, 3, 1 }, new[] { M.GetSolverIntInfo("mioNumvar"), M.GetSolverIntInfo("mioNumint"), M.GetSolverIntInfo("mioNumcon") });
                 Assert.Equal(ProblemStatus.PrimalFeasible, M.GetProblemStatus(SolutionType.Default));
                 Assert.Equal(SolutionStatus.Optimal, M.GetPrimalSolutionStatus());
                 Assert.Equal(SolutionStatus.Unknown, M.GetDualSolutionStatus());

@@ -213,11 +213,12 @@ namespace evnerel.Tests
         }
 
         // 2 constraints, 3 variables: put the whole item, overwrite [1, n) by a slice, read back whole, as a slice,
-        // and through getsolutionslice of the same solitem.
+        // and through getsolutionslice of the same solitem. The dual objective cfix + l'slc - u'suc + l'slx - u'sux over finite
+        // bounds (rows >= -1, variables in [-2, 3]) of the put values (1, 7[, 8]): slc 0.5 - 8, suc 0.5, slx 0.5 - 32, sux 0.5 - 48.
         [Theory]
-        [InlineData(solitem.xc)] [InlineData(solitem.y)] [InlineData(solitem.slc)] [InlineData(solitem.suc)]
-        [InlineData(solitem.xx)] [InlineData(solitem.slx)] [InlineData(solitem.sux)] [InlineData(solitem.snx)]
-        public void SolutionItemWrittenAndReadBack(solitem it)
+        [InlineData(solitem.xc, 0.5)] [InlineData(solitem.y, 0.5)] [InlineData(solitem.slc, -7.5)] [InlineData(solitem.suc, 0.5)]
+        [InlineData(solitem.xx, 0.5)] [InlineData(solitem.slx, -31.5)] [InlineData(solitem.sux, -47.5)] [InlineData(solitem.snx, 0.5)]
+        public void SolutionItemWrittenAndReadBack(solitem it, double dobj)
         {
             var (con, put, putslice, get, getslice) = Item(it);
             using (var env = new Env())
@@ -225,6 +226,9 @@ namespace evnerel.Tests
             {
                 task.appendvars(3);
                 task.appendcons(2);
+                task.putcfix(0.5);
+                task.putboundslice(accmode.con, 0, 2, new[] { boundkey.lo, boundkey.lo }, new[] { -1.0, -1 }, new[] { Inf, Inf });
+                task.putboundslice(accmode.var, 0, 3, new[] { boundkey.ra, boundkey.ra, boundkey.ra }, new[] { -2.0, -2, -2 }, new[] { 3.0, 3, 3 });
                 int n = con ? 2 : 3;
                 put(task, new[] { 1.0, 2.0, 3.0 }[..n]);
                 putslice(task, 1, n, new[] { 7.0, 8.0 }[..(n - 1)]);
@@ -236,6 +240,9 @@ namespace evnerel.Tests
                 Assert.Equal(expected[..2], part);
                 var viaItem = new double[n - 1]; task.getsolutionslice(soltype.itr, it, 1, n, viaItem);
                 Assert.Equal(expected[1..], viaItem);
+                task.getdualobj(soltype.itr, out double d);
+                task.getsolutioninfo(soltype.itr, out _, out _, out _, out _, out _, out _, out double dinfo, out _, out _, out _, out _);
+                Assert.Equal(new[] { dobj, dobj }, new[] { d, dinfo });
             }
         }
 
