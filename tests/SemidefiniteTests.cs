@@ -143,6 +143,7 @@ namespace evnerel.Tests
                 Assert.Equal(count == 1 ? 2.0 : 8.0, M.PrimalObjValue(), 5);
                 Near(opt, X.Level());
                 Near(x10.Select(f => opt[f]).ToArray(), PickFlat(X, x10).Level());
+                Near(new[] { 1.0, opt[count] }, Var.Vstack(PickFlat(X, new[] { 0 }), PickFlat(X, new[] { count })).Level());
                 Near(LinPsdDual.Where((y, f) => f % 2 == 0 || count == 2).Select(y => -y).ToArray(), X.Dual());
             }
         }

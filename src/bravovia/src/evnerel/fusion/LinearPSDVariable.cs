@@ -150,7 +150,7 @@ namespace evnerel.fusion
 			for (long i = 0, _tmp_i = nelm; i < _tmp_i; i++) {
 				long blockpos = cnt.Get () % (long)Numcones;
 				long spos = cnt.Get () / (long)Numcones;
-				target [i] = result [Coneidx + blockpos] [spos];
+				target [offset + i] = result [Coneidx + blockpos] [spos];
 				cnt.Inc ();
 			}
 		}
@@ -171,7 +171,7 @@ namespace evnerel.fusion
 			for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
 				long blockpos = idxs [v_i] % (long)Numcones;
 				long spos = idxs [v_i] / (long)Numcones;
-				target [v_i] = sol [Coneidx + blockpos] [spos];
+				target [offset + v_i] = sol [Coneidx + blockpos] [spos];
 			}
 		}
 
