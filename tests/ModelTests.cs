@@ -216,6 +216,8 @@ namespace evnerel.Tests
                 Near(new[] { 2.0 / 3, 1.0 / 3 }, rc.UpperBoundCon().Dual());
                 Near(new[] { 0.0, 0 }, rc.LowerBoundCon().Dual());
                 Near(new[] { 4.0, 1 }, rc.UpperBoundCon().Level());
+                Near(new[] { 1.0 / 3 }, rc.UpperBoundCon().Slice(1, 2).Dual());
+                Near(new[] { 1.0 / 3, 2.0 / 3 }, Constraint.Stack(rc.UpperBoundCon().Index(1), rc.UpperBoundCon().Index(0)).Dual());
                 Assert.Equal(-3.0, M.PrimalObjValue(), Tol);
             }
         }
@@ -247,6 +249,22 @@ namespace evnerel.Tests
                 Near(new[] { 0.5 }, x.Level());
                 Assert.Equal(3.5, M.PrimalObjValue(), Tol);
             }
+            // PSD terms: X fixed to [[2, 1], [1, 3]]; min t + sum(Y) s.t. t + <I, X> >= 11, Y + X >= 0: t = 6, Y = -X.
+            using (var M = new Model())
+            {
+                var X = M.Variable("X", 2, Domain.InPSDCone());
+                M.Constraint(X.Pick(new[,] { { 0, 0 }, { 1, 0 }, { 1, 1 } }), Domain.EqualsTo(new[] { 2.0, 1, 3 }));
+                var t = M.Variable("t");
+                var Y = M.Variable("Y", new[] { 2, 2 }, Domain.Unbounded());
+                var c = M.Constraint("c", t, Domain.GreaterThan(11.0));
+                var d = M.Constraint("d", Y, Domain.GreaterThan(0.0));
+                M.Objective(ObjectiveSense.Minimize, Expr.Add(t, Expr.Sum(Y)));
+                c.Add(Expr.Dot(new double[,] { { 1, 0 }, { 0, 1 } }, X));
+                d.Add(X);
+                M.Solve();
+                Near(new[] { 6.0 }, t.Level());
+                Near(new[] { -2.0, -1, -1, -3 }, Y.Level());
+            }
         }
 
         [Fact]
@@ -256,20 +274,25 @@ namespace evnerel.Tests
             {
                 M.Solve();
                 Near(new[] { 12.0, 18 }, c.Slice(1, 3).Level());
+                Assert.Contains("3 x[0]", c.Slice(1, 3).ToString());
                 Near(new[] { 1.0 }, c.Index(2).Dual());
                 Near(new[] { 0.0, 1.5, 1 }, Constraint.Stack(c.Index(0), c.Slice(1, 3)).Dual());
                 Near(new[] { 18.0, 12, 2 }, Constraint.Stack(c.Index(2), c.Index(1), c.Index(0)).Level());
                 Assert.Equal(3, Constraint.Stack(new[] { c.Index(1), c.Index(1), c.Index(0) }).Size());
             }
-            // maximize sum(X) s.t. X <= [[1, 2], [3, 4]] as a 2x2 constraint: every row binds with dual 1.
+            // maximize <W, X> s.t. X <= [[1, 2], [3, 4]] as a 2x2 constraint: every row binds with dual W = [[5, 6], [7, 8]].
             using (var M = new Model())
             {
                 var X = M.Variable("X", new[] { 2, 2 }, Domain.Unbounded());
                 var C = M.Constraint("C", X, Domain.LessThan(new double[,] { { 1, 2 }, { 3, 4 } }));
-                M.Objective(ObjectiveSense.Maximize, Expr.Sum(X));
+                M.Objective(ObjectiveSense.Maximize, Expr.Dot(new double[,] { { 5, 6 }, { 7, 8 } }, X));
                 M.Solve();
                 Near(new[] { 3.0, 4 }, C.Slice(new[] { 1, 0 }, new[] { 2, 2 }).Level());
-                Near(new[] { 1.0, 1 }, C.Slice(new[] { 0, 1 }, new[] { 2, 2 }).Dual());
+                Near(new[] { 6.0, 8 }, C.Slice(new[] { 0, 1 }, new[] { 2, 2 }).Dual());
+                Near(new[] { 3.0 }, C.Index(new[] { 1, 0 }).Level());
+                var S = Constraint.Stack(C.Slice(new[] { 1, 0 }, new[] { 2, 2 }), C);
+                Near(new[] { 3.0, 4, 1, 2, 3, 4 }, S.Level());
+                Near(new[] { 7.0, 8, 5, 6, 7, 8 }, S.Dual());
             }
         }
 

@@ -43,6 +43,8 @@ namespace evnerel.Tests
                 Assert.Equal(lambda, lam.Level()[0], 5);
                 Near(new[] { level, level, level, level }, c.Level());
                 Near(new[] { 0.5, -0.5, -0.5, 0.5 }, c.Dual());
+                Near(new[] { -0.5, 0.5 }, c.Slice(new[] { 1, 0 }, new[] { 2, 2 }).Dual());
+                Near(new[] { -0.5, 0.5, 0.5, -0.5 }, Constraint.Stack(c.Slice(new[] { 1, 0 }, new[] { 2, 2 }), c.Slice(new[] { 0, 0 }, new[] { 1, 2 })).Dual());
             }
         }
 
@@ -158,6 +160,7 @@ namespace evnerel.Tests
                 M.Solve();
                 Assert.Equal(-8.0, M.PrimalObjValue(), 5);
                 Near(opt, c.Level());
+                Near(c.Level(), Constraint.Stack(c.Slice(new[] { 0, 0 }, new[] { 3, 2 }), c.Slice(new[] { 3, 0 }, new[] { 6, 2 })).Level());
                 Near(new[] { 1, -0.5, 0, 0.25, 0, 0, 0.75, -0.5, 0, 1 / 3.0, 0, 0 }, c.Dual());
             }
         }

@@ -30,14 +30,17 @@ namespace evnerel.fusion
         ///  </summary>
         protected internal override void Dual_values(long start, int[] nsize, long[] strides_, int offset, double[] target)
         {
+            int[] key = this.Shape_p.Idxtokey(start);
+            long first = First;
+            for (int j = 0; j < key.Length; ++j) first += key[j] * Strides[j];
 
             if (Islower)
             {
-                Origincon.Dual_l(start, nsize, strides_, offset, target);
+                Origincon.Dual_l(first, nsize, Strides, offset, target);
             }
             else
             {
-                Origincon.Dual_u(start, nsize, strides_, offset, target);
+                Origincon.Dual_u(first, nsize, Strides, offset, target);
             }
 
         }
@@ -49,13 +52,20 @@ namespace evnerel.fusion
         ///  </summary>
         protected internal override void Dual_values(long[] idxs, int offset, double[] target)
         {
+            long[] originidxs = new long[idxs.Length];
+            for (int i = 0; i < idxs.Length; ++i)
+            {
+                int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
+                originidxs[i] = First;
+                for (int j = 0; j < this.Shape_p.Nd; ++j) originidxs[i] += indexes[j] * Strides[j];
+            }
             if (Islower)
             {
-                Origincon.Dual_l(idxs, offset, target);
+                Origincon.Dual_l(originidxs, offset, target);
             }
             else
             {
-                Origincon.Dual_u(idxs, offset, target);
+                Origincon.Dual_u(originidxs, offset, target);
             }
         }
 

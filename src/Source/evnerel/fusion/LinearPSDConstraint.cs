@@ -288,7 +288,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() / _coo ;
 long _e = _ic.Get() % _coo ; 
-target[_i] = _barx[Coneidx + _p][(int)_e] ; 
+target[offset + _i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }
@@ -302,7 +302,7 @@ for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++)
 {
 long _p = idxs[_i] / _coo + Coneidx; 
 long _e = idxs[_i] % _coo ; 
-target[_i] = _barx[(int)_p][(int)_e] ; 
+target[offset + _i] = _barx[(int)_p][(int)_e] ; 
 }
 }
 
@@ -321,7 +321,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() / _coo ;
 long _e = _ic.Get() % _coo ; 
-target[_i] = _barx[Coneidx + _p][(int)_e] ; 
+target[offset + _i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }
@@ -330,12 +330,12 @@ protected internal override  void Level_values(long[] idxs
 , int offset 
 , double[] target) {
 double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
-int _coo = Psdvardim;
+int _coo = Conesize;
 for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
 {
 long _p = idxs[_i] / _coo + Coneidx; 
 long _e = idxs[_i] % _coo ; 
-target[_i] = _barx[(int)_p][(int)_e] ; 
+target[offset + _i] = _barx[(int)_p][(int)_e] ; 
 }
 }
 /// <summary>

@@ -286,17 +286,17 @@ long _e = _vpos[0] - _p * _soo ;
 long _ei = _e / Conesize , _ej = _e - _ei * Conesize ; 
 if (_ej > _ei) 
 {
-target[_k] = _barx[Coneidx + _p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
+target[offset + _k] = _barx[Coneidx + _p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
 } 
 else 
 {
-target[_k] = _barx[Coneidx + _p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
+target[offset + _k] = _barx[Coneidx + _p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
 } 
 /// Increment index and positions and check for wraparound
 _cpos[0]++;
 _vpos[0] = _vpos[0] + strides[_nnz - 1];
 int _scan = 0;
-for ( _scan = 0 ; ( _scan < _nnz - 1 && _cpos[_scan] == nsize[_scan] ) ; _scan++ ) {
+for ( _scan = 0 ; ( _scan < _nnz - 1 && _cpos[_scan] == nsize[_nnz - 1 - _scan] ) ; _scan++ ) {
 _cpos[_scan] = 0 ; 
 _cpos[_scan+1]++;
 _vpos[_scan+1] = _vpos[_scan+1] + strides[_nnz - 2 - _scan];
@@ -319,11 +319,11 @@ long _ei = _e / Conesize ;
 long _ej = _e - _ei * Conesize ; 
 if (_ej > _ei) 
 {
-target[_i] = _barx[(int)_p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
+target[offset + _i] = _barx[(int)_p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
 } 
 else 
 {
-target[_i] = _barx[(int)_p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
+target[offset + _i] = _barx[(int)_p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
 } 
 }
 }
@@ -352,17 +352,17 @@ long _e = _vpos[0] - _p * _soo ;
 long _ei = _e / Conesize , _ej = _e - _ei * Conesize ; 
 if (_ej > _ei) 
 {
-target[_k] = _barx[Coneidx + _p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
+target[offset + _k] = _barx[Coneidx + _p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
 } 
 else 
 {
-target[_k] = _barx[Coneidx + _p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
+target[offset + _k] = _barx[Coneidx + _p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
 } 
 /// Increment index and positions and check for wraparound
 _cpos[0]++;
 _vpos[0] = _vpos[0] + strides[_nnz - 1];
 int _scan = 0;
-for ( _scan = 0 ; ( _scan < _nnz - 1 && _cpos[_scan] == nsize[_scan] ) ; _scan++ ) {
+for ( _scan = 0 ; ( _scan < _nnz - 1 && _cpos[_scan] == nsize[_nnz - 1 - _scan] ) ; _scan++ ) {
 _cpos[_scan] = 0 ; 
 _cpos[_scan+1]++;
 _vpos[_scan+1] = _vpos[_scan+1] + strides[_nnz - 2 - _scan];
@@ -385,11 +385,11 @@ long _ei = _e / Conesize ;
 long _ej = _e - _ei * Conesize ; 
 if (_ej > _ei) 
 {
-target[_i] = _barx[(int)_p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
+target[offset + _i] = _barx[(int)_p][(int)(_ei * Conesize + _ej - (_ei*(_ei+1))/2)] ; 
 } 
 else 
 {
-target[_i] = _barx[(int)_p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
+target[offset + _i] = _barx[(int)_p][(int)(_ej * Conesize + _ei - (_ej*(_ej+1))/2)] ; 
 } 
 }
 }

@@ -236,7 +236,7 @@ namespace evnerel.fusion
             }
 
             long[] rowsel = Tools.Range(0L, size);
-            Add_l(rowsel, rowptr, varidx, barvarsubi, barvarsubi, cof, null, 0, 0, (int)size);
+            Add_l(rowsel, rowptr, varidx, barvarsubi, barvarsubj, cof, null, 0, 0, (int)size);
 
 			return this;
 		}
@@ -254,7 +254,7 @@ namespace evnerel.fusion
 			int[] barvarsubi = new int[fe.Nnz];
 			int[] barvarsubj = new int[fe.Nnz];
 
-			Inst(fe.X, fe.Subj, varidx, varidx, varidx);
+			Inst(fe.X, fe.Subj, varidx, barvarsubi, barvarsubj);
 			long[] i = fe.Inst;
             if (i == null) i = Tools.Range(0L, num);
             Add_l(i, fe.Ptrb, varidx, barvarsubi, barvarsubj, fe.Cof, fe.Bfix, 0, 0, num);
@@ -592,17 +592,21 @@ namespace evnerel.fusion
             {
                 int reddimcount = Shape_p.Realnd();
                 int[] newshape = new int[reddimcount];
+                long[] newstrides = new long[reddimcount];
+                newshape[0] = 1;
 
                 int j = 0;
-                for (int i = 0; i < reddimcount; ++i)
+                for (int i = 0; i < Shape_p.Nd; ++i)
                 {
                     if (Shape_p.Dim(i) > 1)
                     {
                         newshape[j] = Shape_p.Dim(i);
+                        newstrides[j] = ((SliceConstraint)this).Strides[i];
                         j++;
                     }
                 }
                 Shape_p = new NDSet(newshape);
+                ((SliceConstraint)this).Strides = newstrides;
             }
             return this;
         }
@@ -760,6 +764,7 @@ namespace evnerel.fusion
             {
                 long row = subi[i];
                 int native_ = Nativeindexes[(int)row];
+                for (; subjptr < Cache.Nnz && Cache.Subi[subjptr] < row; ++subjptr) ;
                 int subjstart = subjptr;
 
                 for (; subjptr < Cache.Nnz && Cache.Subi[subjptr] == row; ++subjptr) ;
@@ -952,6 +957,12 @@ namespace evnerel.fusion
                             for (; k0 < k1 && subj[(int)perm[(int)k0]] < 0 && subj[(int)perm[(int)k0]] == subj[(int)perm[(int)kstart]]; ++k0)
                                 ;
                             // [kstart, k0) holds the semidefinite term
+                            for (long k = kstart; k < k0; ++k)
+                            {
+                                int l = (int)perm[(int)k];
+                                if (subk[l] < subl[l]) { int t = subk[l]; subk[l] = subl[l]; subl[l] = t; }
+                                if (subk[l] != subl[l]) cof[l] = 0.5 * cof[l];
+                            }
 
                             int[] ssubk, ssubl;
                             double[] ssubval;
@@ -996,6 +1007,7 @@ namespace evnerel.fusion
                             nativebarmtxidx = Model.Task_append_barmatrix(Model.Task_barvardim(tbarsubk[(int)p]),
                                                                            ssubk, ssubl, ssubval);
                             tbarsubl[(int)(p)] = nativebarmtxidx;
+                            Model.Task_putbaraij(tbarvaridxs[p], tbarsubk[p], nativebarmtxidx);
                             ++p;
                             // add matrix as nativebarmtxidx to semdef var
                         }

@@ -196,10 +196,11 @@ namespace evnerel
           repos[0] += strides[strides.Length - 1];
 
           int t = 0;
-          for (t = 0; t < strides.Length - 1 && pos[t] == nsize[t]; ++t)
+          for (t = 0; t < strides.Length - 1 && pos[t] == nsize[nsize.Length - 1 - t]; ++t)
           {
             pos[t] = 0;
             pos[t + 1] += 1;
+            repos[t + 1] += strides[strides.Length - 2 - t];
           }
 
           for (int j = 0; j < t; ++j) repos[j] = repos[t];
@@ -268,10 +269,11 @@ namespace evnerel
           repos[0] += strides[strides.Length - 1];
 
           int t = 0;
-          for (t = 0; t < strides.Length - 1 && pos[t] == nsize[t]; ++t)
+          for (t = 0; t < strides.Length - 1 && pos[t] == nsize[nsize.Length - 1 - t]; ++t)
           {
             pos[t] = 0;
             pos[t + 1] += 1;
+            repos[t + 1] += strides[strides.Length - 2 - t];
           }
 
           for (int j = 0; j < t; ++j) repos[j] = repos[t];
