@@ -44,6 +44,8 @@ namespace evnerel.Tests
                 Assert.Equal(lambda, lam.Level()[0], 5);
                 Near(new[] { level, level, level, level }, c.Level());
                 Near(new[] { 0.5, -0.5, -0.5, 0.5 }, c.Dual());
+                Near(new[] { -0.5, 0.5 }, c.Slice(new[] { 1, 0 }, new[] { 2, 2 }).Dual());
+                Near(new[] { -0.5, 0.5, 0.5, -0.5 }, Constraint.Stack(c.Slice(new[] { 1, 0 }, new[] { 2, 2 }), c.Slice(new[] { 0, 0 }, new[] { 1, 2 })).Dual());
             }
         }
 
@@ -167,6 +169,7 @@ namespace evnerel.Tests
                 M.Solve();
                 Assert.Equal(-8.0, M.PrimalObjValue(), 5);
                 Near(opt, c.Level());
+                Near(c.Level(), Constraint.Stack(c.Slice(new[] { 0, 0 }, new[] { 3, 2 }), c.Slice(new[] { 3, 0 }, new[] { 6, 2 })).Level());
                 Near(LinPsdDual, c.Dual());
                 // the row of entry 0 of block 1 is v[0,1] (x1), named c[block,entry]
                 Assert.Contains("c[1,0] :  + 1 v[0,1] ", c.ToString());

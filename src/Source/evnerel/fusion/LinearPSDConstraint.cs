@@ -288,7 +288,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() % Numcones ;
 long _e = _ic.Get() / Numcones ; 
-target[_i] = _barx[Coneidx + _p][(int)_e] ; 
+target[offset + _i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }
@@ -302,7 +302,7 @@ for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++)
 {
 long _p = idxs[_i] % Numcones + Coneidx; 
 long _e = idxs[_i] / Numcones ; 
-target[_i] = _barx[(int)_p][(int)_e] ; 
+target[offset + _i] = _barx[(int)_p][(int)_e] ; 
 }
 }
 
@@ -321,7 +321,7 @@ for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++)
 {
 long _p = _ic.Get() % Numcones ;
 long _e = _ic.Get() / Numcones ; 
-target[_i] = _barx[Coneidx + _p][(int)_e] ; 
+target[offset + _i] = _barx[Coneidx + _p][(int)_e] ; 
 _ic.Inc() ;
 }
 }
@@ -335,7 +335,7 @@ for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++)
 {
 long _p = idxs[_i] % Numcones + Coneidx; 
 long _e = idxs[_i] / Numcones ; 
-target[_i] = _barx[(int)_p][(int)_e] ; 
+target[offset + _i] = _barx[(int)_p][(int)_e] ; 
 }
 }
 /// <summary>
