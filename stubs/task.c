@@ -112,7 +112,7 @@ typedef struct { int32_t dim; int64_t nz; int32_t *i, *j; double *v; } symmat_t;
 typedef struct { int32_t i, j; int64_t n; int64_t *sub; double *w; } term_t;  /* sum_k w[k]*E_sub[k] */
 typedef struct { int64_t n; int32_t *i, *j, *k, *l; double *v; } trip_t;       /* i unused for barC */
 typedef struct {
-  int def; int32_t prosta, solsta; double pobj, dobj;
+  int def; int32_t prosta, solsta; double pobj;
   int32_t *skc, *skx, *skn;
   double *xc, *y, *slc, *suc, *xx, *slx, *sux, *snx;
   double **barx, **bars;                           /* per PSD variable, packed lower triangle; NULL = zeros */
@@ -921,7 +921,7 @@ static int32_t store(task_t *t, const sdp_result *r) {
   if ((rc = sol_define(t, s))) return rc;
   sol_t *S = &t->sol[s];
   int32_t nv = t->num[VAR], nc = t->num[CON];
-  S->prosta = r->prosta; S->solsta = r->solsta; S->pobj = r->pobj; S->dobj = r->dobj;
+  S->prosta = r->prosta; S->solsta = r->solsta; S->pobj = r->pobj;
   memcpy(S->xx, r->xx, (size_t)nv * 8); memcpy(S->xc, r->xc, (size_t)nc * 8);
   if (!r->integer) {
     memcpy(S->y, r->y, (size_t)nc * 8); memcpy(S->slc, r->slc, (size_t)nc * 8); memcpy(S->suc, r->suc, (size_t)nc * 8);

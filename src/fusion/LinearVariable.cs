@@ -129,17 +129,13 @@ namespace evnerel
          
         }
         else {
-          SolutionStatus sst = Model.GetPrimalSolutionStatus();
           for (int i=0,n_=(int)n; i < n_; ++i)
             {
               if (Idxmap.HasItem(idxc.Get())) {
                 int idx = Idxmap.GetItem(idxc.Get());
                 target[offset+i] = slx[idx]-sux[idx];
               }
-              else if (sst == SolutionStatus.Optimal || sst == SolutionStatus.NearOptimal ||
-                       sst == SolutionStatus.Feasible || sst == SolutionStatus.NearFeasible)
-                target[offset+i] = 0.0;
-              else 
+              else
                 target[offset+i] = 0.0;
               idxc.Inc();          
             } 
@@ -159,17 +155,13 @@ namespace evnerel
             }
         }
         else { 
-          SolutionStatus sst = Model.GetPrimalSolutionStatus();
           for (int i=0,n=idxs.Length; i < n; ++i)
             {
               if (Idxmap.HasItem(idxs[i])) {
                 int idx = Idxmap.GetItem(idxs[i]);
                 target[offset+i] = slx[idx] - sux[idx];
               }
-              else if (sst == SolutionStatus.Optimal || sst == SolutionStatus.NearOptimal ||
-                       sst == SolutionStatus.Feasible || sst == SolutionStatus.NearFeasible)
-                target[offset+i] = 0.0;
-              else 
+              else
                 target[offset+i] = 0.0;
             }  
         }

@@ -228,13 +228,11 @@ if ((!Names_flushed && Name.Length > 0)) {
 
     if (Numcones > 1)
     {
-        int _nidx = 0 ;
         for (int _i = 0, _iTo = Numcones; _i < _iTo; _i++)
         {
             for (int _j = 0, _jTo = Conesize; _j < _jTo; _j++)
             {
                 Model.Task_con_name(Nativeindexes[ _j * Numcones + _i ] , _buf.Clear().A(Name).A("[").A(_i).A(",").A(_j).A("]").ToString() ) ;
-                _nidx ++ ;
             }
         }
     }
@@ -283,7 +281,6 @@ long _cc = 1 ;
 for (int _i = 0, _iTo = nsize.Length; _i < _iTo; _i++) 
 _cc *= nsize[_i] ;
 double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
-int _coo = Conesize;
 for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++) 
 {
 long _p = _ic.Get() % Numcones ;
@@ -297,7 +294,6 @@ protected internal override  void Dual_values(long[] idxs
 , int offset 
 , double[] target) {
 double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
-int _coo = Conesize;
 for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
 {
 long _p = idxs[_i] % Numcones + Coneidx; 
@@ -316,7 +312,6 @@ long _cc = 1 ;
 for (int _i = 0, _iTo = nsize.Length; _i < _iTo; _i++) 
 _cc *= nsize[_i] ;
 double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
-int _coo = Conesize;
 for (int _i = 0, _iTo = (int)_cc; _i < _iTo; _i++) 
 {
 long _p = _ic.Get() % Numcones ;
@@ -330,7 +325,6 @@ protected internal override  void Level_values(long[] idxs
 , int offset 
 , double[] target) {
 double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
-int _coo = Psdvardim;
 for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
 {
 long _p = idxs[_i] % Numcones + Coneidx; 

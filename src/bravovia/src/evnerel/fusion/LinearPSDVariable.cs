@@ -15,12 +15,10 @@ namespace evnerel.fusion
 		private int Coneidx;
 		private int Conesize;
 		private int Sdpvardim;
-		private int Blocksize;
 
 		private LinearPSDVariable (LinearPSDVariable v, Model m)
 			: base(v, m)
 		{
-			this.Blocksize = v.Blocksize;
 			this.Conesize = v.Conesize;
 			this.Coneidx = v.Coneidx;
 			this.Sdpvardim = v.Sdpvardim;
@@ -30,7 +28,6 @@ namespace evnerel.fusion
 		protected internal LinearPSDVariable (Model model_, string name_, int n, Set shp_, int coneidx_, long varid_)
 			: base(model_, name_, shp_, varid_)
 		{
-			this.Blocksize = shp_.Dim (0);
 			this.Conesize = shp_.Dim (0);
 			this.Coneidx = coneidx_;
 			this.Sdpvardim = n;

@@ -146,14 +146,10 @@ namespace evnerel.fusion
 					cnt.Inc ();
 				}
 			} else {
-				SolutionStatus status;
-				status = Model.GetPrimalSolutionStatus ();
 				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = su[j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -171,14 +167,10 @@ namespace evnerel.fusion
 					target [offset + v_i] = su [j];
 				}
 			} else {
-				SolutionStatus status;
-				status = this.Model.GetPrimalSolutionStatus ();
 				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = this.Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = su [j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
@@ -201,14 +193,10 @@ namespace evnerel.fusion
 					cnt.Inc ();
 				}
 			} else {
-				SolutionStatus status;
-				status = Model.GetPrimalSolutionStatus ();
 				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -226,14 +214,10 @@ namespace evnerel.fusion
 					target [offset + v_i] = sl [j];
 				}
 			} else {
-				SolutionStatus status;
-				status = Model.GetPrimalSolutionStatus ();
 				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
@@ -257,14 +241,10 @@ namespace evnerel.fusion
 					cnt.Inc ();
 				}
 			} else {
-				SolutionStatus status;
-				status = Model.GetPrimalSolutionStatus ();
 				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j] - su [j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [(int)(offset + i)] = 0;
 					} else {
 						target [(int)(offset + i)] = 0;
 					}
@@ -282,14 +262,10 @@ namespace evnerel.fusion
 					target [offset + v_i] = sl [j] - su [j];
 				}
 			} else {
-				SolutionStatus status;
-				status = Model.GetPrimalSolutionStatus ();
 				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j] - su [j];
-					} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
-						target [offset + v_i] = 0;
 					} else {
 						target [offset + v_i] = 0;
 					}
