@@ -281,6 +281,7 @@ namespace evnerel.Tests
                 Near(new[] { 12.0, 18 }, c.Slice(1, 3).Level());
                 Assert.Contains("3 x[0]", c.Slice(1, 3).ToString());
                 Near(new[] { 1.0 }, c.Index(2).Dual());
+                Near(new[] { 1.0 }, c.Slice(1, 3).Dual(1, 2));
                 Near(new[] { 0.0, 1.5, 1 }, Constraint.Stack(c.Index(0), c.Slice(1, 3)).Dual());
                 Near(new[] { 18.0, 12, 2 }, Constraint.Stack(c.Index(2), c.Index(1), c.Index(0)).Level());
                 Assert.Equal(3, Constraint.Stack(new[] { c.Index(1), c.Index(1), c.Index(0) }).Size());
@@ -294,6 +295,7 @@ namespace evnerel.Tests
                 M.Solve();
                 Near(new[] { 3.0, 4 }, C.Slice(new[] { 1, 0 }, new[] { 2, 2 }).Level());
                 Near(new[] { 6.0, 8 }, C.Slice(new[] { 0, 1 }, new[] { 2, 2 }).Dual());
+                Near(new[] { 7.0 }, C.Slice(new[] { 0, 0 }, new[] { 2, 1 }).Dual(new[] { 1, 0 }, new[] { 2, 1 }));
                 Near(new[] { 3.0 }, C.Index(new[] { 1, 0 }).Level());
                 var S = Constraint.Stack(C.Slice(new[] { 1, 0 }, new[] { 2, 2 }), C);
                 Near(new[] { 3.0, 4, 1, 2, 3, 4 }, S.Level());

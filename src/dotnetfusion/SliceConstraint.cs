@@ -141,11 +141,11 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                 {
                     long start2 = First;
                     long _start = start;
-                    for (int i = 0, _tmp_idx_733 = (this.Shape_p.Nd - 1); i < _tmp_idx_733; ++i)
+                    for (int i = 0, _tmp_idx_733 = (this.Shape_p.Nd); i < _tmp_idx_733; ++i)
                     {
                         long j_ = _start / strides_[i];
                         _start -= strides_[i] * j_;
-                        start2 += this.Shape_p.Stride(i) * j_;
+                        start2 += Strides[i] * j_;
                     }
                     this.Origin.Dual_values(start2, nsize, Strides, offset, target);
                 }
@@ -241,11 +241,11 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                 {
                     long start2 = First;
                     long _start = start;
-                    for (int i = 0, _tmp_idx_750 = (this.Shape_p.Nd - 1); i < _tmp_idx_750; ++i)
+                    for (int i = 0, _tmp_idx_750 = (this.Shape_p.Nd); i < _tmp_idx_750; ++i)
                     {
                         long j_ = _start / strides_[i];
                         _start -= strides_[i] * j_;
-                        start2 += this.Shape_p.Stride(i) * j_;
+                        start2 += Strides[i] * j_;
                     }
                     this.Origin.Level_values(start2, nsize, Strides, offset, target);
                 }
