@@ -30,9 +30,7 @@ namespace evnerel.fusion
         ///  </summary>
         protected internal override void Dual_values(long start, int[] nsize, long[] strides_, int offset, double[] target)
         {
-            int[] key = this.Shape_p.Idxtokey(start);
-            long first = First;
-            for (int j = 0; j < key.Length; ++j) first += key[j] * Strides[j];
+            long first = Origin_idx(start);
 
             if (Islower)
             {
@@ -53,12 +51,7 @@ namespace evnerel.fusion
         protected internal override void Dual_values(long[] idxs, int offset, double[] target)
         {
             long[] originidxs = new long[idxs.Length];
-            for (int i = 0; i < idxs.Length; ++i)
-            {
-                int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
-                originidxs[i] = First;
-                for (int j = 0; j < this.Shape_p.Nd; ++j) originidxs[i] += indexes[j] * Strides[j];
-            }
+            for (int i = 0; i < idxs.Length; ++i) originidxs[i] = Origin_idx(idxs[i]);
             if (Islower)
             {
                 Origincon.Dual_l(originidxs, offset, target);

@@ -72,13 +72,7 @@ namespace evnerel.fusion
         else
         {
             for (int i = 0, _tmp_idx_719 = (num); i < _tmp_idx_719; ++i)
-            {
-                int[] indexes_ = this.Shape_p.Idxtokey(subi[srcoffset + i] - subibase);
-                long outidx = First;
-                for (int j = 0, _tmp_idx_720 = (indexes_.Length); j < _tmp_idx_720; ++j)
-                { outidx += indexes_[j] * Strides[j]; }
-                origindexes[i] = outidx;
-            }
+                origindexes[i] = Origin_idx(subi[srcoffset + i] - subibase);
         }
 
         if (bfix != null)
@@ -207,13 +201,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
         {
             long[] originidxs = new long[idxs.Length];
             for (int i = 0, _tmp_idx_739 = (idxs.Length); i < _tmp_idx_739; ++i)
-            {
-                int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
-                long outidx = First;
-                for (int j = 0, _tmp_idx_740 = (this.Shape_p.Nd); j < _tmp_idx_740; ++j)
-                { outidx += indexes[j] * Strides[j]; }
-                originidxs[i] = outidx;
-            }
+                originidxs[i] = Origin_idx(idxs[i]);
             this.Origin.Dual_values(originidxs, offset, target);
         }
 
@@ -307,13 +295,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
         {
             long[] originidxs = new long[idxs.Length];
             for (int i = 0, _tmp_idx_756 = (idxs.Length); i < _tmp_idx_756; ++i)
-            {
-                int[] indexes = this.Shape_p.Idxtokey(idxs[i]);
-                long outidx = First;
-                for (int j = 0, _tmp_idx_757 = (this.Shape_p.Nd); j < _tmp_idx_757; ++j)
-                { outidx += indexes[j] * Strides[j]; }
-                originidxs[i] = outidx;
-            }
+                originidxs[i] = Origin_idx(idxs[i]);
             this.Origin.Level_values(originidxs, offset, target);
         }
 
@@ -326,15 +308,21 @@ int[] _tmp_idx_742 = _tmp_idx_744;
         {
             long[] a = new long[subi.Length];
             for (int i = 0, _tmp_idx_758 = (subi.Length); i < _tmp_idx_758; ++i)
-            {
-                int[] indexes = this.Shape_p.Idxtokey(subi[i]);
-                long outidx = First;
-                for (int j = 0, _tmp_idx_759 = (this.Shape_p.Nd); j < _tmp_idx_759; ++j)
-                { outidx += indexes[j] * Strides[j]; }
-                a[i] = outidx;
-            }
+                a[i] = Origin_idx(subi[i]);
 
             this.Origin.ToStringArray(a, dstidx, result);
+        }
+
+        ///  <summary>
+        ///            * The origin's row of the slice's element idx.
+        ///  </summary>
+        protected internal long Origin_idx(long idx)
+        {
+            int[] indexes = this.Shape_p.Idxtokey(idx);
+            long outidx = First;
+            for (int j = 0, _tmp_idx_759 = (this.Shape_p.Nd); j < _tmp_idx_759; ++j)
+            { outidx += indexes[j] * Strides[j]; }
+            return outidx;
         }
 
         ///  <summary>
