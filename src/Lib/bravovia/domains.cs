@@ -43,7 +43,7 @@ namespace evnerel
           long[] asub = new long[subi.Length];
 
           for (int i = 0; i < subi.Length; ++i)
-            asub[i] = subi[i] * mx.Dimj + subj[i];
+            asub[i] = (long)subi[i] * mx.Dimj + subj[i];
 
           return new LinearDomain(k, vals, asub, new int[] { mx.Dimi, mx.Dimj });
         }
