@@ -46,14 +46,14 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
     protected  internal override void FlushNames() {
         if (!Names_flushed && Name.Length > 0) {
           if (Nativeidxs!=null) {
-        for (int i =  0, _6 = Nativeidxs.Length; i < _6; ++i)
-            Model.Varname(Nativeidxs[i], new evnerel.fusion.Utils.StringBuffer().A(Name).A("[").A(Shape_p.Getname(i)).A("]").ToString());
+        for (int i =  0, _6 = Dim * Dim; i < _6; ++i)
+            if (Tril_idx(i) == i) Model.Varname(Nativeidxs[(int)Tril_lin_idx(i)], new evnerel.fusion.Utils.StringBuffer().A(Name).A("[").A(Shape_p.Getname(i)).A("]").ToString());
       } else {
         long[] keys = Idxmap.Keys();
         int[]   vals = Idxmap.Values();
         for (int i =  0, _7 = keys.Length; i < _7; ++i)
             Model.Varname(vals[i], new evnerel.fusion.Utils.StringBuffer()
-            .A(Name).A("[").A(Shape_p.Getname(i)).A("]").ToString());
+            .A(Name).A("[").A(Shape_p.Getname(keys[i])).A("]").ToString());
       }
       Names_flushed = true;
         }
@@ -531,7 +531,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       if (Nativeidxs != null) {
         Model mod = GetModel();
         int[] nidxs = new int[idxs.Length];
-        for (int i =  0, _49 = (int)idxs.Length; i < _49; ++i) nidxs[i] = Nativeidxs[(int)idxs[i]];
+        for (int i =  0, _49 = (int)idxs.Length; i < _49; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
         mod.Task_var_putcontlist(nidxs);
         return;
       } else {
@@ -548,7 +548,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       if (Nativeidxs != null) {
         int[] nidxs = new int[idxs.Length];
         Model mod = GetModel();
-        for (int i =  0, _50 = (int)idxs.Length; i < _50; ++i) nidxs[i] = Nativeidxs[(int)idxs[i]];
+        for (int i =  0, _50 = (int)idxs.Length; i < _50; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
         mod.Task_var_putintlist(nidxs);
         return;
       } else {
