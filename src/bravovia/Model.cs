@@ -2091,9 +2091,10 @@ namespace evnerel.fusion
 
       /* build varmap */
       LinearPSDVariable v = new LinearPSDVariable(this, name, sqrsize, shape, idx, NumVariables());
-      Natbarvarmap_ensure(1);
-      Natbarvarmap_Var[Natbarvarmap_num] = Vars_used;
-      ++Natbarvarmap_num;
+      Natbarvarmap_ensure(permutedsize);
+      for (int i = 0; i < permutedsize; ++i)
+        Natbarvarmap_Var[Natbarvarmap_num + i] = Vars_used;
+      Natbarvarmap_num += permutedsize;
 
       AddVariable(name, v);
       return v;
@@ -2140,9 +2141,10 @@ namespace evnerel.fusion
       int idx = Task_append_barvar(N, m);
 
       PSDVariable v = new PSDVariable(this, name, N, idx, m, NumVariables());
-      Natbarvarmap_ensure(1);
-      Natbarvarmap_Var[Natbarvarmap_num] = Vars_used;
-      ++Natbarvarmap_num;
+      Natbarvarmap_ensure(m);
+      for (int i = 0; i < m; ++i)
+        Natbarvarmap_Var[Natbarvarmap_num + i] = Vars_used;
+      Natbarvarmap_num += m;
 
       AddVariable(name, v);
       return v;
@@ -2827,6 +2829,8 @@ namespace evnerel.fusion
         }
         new_con = new LinearPSDConstraint(this, name, shape, Tools.Range(newcon, newconend), conesize, idx, permutedsize,
           cnz.Ptrb, cnz.Subj, cnz.Cof, cnz.Bfix, cnz.Barsubi, cnz.Barsubj, cnz.Barmidx);
+        Natbarvarmap_ensure(permutedsize);
+        Natbarvarmap_num += permutedsize;
         AddConstraint(name, new_con);
       }
       finally
@@ -2926,7 +2930,7 @@ namespace evnerel.fusion
         }
       }
 
-      if (flatexpr.Inst == null || flatexpr.Inst.Length == ntrilelems)
+      if (flatexpr.Inst == null)
       {
         long[] elements = new long[ntrilelems];
         long[] inst = new long[ntrilelems + 1];
@@ -3350,7 +3354,7 @@ namespace evnerel.fusion
         }
         Set dsshape = null;
         if (m == 1) dsshape = new NDSet(n, n);
-        else dsshape = new NDSet(n, n, m);
+        else dsshape = new NDSet(m, n, n);
         newcon = new PSDConstraint(this, name, dsshape, Tools.Range(new_con_begin, new_con_end),
           n, new_sdp, m, nptrb, nsubj, ncof, nbfix, null, null, null);
         Natbarvarmap_ensure(m);
