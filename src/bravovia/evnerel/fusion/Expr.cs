@@ -525,7 +525,7 @@ namespace evnerel.fusion
             long[] perm = evnerel.fusion.Utils.Tools.Range(0L, (long)inst.Length);
             CommonTools.ArgQsort(perm, bas, pre, 0L, (long)inst.Length);
 
-            long nnz_new = 1;
+            long nnz_new = inst.Length > 0 ? 1 : 0;
             for (int i = 1, len = bas.Length; i < len; ++i)
                 if (bas[perm[i]] > bas[perm[i - 1]])
                     ++nnz_new;
@@ -583,7 +583,7 @@ namespace evnerel.fusion
             if (nnz_new < d.Size)
             {
                 sinst = new long[nnz_new];
-                sinst[0] = bas[perm[0]];
+                if (nnz_new > 0) sinst[0] = bas[perm[0]];
                 for (int i_out = 0, j_out = 1; j_out < nnz_new; ++j_out)
                 {
                     for (++i_out; bas[perm[i_out]] <= sinst[j_out - 1]; ++i_out) ;
