@@ -172,9 +172,9 @@ namespace evnerel.fusion
 				long r = pos / (long)Conesize;
 				long c = pos - r * Conesize;
 				if (c > r)
-					target [i] = result [Coneidx + cone] [(r * Conesize + c - r * (r + 1) / 2)];
+					target [offset + i] = result [Coneidx + cone] [(r * Conesize + c - r * (r + 1) / 2)];
 				else
-					target [i] = result [Coneidx + cone] [(c * Conesize + r - c * (c + 1) / 2)];
+					target [offset + i] = result [Coneidx + cone] [(c * Conesize + r - c * (c + 1) / 2)];
 				cnt.Inc ();
 			}
 		}
@@ -196,9 +196,9 @@ namespace evnerel.fusion
 				long r = pos / (long)Conesize;
 				long c = pos - r * Conesize;
 				if (c > r)
-					target [v_i] = sol [Coneidx + cone] [r * Conesize + c - r * (r + 1) / 2];
+					target [offset + v_i] = sol [Coneidx + cone] [r * Conesize + c - r * (r + 1) / 2];
 				else
-					target [v_i] = sol [Coneidx + cone] [c * Conesize + r - c * (c + 1) / 2];
+					target [offset + v_i] = sol [Coneidx + cone] [c * Conesize + r - c * (c + 1) / 2];
 			}
 		}
 
