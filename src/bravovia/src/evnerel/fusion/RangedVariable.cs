@@ -302,8 +302,8 @@ namespace evnerel.fusion
 					double[] subvalue;
 					if (offset > 0) {
 						int vssiz = 0;
-						double[] vsub = new double[Nativeidxs.Length];
-						for (int v_i = 0, _tmp_v_i = Nativeidxs.Length; v_i < _tmp_v_i; v_i++) {
+						double[] vsub = new double[(int)nelm];
+						for (int v_i = 0, _tmp_v_i = (int)nelm; v_i < _tmp_v_i; v_i++) {
 							vsub [vssiz] = val [offset + v_i];
 							vssiz++;
 						}
