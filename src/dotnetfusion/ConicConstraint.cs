@@ -185,7 +185,7 @@ namespace evnerel.fusion
         protected internal virtual void Dual(int[] idxs, int first_, int last_, int offset, double[] tgt)
         {
             if (last_ - first_ > tgt.Length - offset) throw new SliceError("Wrong target array length");
-            if (last_ < first_ || last_ >= idxs.Length) throw new SliceError("Slice indexes out of bounds");
+            if (last_ < first_ || last_ > idxs.Length) throw new SliceError("Slice indexes out of bounds");
 
             double[] snx = this.Model.GetSolution_snx(SolutionType.Default);
 
