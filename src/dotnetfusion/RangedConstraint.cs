@@ -293,15 +293,16 @@ namespace evnerel.fusion
             if (ebfix != null)
             {
                 long size = this.Dom.Shape.Size;
-                double[] lbs = new double[size];
-                double[] ubs = new double[size];
+                double[] lbs = new double[num];
+                double[] ubs = new double[num];
                 int[] indexes = new int[num];
 
                 for (int i = 0; i < num; i++)
                 {
-                    lbs[i] = this.Dom.Get_lb_item(esubi[i]) - this.Cache.Bfix[i];
-                    ubs[i] = this.Dom.Get_ub_item(esubi[i]) - this.Cache.Bfix[i];
-                    indexes[i] = this.Nativeindexes[(int)esubi[i]];
+                    int row = (int)(esubi[srcoffset + i] - subibase);
+                    lbs[i] = this.Dom.Get_lb_item(row) - this.Cache.Bfix[row];
+                    ubs[i] = this.Dom.Get_ub_item(row) - this.Cache.Bfix[row];
+                    indexes[i] = this.Nativeindexes[row];
                 }
                 this.Model.Task_con_putboundlist_ra(indexes, lbs, ubs);
             }
