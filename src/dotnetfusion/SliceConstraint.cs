@@ -101,7 +101,7 @@ namespace evnerel.fusion
             for (int i = 0, _tmp_idx_721 = (num); i < _tmp_idx_721; ++i)
             {
                 int[] indexes_ = this.Shape_p.Idxtokey(subi[srcoffset + i]);
-                long outidx = 0;
+                long outidx = First;
                 for (int j = 0, _tmp_idx_722 = (indexes_.Length); j < _tmp_idx_722; ++j)
                 { outidx += indexes_[j] * Strides[j]; }
                 origindexes[i] = outidx;
@@ -177,8 +177,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                         locoffsets[0] += strides_[dense_str_nd - 1];
                         for (; k < dense_str_nd - 1 && cntrs_[k] >= nsize[dense_str_nd - k - 1]; k++)
                         {
-                            locoffsets[k] = 0;
-                            locoffsets[k] += strides_[dense_str_nd - k - 1];
+                            locoffsets[k + 1] += strides_[dense_str_nd - k - 2];
                             cntrs_[k] = 0;
                             cntrs_[k + 1]++;
                         }
@@ -271,8 +270,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                         locoffsets[0] += strides_[dense_str_nd - 1];
                         for (; k < dense_str_nd - 1 && cntrs_[k] >= nsize[dense_str_nd - k - 1]; k++)
                         {
-                            locoffsets[k] = 0;
-                            locoffsets[k] += strides_[dense_str_nd - k - 1];
+                            locoffsets[k + 1] += strides_[dense_str_nd - k - 2];
                             cntrs_[k] = 0;
                             cntrs_[k + 1]++;
                         }
