@@ -126,7 +126,7 @@ namespace evnerel.fusion
 			// Lower block
 	
 			evnerel.fusion.Utils.Tools.Arraycopy(this.Vsubi,0,vsubi,0,nnzv);
-			for (int i=0,_n=nnzvmx; i<_n; ++i) vsubi[i+nnzv] = m.Vsubi[i]+m.D1;
+			for (int i=0,_n=nnzvmx; i<_n; ++i) vsubi[i+nnzv] = m.Vsubi[i]+D1;
 
 			evnerel.fusion.Utils.Tools.Arraycopy(this.Vsubj,0,vsubj,0,nnzv);
 			evnerel.fusion.Utils.Tools.Arraycopy(m.Vsubj,0,vsubj,nnzv,nnzvmx);
