@@ -191,6 +191,9 @@ namespace evnerel.fusion
             if (Shape_p.Nd > 2)
                 throw new Utils.DimensionError("Invalid shape for operation");
 
+            if (Shape_p.Nd == 1)
+                return new SliceVariable(this, Set.Make(1, Shape_p.Dim(0)), 0, new long[] { Shape_p.Size, Shape_p.Stride(0) });
+
             long[] stride_transposed = new long[2];
             stride_transposed[0] = Shape_p.Stride(1);
             stride_transposed[1] = Shape_p.Stride(0);
