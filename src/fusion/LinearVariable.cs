@@ -177,7 +177,7 @@ namespace evnerel
             int[] indexes;
             {int t = 0,s = 0; indexes = new int[Math.Max(n-t,0)]; for (long j_ = t; j_ < n; ++j_){indexes[s] = Nativeidxs[(int)idxc.Next()]; s++;}}
             double[] valuesh;
-            if (offset > 0) {int t = 0,s = 0; valuesh = new double[Math.Max(nnz-t,0)]; for (int j_ = t; j_ < nnz; ++j_) {valuesh[s] = val[offset+j_]; s++;}} else valuesh = val;
+            if (offset > 0) {int t = 0,s = 0; valuesh = new double[Math.Max(n-t,0)]; for (long j_ = t; j_ < n; ++j_) {valuesh[s] = val[(int)(offset+j_)]; s++;}} else valuesh = val;
             Model.SetSolution_xx(indexes,valuesh);
             return;
           }
