@@ -83,7 +83,7 @@ namespace evnerel
               long idx_it   = Tril_idx(index[idx]-index_offset);
               if (!Idxmap.HasItem(idx_it))
                 {
-                  int idxrefnew = Model.Append_linearvar(this,idx_it,Dom.Key,Dom.Get_rhs_item(idx_it_1));
+                  int idxrefnew = Model.Append_linearvar(this,idx_it,Dom.Key,Dom.Get_rhs_item(idx_it));
                   Idxmap.SetItem(idx_it,idxrefnew);
                   dst_nindex[(int)(dst_offset+idx-first_idx)] = idxrefnew;
                   Names_flushed = false;
@@ -107,12 +107,12 @@ namespace evnerel
           if (!Idxmap.HasItem(idx_it))
             {
               int idxrefnew = Model.Append_linearvar(this,idx_it,Dom.Key,Dom.Get_rhs_item(idx_it));
-              Idxmap.SetItem(idx_it_1,idxrefnew);
+              Idxmap.SetItem(idx_it,idxrefnew);
               nindex[(int)offset] = idxrefnew;
               return;
             }
           else
-            nindex[(int)offset] = Idxmap.GetItem(idx_it_1);
+            nindex[(int)offset] = Idxmap.GetItem(idx_it);
         }
       }
       
@@ -140,9 +140,9 @@ namespace evnerel
             Model.GetPrimalSolutionStatus();
             for (int i=0,n_=(int)n; i < n_; i++)
               {
-                if (Idxmap.HasItem(Tril_lin_idx(idxc.Get())))
+                if (Idxmap.HasItem(Tril_idx(idxc.Get())))
                   {
-                    int idx = Idxmap.GetItem(idxc.Get());
+                    int idx = Idxmap.GetItem(Tril_idx(idxc.Get()));
                     target[offset+i] = slx[idx] - sux[idx];
                   } else target[offset+i] = 0.0;
                 idxc.Inc(); 
@@ -167,9 +167,9 @@ namespace evnerel
             Model.GetPrimalSolutionStatus();
             for (int i=0,n=idxs.Length; i < n; i++)
               {
-                if (Idxmap.HasItem(idxs[i]))
+                if (Idxmap.HasItem(Tril_idx(idxs[i])))
                   {
-                    int idx = Idxmap.GetItem(idxs[i]);
+                    int idx = Idxmap.GetItem(Tril_idx(idxs[i]));
                     target[offset+i] = slx[idx] - sux[idx];
                   } else target[offset+i] = 0.0;
               }
@@ -187,7 +187,7 @@ namespace evnerel
                 int[] valinsert;
                 {int t = 0,s = 0; valinsert = new int[Math.Max(n-t,0)]; for (long j_ = t; j_ < n; j_++){valinsert[s] = Nativeidxs[(int)Tril_lin_idx(idxc.Next())]; s++;}} 
                 double[] valh;                
-                if (offset > 0) {int t = 0,s = 0; valh = new double[Math.Max(nnz-t,0)]; for (int j_=t; j_ < nnz; j_++){valh[s] = val[(int)(offset+j_)]; s++;};} else valh = val;                  
+                if (offset > 0) {int t = 0,s = 0; valh = new double[Math.Max(n-t,0)]; for (long j_=t; j_ < n; j_++){valh[s] = val[(int)(offset+j_)]; s++;};} else valh = val;                  
                 Model.SetSolution_xx(valinsert,valh);
                 return;
               }
@@ -247,8 +247,8 @@ namespace evnerel
                     sst == SolutionStatus.Feasible || sst == SolutionStatus.NearFeasible)
                   for (int i=0,n_=(int)n; i < n_; ++i)
                     {
-                      if (Idxmap.HasItem(idxc.Get())) {
-                        target[offset+i] =  value[Idxmap.GetItem(idxc.Get())];
+                      if (Idxmap.HasItem(Tril_idx(idxc.Get()))) {
+                        target[offset+i] =  value[Idxmap.GetItem(Tril_idx(idxc.Get()))];
                       }
                       else {
                         target[offset+i] =  Dom.Get_rhs_item(Tril_idx(idxc.Get()));
@@ -259,8 +259,8 @@ namespace evnerel
                   {
                     for (int i=0,n_=(int)n; i < n_; ++i)
                       {
-                        if (Idxmap.HasItem(idxc.Get())) {
-                          target[offset+i] =  value[Idxmap.GetItem(idxc.Get())];
+                        if (Idxmap.HasItem(Tril_idx(idxc.Get()))) {
+                          target[offset+i] =  value[Idxmap.GetItem(Tril_idx(idxc.Get()))];
                         }
                         else 
                           target[offset+i] =  0.0;
@@ -291,8 +291,8 @@ namespace evnerel
                 for (int i=0,n_=idxs.Length; i < n_; ++i)
                   {
                     long propidx = idxs[i];
-                    if (Idxmap.HasItem(propidx)) {
-                      target[offset+i] = value[Idxmap.GetItem(propidx)];
+                    if (Idxmap.HasItem(Tril_idx(propidx))) {
+                      target[offset+i] = value[Idxmap.GetItem(Tril_idx(propidx))];
                     } else {
                       target[offset+i] = Dom.Get_rhs_item(Tril_idx(propidx));
                     }
@@ -301,7 +301,7 @@ namespace evnerel
                 for (int i=0,n_=idxs.Length; i < n_; ++i)
                   {
                     long propidx = idxs[i];
-                    if (Idxmap.HasItem(propidx)) {
+                    if (Idxmap.HasItem(Tril_idx(propidx))) {
                       target[offset+i] = value[Idxmap.GetItem(Tril_idx(propidx))];
                     }
                     else
