@@ -119,7 +119,7 @@ namespace evnerel
                 long[] idxs = new long[nsize.Length];
                 for (int i = 0; i < idxs.Length; ++i)
                     idxs[i] = start;
-                int[] key = Shape_p.Idxtokey(start);
+                int[] key = new int[N];
                 // get actual instance for each value
                 double[] v = new double[_nsize];
                 long[] idxs_p = new long[_nsize];
@@ -128,18 +128,15 @@ namespace evnerel
                     //1 get idx
                     v[i] = val[i + offset];
                     // get element idx
-                    long _r0 = idxs[0] % D2, _r2 = idxs[0] / D2;
-                    long _r1 = _r2 % Xdims[Dim];
-
-                    long _r3 = (idxs[0] / (D1 * D2));
-                    idxs_p[i] = (_r0 * D2 + _r1) * Xdims[Dim] + _r3;
+                    idxs_p[i] = idxs[0];
 
                     // 2 increase idx/key
                     key[0]++;
                     idxs[0] += strides[N - 1];
                     int j = 0;
-                    while (j < N - 1 && key[j] == nsize[j])
+                    while (j < N - 1 && key[j] == nsize[N - 1 - j])
                     {
+                        idxs[j + 1] += strides[N - j - 2];
                         key[j] = 0;
                         key[j + 1]++;
                         j += 1;
