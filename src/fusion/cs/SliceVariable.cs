@@ -68,11 +68,11 @@ namespace evnerel
                     // We can permute the strides
                     long oidx = First;
                     long j = start;
-                    for (int i = 0, Nd = Shape_p.Nd - 1; i < Nd; ++i)
+                    for (int i = 0, Nd = Shape_p.Nd; i < Nd; ++i)
                     {
                         long tmp = j / strides_[i];
                         j -= strides_[i] * tmp;
-                        oidx += Shape_p.Stride(i) * tmp;
+                        oidx += Strides[i] * tmp;
                     }
                     this.Origin.Set_values(oidx, nsize, Strides, offset, val, primal);
                     return;
@@ -229,11 +229,11 @@ namespace evnerel
 
                     long oidx = First;
                     long j = start;
-                    for (int i = 0, Nd = Shape_p.Nd - 1; i < Nd; ++i)
+                    for (int i = 0, Nd = Shape_p.Nd; i < Nd; ++i)
                     {
                         long tmp = j / (strides_[i]);
                         j -= strides_[i] * tmp;
-                        oidx += Shape_p.Stride(i) * tmp;
+                        oidx += Strides[i] * tmp;
                     }
                     if (!primal) Dual_values(oidx, nsize, Strides, offset, target);
                     else this.Origin.Values(oidx, nsize, Strides,
