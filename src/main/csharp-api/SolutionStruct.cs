@@ -327,7 +327,7 @@ namespace evnerel.fusion
             }
             else
             {
-                if (numcone <= Xx.Length)
+                if (Snx != null && numcone <= Snx.Length)
                 {
                     for (int i = Sol_numcone, lim = numcone; i < lim; ++i)
                     {
@@ -347,7 +347,8 @@ namespace evnerel.fusion
                         newsz = numcone + 100;
                     }
                     double[] tmp1 = new double[newsz];
-                    Tools.Arraycopy(Snx, 0, tmp1, 0, Snx.Length);
+                    if (Snx != null)
+                        Tools.Arraycopy(Snx, 0, tmp1, 0, Snx.Length);
                     Snx = tmp1;
 
                     for (int i = Sol_numcone; i < numcone; ++i)
