@@ -49,8 +49,8 @@ namespace evnerel.fusion
 
             for (long i = 0; i < nelm; ++i)
             {
-                csk[subj[(int)i] + 2]++;
-                colcounts[subi[(int)i] + 2]++;
+                csk[subj[(int)i] + 1]++;
+                colcounts[subi[(int)i] + 1]++;
             }
 
             for (int j = 1; j < dimi; ++j)
@@ -109,8 +109,8 @@ namespace evnerel.fusion
 
             for (long i = 0; i < nelm; ++i)
             {
-                csk[subj[(int)i] + 2]++;
-                colcounts[subi[(int)i] + 2]++;
+                csk[subj[(int)i] + 1]++;
+                colcounts[subi[(int)i] + 1]++;
             }
 
             for (int j = 1; j < dimi; ++j)
