@@ -100,11 +100,11 @@ namespace evnerel
         int[] conidx = new int[num];
         {
           int conidxj = 0;
-          for (; Consb[conidxj] < condims[(int)idxs[0]]; ++conidxj) ;
+          for (; Consb[conidxj + 1] <= condims[(int)idxs[0]]; ++conidxj) ;
           conidx[0] = conidxj;
           for (int i = 1; i < num; ++i)
           {
-            for (; Consb[conidxj] < condims[(int)idxs[i]]; ++conidxj) ;
+            for (; Consb[conidxj + 1] <= condims[(int)idxs[i]]; ++conidxj) ;
             conidx[i] = conidxj;
           }
         }
@@ -138,17 +138,17 @@ namespace evnerel
           }
 
           // Copy the internal substream
-          long nnzi = ptrb[(int)(idxs[i] + 1)] - ptrb[(int)idxs[i]];
+          long nnzi = ptrb[srcoffset + (int)(idxs[i] + 1)] - ptrb[srcoffset + (int)idxs[i]];
           nptrb[i + 1] = nptrb[i] + nnzi;
-          Utils.Tools.Arraycopy(subj, ptrb[(int)idxs[i]], nsubj, nptrb[i], nnzi);
-          Utils.Tools.Arraycopy(subk, ptrb[(int)idxs[i]], nsubk, nptrb[i], nnzi);
-          Utils.Tools.Arraycopy(subl, ptrb[(int)idxs[i]], nsubl, nptrb[i], nnzi);
-          Utils.Tools.Arraycopy(cof, ptrb[(int)idxs[i]], ncof, nptrb[i], nnzi);
+          Utils.Tools.Arraycopy(subj, ptrb[srcoffset + (int)idxs[i]], nsubj, nptrb[i], nnzi);
+          Utils.Tools.Arraycopy(subk, ptrb[srcoffset + (int)idxs[i]], nsubk, nptrb[i], nnzi);
+          Utils.Tools.Arraycopy(subl, ptrb[srcoffset + (int)idxs[i]], nsubl, nptrb[i], nnzi);
+          Utils.Tools.Arraycopy(cof, ptrb[srcoffset + (int)idxs[i]], ncof, nptrb[i], nnzi);
         }
 
         if (bfix != null)
           for (int i = 0, ist = num; i < ist; ++i)
-            nbfix[i] = bfix[(int)idxs[i]];
+            nbfix[i] = bfix[srcoffset + (int)idxs[i]];
 
         for (int i = 0; i < num;)
         {
