@@ -215,7 +215,7 @@ namespace evnerel
               extsubi[tmpidx] = Subi[ia];
               extsubj[tmpidx] = Subj[ia];
               extcof[tmpidx] = Cof[ia];
-              for (; ia < Subi.Length && ib < Buffer_subi.Length && Subi[ia] == Buffer_subi[ib] && Subj[ia] == Buffer_subj[ib]; ++ib)
+              for (; ia < Subi.Length && ib < notb && Subi[ia] == Buffer_subi[ib] && Subj[ia] == Buffer_subj[ib]; ++ib)
                 extcof[tmpidx] += Buffer_cof[ib];
 
               ressubi[(int)(innz)] = extsubi[tmpidx];
