@@ -846,6 +846,7 @@ namespace evnerel.fusion
           for (int rowj = msubj[(int)mind[(int)j]]; r < melen && msubj[(int)mind[(int)r]] == rowj; ++r)
             ;
           long z2 = rmaxj;
+          int cnt = 0;
           for (int qq1 = i, qq2 = j; qq1 < n && qq2 < r;)
           {
             if (einst[(int)qq1] % edimj < msubi[(int)mind[(int)qq2]])
@@ -855,10 +856,10 @@ namespace evnerel.fusion
             else
             {
               z2 += eptrb[qq1 + 1] - eptrb[qq1];
-              ++qq1; ++qq2;
+              ++qq1; ++qq2; ++cnt;
             }
           }
-          if (z2 > rmaxj)
+          if (cnt > 0)
           {
             rmaxj = z2;
             rinstlen++;
@@ -904,9 +905,9 @@ namespace evnerel.fusion
               {
                 rsubj[(int)rmaxj__1] = esubj[(int)k];
                 rcof[(int)rmaxj__1] = z * ecof[(int)k];
-                ++rmaxj__1; ++z1;
+                ++rmaxj__1;
               }
-              ++qq1; ++qq2;
+              ++qq1; ++qq2; ++z1;
             }
           }
           if (z1 > 0)
