@@ -106,9 +106,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < size; ++i)
                 {
                     if (Idxmap.HasItem(ic.Get()))
-                        target[(int)i] = soly[(int)Idxmap.GetItem(ic.Get())];
+                        target[(int)(i + offset)] = soly[(int)Idxmap.GetItem(ic.Get())];
                     else
-                        target[(int)i] = 0.0;
+                        target[(int)(i + offset)] = 0.0;
                     ic.Inc();
                 }
             }
@@ -171,9 +171,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < size; ++i)
                 {
                     if (Idxmap.HasItem(ic.Get()))
-                        target[(int)i] = solx[(int)Idxmap.GetItem(ic.Get())];
+                        target[(int)(i + offset)] = solx[(int)Idxmap.GetItem(ic.Get())];
                     else
-                        target[(int)i] = 0.0;
+                        target[(int)(i + offset)] = 0.0;
                     ic.Inc();
                 }
             }
