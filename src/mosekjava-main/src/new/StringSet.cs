@@ -121,7 +121,9 @@ namespace evnerel.fusion
         public override string ToString()
         {
             StringBuffer sb = new StringBuffer();
-            sb.A("{'").A(Keys[0]).A("'");
+            sb.A("{");
+            if (Keys.Length > 0)
+                sb.A("'").A(Keys[0]).A("'");
             for (int i = 1; i < Keys.Length; ++i)
                 sb.A(",'").A(Keys[i]).A("'");
             sb.A("}");
