@@ -260,6 +260,8 @@ namespace evnerel.fusion
                 currbi[k] += newsize;
                 currInst[k] += Dsi[k];
               }
+              else
+                numrowb += Dsi[k];
             }
           }
 
@@ -399,6 +401,17 @@ namespace evnerel.fusion
         int[] heap = monty.Range(Flat.Length);
 
         int hlen = Flat.Length;
+        for (int i = 0; i < hlen; )
+        {
+          if (instLengths[heap[i]] == 0)
+          {
+            int temp = heap[i];
+            heap[i] = heap[hlen - 1];
+            heap[hlen - 1] = temp;
+            --hlen;
+          }
+          else i++;
+        }
         while (hlen > 0)
         {
           long minval = inst[heap[0]][part[heap[0]]];
@@ -432,6 +445,17 @@ namespace evnerel.fusion
         int ri = 0;
         heap = monty.Range(Flat.Length);
         hlen = Flat.Length;
+        for (int i = 0; i < hlen; )
+        {
+          if (instLengths[heap[i]] == 0)
+          {
+            int temp = heap[i];
+            heap[i] = heap[hlen - 1];
+            heap[hlen - 1] = temp;
+            --hlen;
+          }
+          else i++;
+        }
         while (hlen > 0)
         {
           long minval = inst[heap[0]][part[heap[0]]];
@@ -475,11 +499,11 @@ namespace evnerel.fusion
           int nbfix = 0;
 
           for (int i = 0, l = exps.Length; i < l; ++i)
-            if (Flat[i].Bfix != null) ++nbfix;
+            if (Flat[i].Bfix != null && instLengths[i] > 0) ++nbfix;
           long[] bfixPart = new long[nbfix];
           for (int i = 0, j = 0, l = exps.Length; j < nbfix; ++i )
           {
-            if (Flat[i].Bfix != null)
+            if (Flat[i].Bfix != null && instLengths[i] > 0)
             {
               bfixPart[j] = i; ++j;
             }
