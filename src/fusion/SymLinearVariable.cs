@@ -50,7 +50,7 @@ namespace evnerel
             for (int i_1 = 0,n_1 = Dim; i_1 < n_1; i_1++)
               for (int j = 0,n_2 = i_1+1; j < n_2; j++)
                 { 
-                    int idxi = i_1*Dim-i_1*(i_1+1)/2+j; 
+                    int idxi = i_1*(i_1+1)/2+j; 
                     int idxg = i_1*Dim+j;
                     Model.Varname(Nativeidxs[idxi],Name.Length==0 ? "" : new Utils.StringBuffer().A(Name).A("[").A(Shape_p.Getname(idxg)).A("]").ToString());
                 }
