@@ -568,7 +568,7 @@ namespace evnerel.fusion
                 {
                     long p = ptrb[msubj[i]];
                     cof[p] = mval[i];
-                    subj[p] = msubj[i] * m_.Dimi + msubi[i];
+                    subj[p] = (long)msubj[i] * m_.Dimi + msubi[i];
                     ptrb[msubj[i]]++;
                 }
                 for (long i = varsize; i > 0; --i)
@@ -642,7 +642,7 @@ namespace evnerel.fusion
                     int i = (int)0;
                     for (long n_i = (long)0, n_iTo_ = (long)(m_.Nnz); n_i < n_iTo_; ++n_i)
                     {
-                        subj[i] = m_.Subj[(int)n_i] * m_.Dimi + m_.Subi[(int)n_i];
+                        subj[i] = (long)m_.Subj[(int)n_i] * m_.Dimi + m_.Subi[(int)n_i];
                         ++i;
                     }
                 }

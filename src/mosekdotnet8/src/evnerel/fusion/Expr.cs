@@ -143,7 +143,7 @@ namespace evnerel.fusion
 
         while (i_ < mnum && j_ < sperm.Length)
         {
-          int y = msubi[i_] * mdimj + msubj[i_];
+          long y = (long)msubi[i_] * mdimj + msubj[i_];
           if (y < sperm[(int)perm[j_]]) { ++i_; }
           else if (y > sperm[(int)perm[j_]]) { ++j_; }
           else
@@ -167,7 +167,7 @@ namespace evnerel.fusion
 
         while (index < mnum && j_2 < sperm.Length)
         {
-          int y = msubi[index] * mdimj + msubj[index];
+          long y = (long)msubi[index] * mdimj + msubj[index];
           if (y < sperm[(int)perm[j_2]]) { ++index; }
           else if (y > sperm[(int)perm[j_2]]) { ++j_2; }
           else
@@ -199,7 +199,7 @@ namespace evnerel.fusion
           bfix = new double[qj];
           while (j < mnum && k < sperm.Length)
           {
-            int _z = msubi[j] * mdimj + msubj[j];
+            long _z = (long)msubi[j] * mdimj + msubj[j];
             if (_z < sperm[(int) perm[k] ]) { ++j; }
             else if (_z > sperm[(int)perm[k]]) { ++k; }
             else
