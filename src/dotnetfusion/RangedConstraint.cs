@@ -81,9 +81,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < allsize; i++)
                 {
                     if (Idxmap.HasItem(counter.Get()))
-                        target[(int)i] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
+                        target[(int)(i + offset)] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
                     else
-                        target[(int)i] = Dom.Get_ub_item(counter.Get());
+                        target[(int)(i + offset)] = Dom.Get_ub_item(counter.Get());
                     counter.Inc();
                 }
             }
@@ -132,9 +132,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < allsize; i++)
                 {
                     if (Idxmap.HasItem(counter.Get()))
-                        target[(int)i] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
+                        target[(int)(i + offset)] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
                     else
-                        target[(int)i] = Dom.Get_ub_item(counter.Get());
+                        target[(int)(i + offset)] = Dom.Get_ub_item(counter.Get());
                     counter.Inc();
                 }
             }
@@ -193,9 +193,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < allsize; i++)
                 {
                     if (Idxmap.HasItem(counter.Get()))
-                        target[(int)i] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
+                        target[(int)(i + offset)] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
                     else
-                        target[(int)i] = Dom.Get_ub_item(counter.Get());
+                        target[(int)(i + offset)] = Dom.Get_ub_item(counter.Get());
                     counter.Inc();
                 }
             }
@@ -252,9 +252,9 @@ namespace evnerel.fusion
                 for (long i = 0; i < allsize; i++)
                 {
                     if (Idxmap.HasItem(counter.Get()))
-                        target[(int)i] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
+                        target[(int)(i + offset)] = xx[Idxmap.GetItem(counter.Get())] + Cache.Bfix[(int)counter.Get()];
                     else
-                        target[(int)i] = Dom.Get_ub_item(counter.Get());
+                        target[(int)(i + offset)] = Dom.Get_ub_item(counter.Get());
                     counter.Inc();
                 }
             }
