@@ -832,7 +832,7 @@ namespace evnerel.fusion
         protected internal override void Add_l(long[] subi, long[] ptrb, int[] subj, int[] subk, int[] subl, double[] cof, double[] bfix, long subibase, int srcoffset, int num)
 		{
 			// check that subi is strictly increasing. 
-			for (int i = 1, len_p = subi.Length; i < len_p; ++i)
+			for (int i = srcoffset + 1, len_p = srcoffset + num; i < len_p; ++i)
 				if (subi[i - 1] >= subi[i])
 					throw new UnimplementedError("Not supported: Non-contiguous index ranges in ModelConstraint.add_l");
 
