@@ -104,6 +104,8 @@ namespace evnerel.Tests
                 Check("add e[]", Expr.Add(new Expression[] { x.AsExpr(), ex, y.AsExpr() }), new[] { 2 }, "2x[0]+y[0]+1", "2x[1]+y[1]+1");
                 // [0,3] + [5,0] + x: sparse instances are merged
                 Check("add e[] sparse", Expr.Add(new Expression[] { Expr.ConstTerm(nd), Expr.ConstTerm(nd2), x.AsExpr() }), new[] { 2 }, "x[0]+5", "x[1]+3");
+                // an empty sparse operand (no instances) adds nothing
+                Check("add e[] empty", Expr.Add(new Expression[] { Expr.ConstTerm(nd), Expr.ConstTerm(NDSparseArray.Make(new[] { 2 }, new long[0], new double[0])), x.AsExpr() }), new[] { 2 }, "x[0]", "x[1]+3");
                 Check("add v[]", Expr.Add(new Variable[] { x, y, x }), new[] { 2 }, "2x[0]+y[0]", "2x[1]+y[1]");
                 Assert.Equal(0L, Expr.Add(new Variable[0]).GetShape().GetSize());
             }
@@ -143,6 +145,8 @@ namespace evnerel.Tests
                 Check("S*e", Expr.Mul(S, ex), new[] { 2 }, "x[0]+2x[2]+3", "3x[1]+3");
                 Check("e*A", Expr.Mul(ez, Ad), new[] { 3 }, "z[0]+4z[1]+5", "2z[0]+5z[1]+7", "3z[0]+6z[1]+9");
                 Check("e*S", Expr.Mul(ez, S), new[] { 3 }, "z[0]+1", "3z[1]+3", "2z[0]+2");
+                // [z0, 1] S: the constant-only element meets S[1,1] = 3
+                Check("c e*S", Expr.Mul(Expr.Vstack(z.Index(0), 1.0), S), new[] { 3 }, "z[0]", "3", "2z[0]");
                 Check("A*E", Expr.Mul(Ad, eY), new[] { 2, 2 }, "Y[0,0]+2Y[1,0]+3Y[2,0]+6", "Y[0,1]+2Y[1,1]+3Y[2,1]+6", "4Y[0,0]+5Y[1,0]+6Y[2,0]+15", "4Y[0,1]+5Y[1,1]+6Y[2,1]+15");
                 Check("E*B", Expr.Mul(Expr.Add(X, 1.0), B), new[] { 2, 2 }, "X[0,0]+2X[0,1]+3X[0,2]+6", "4X[0,0]+5X[0,1]+6X[0,2]+15", "X[1,0]+2X[1,1]+3X[1,2]+6", "4X[1,0]+5X[1,1]+6X[1,2]+15");
                 Check("e*a1", Expr.Mul(ex, new double[] { 1, 2, 3 }), new[] { 1 }, "x[0]+2x[1]+3x[2]+6");
@@ -191,6 +195,10 @@ namespace evnerel.Tests
                 Expression eS = Expr.MulElm(Matrix.Sparse(3, 2, new[] { 0, 2 }, new[] { 0, 0 }, new[] { 1.0, 2.0 }), Y);
                 Check("diag A*Es", Expr.MulDiag(Ad, eS), new[] { 2 }, "Y[0,0]+6Y[2,0]", "0");
                 Check("diag Es^T*B", Expr.MulDiag(eS.Transpose(), B), new[] { 2 }, "Y[0,0]+6Y[2,0]", "0");
+                // a 50000 x 50000 sparse matrix: the element index row * columns + column passes the int range
+                Matrix Sb = Matrix.Sparse(50000, 50000, new[] { 49999 }, new[] { 49999 }, new[] { 2.0 });
+                Variable Vb = M.Variable("Vb", Domain.Unbounded(50000, 50000).Sparse());
+                Assert.Equal(new[] { "2Vb[49999,49999]", "2Vb[49999,49999]", "4" }, new[] { Expr.MulDiag(Sb, Vb), Expr.MulDiag(Vb, Sb), Expr.MulDiag(Sb, Expr.ConstTerm(Sb)) }.Select(d => Rows(d)[49999]));
             }
         }
 
@@ -243,6 +251,8 @@ namespace evnerel.Tests
                 // sparse: S.X = [[X00,0,2X02],[0,3X11,0]] summed over columns; and over rows
                 Check("es,1", Expr.Sum(Expr.MulElm(S, X), 1), new[] { 2 }, "X[0,0]+2X[0,2]", "3X[1,1]");
                 Check("es,0", Expr.Sum(Expr.MulElm(S, X), 0), new[] { 3 }, "X[0,0]", "3X[1,1]", "2X[0,2]");
+                // an all-zero sparse constant stores no entries
+                Check("z,0", Expr.Sum(Expr.ConstTerm(Matrix.Sparse(2, 3, new int[0], new int[0], new double[0])), 0), new[] { 3 }, "0", "0", "0");
             }
         }
 
@@ -272,6 +282,8 @@ namespace evnerel.Tests
                 Expression es = Expr.Mul(Matrix.Sparse(3, 3, new[] { 0, 2 }, new[] { 0, 1 }, new[] { 1.0, 2.0 }), x);
                 Check("es;v", Expr.Vstack(es, z), new[] { 5 }, "x[0]", "0", "2x[1]", "z[0]", "z[1]");
                 Check("es|v", Expr.Hstack(es, y), new[] { 3, 2 }, "x[0]", "y[0]", "0", "y[1]", "2x[1]", "y[2]");
+                // an all-zero sparse operand (no instances) still takes its column
+                Check("0|v", Expr.Hstack(Expr.Mul(Matrix.Sparse(3, 3, new int[0], new int[0], new double[0]), x), y), new[] { 3, 2 }, "0", "y[0]", "0", "y[1]", "0", "y[2]");
             }
         }
 

@@ -172,6 +172,14 @@ namespace evnerel.Tests
                 Assert.Contains("s[1]", text);
                 Assert.Contains("s[3]", text);
             }
+            // a sparse-matrix bound on an element past the int range of row * columns (50000 x 50000)
+            using (var M = new Model())
+            {
+                var b = M.Variable("b", Domain.LessThan(Matrix.Sparse(50000, 50000, new[] { 49999 }, new[] { 49999 }, new[] { 2.0 })).Sparse());
+                M.Objective(ObjectiveSense.Maximize, b.Index(49999, 49999));
+                M.Solve();
+                Assert.Equal(2.0, M.PrimalObjValue(), Tol);
+            }
         }
 
         [Fact]
@@ -253,6 +261,19 @@ namespace evnerel.Tests
                 M.Solve();
                 Near(new[] { 0.5 }, x.Level());
                 Assert.Equal(3.5, M.PrimalObjValue(), Tol);
+                c.Add(Expr.Add(x, h));            // 2 x + 2 + 4 h <= 4
+                c.Add(Expr.Mul(-3.0, h));         // 2 x + 2 + h <= 4  =>  x = 0.75
+                M.Solve();
+                Near(new[] { 0.75 }, x.Level());
+            }
+            // Lp with d: x0 + x1 <= 7; row 1 lies inside the stack's first block, d is read at offset 3 of the rows.
+            using (var M = Lp(out var x, out var c))
+            {
+                var d = M.Constraint("d", Expr.Sum(x), Domain.LessThan(7.0));
+                var e = Expr.Add(Expr.Mul(Matrix.Sparse(4, 2, new[] { 3 }, new[] { 0 }, new[] { 1.0 }), x), new[] { 1.0, 2, 0, 0 });
+                Constraint.Stack(c, Constraint.Stack(new[] { d })).Add(e);
+                M.Solve();
+                Near(new[] { 1.0, 5 }, x.Level());    // x0 <= 3, x1 <= 5, 2 x0 + x1 <= 7
             }
             // PSD terms: X fixed to [[2, 1], [1, 3]]; min t + sum(Y) s.t. t + <I, X> >= 11, Y + X >= 0: t = 6, Y = -X.
             using (var M = new Model())
@@ -269,6 +290,16 @@ namespace evnerel.Tests
                 M.Solve();
                 Near(new[] { 6.0 }, t.Level());
                 Near(new[] { -2.0, -1, -1, -3 }, Y.Level());
+            }
+            // A constant added to a slice of a ranged constraint shifts the slice's own rows: 0 <= z1 + 1 <= 4.
+            using (var M = new Model())
+            {
+                var z = M.Variable("z", 2, Domain.GreaterThan(0.0));
+                var r = M.Constraint("r", z, Domain.InRange(0.0, 4.0));
+                M.Objective(ObjectiveSense.Maximize, Expr.Sum(z));
+                r.Slice(1, 2).Add(1.0);
+                M.Solve();
+                Near(new[] { 4.0, 3 }, z.Level());
             }
         }
 
@@ -371,6 +402,10 @@ namespace evnerel.Tests
                 M.FlushSolutions();
                 M.GetTask().getxxslice(soltype.itr, 0, 2, xx);
                 Near(new[] { 4.0, 2 }, xx);
+                Var.Repeat(x, 1, 3).SetLevel(new[] { 5.0, 5, 5, 6, 6, 6 });
+                M.FlushSolutions();
+                M.GetTask().getxxslice(soltype.itr, 0, 2, xx);
+                Near(new[] { 5.0, 6 }, xx);
                 M.Solve();
                 Near(new[] { 2.0, 6 }, x.Level());
             }

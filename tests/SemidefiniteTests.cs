@@ -83,6 +83,7 @@ namespace evnerel.Tests
                 Near(new[] { 0.5, -0.5, -0.5, 0.5 }, X.Level());
                 Near(new[] { 1.0 }, tr.Dual());
                 Near(new[] { 1.0, 1.0, 1.0, 1.0 }, X.Dual());
+                Near(new[] { -0.5, 0.5 }, Var.Vstack(X.Index(0, 1), X.Index(1, 1)).Level());
             }
         }
 
@@ -106,6 +107,9 @@ namespace evnerel.Tests
             using (Model M = new Model(form))
             {
                 Variable X = make(M);
+                // a PSD variable made after X is named in a constraint's text (one native entry per block of X)
+                Variable Y = M.Variable("Y", 2, Domain.InPSDCone());
+                Assert.Contains("; Y >", M.Constraint(Expr.Dot(new double[,] { { 1, 0 }, { 0, 1 } }, Y), Domain.EqualsTo(1.0)).ToString());
                 double[] full = count == 1 ? B1 : B1.Concat(B2).ToArray();
                 int[] lower = Enumerable.Range(0, 9 * count).Where(f => f % 3 <= f % 9 / 3).ToArray();
                 M.Constraint(PickFlat(X, lower), Domain.EqualsTo(lower.Select(f => full[f]).ToArray()));
@@ -136,6 +140,8 @@ namespace evnerel.Tests
             using (Model M = new Model(form))
             {
                 Variable X = make(M);
+                Variable Y = M.Variable("Y", 2, Domain.InPSDCone());
+                Assert.Contains("; Y >", M.Constraint(Expr.Dot(new double[,] { { 1, 0 }, { 0, 1 } }, Y), Domain.EqualsTo(1.0)).ToString());
                 double[] opt = count == 1 ? new double[] { 1, 2, 0, 4, 0, 9 } : new double[] { 1, 4, 2, 6, 0, 0, 4, 9, 0, 0, 9, 1 };
                 int[] fixd = Enumerable.Range(0, 6 * count).Where(f => f / count != 1).ToArray();
                 int[] x10 = Enumerable.Range(count, count).ToArray();
@@ -173,10 +179,31 @@ namespace evnerel.Tests
                 Near(LinPsdDual, c.Dual());
                 // the row of entry 0 of block 1 is v[0,1] (x1), named c[block,entry]
                 Assert.Contains("c[1,0] :  + 1 v[0,1] ", c.ToString());
+                Variable Y = M.Variable("Y", 2, Domain.InPSDCone());
+                Assert.Contains("; Y >", M.Constraint(Expr.Dot(new double[,] { { 1, 0 }, { 0, 1 } }, Y), Domain.EqualsTo(1.0)).ToString());
                 string path = Path.Combine(Path.GetTempPath(), "evnerel-" + Guid.NewGuid().ToString("N") + ".opf");
                 M.WriteTask(path);
                 try { Assert.Matches(@"c\[1,0\] fx .*: 1\*x1\n", File.ReadAllText(path)); }
                 finally { File.Delete(path); }
+            }
+        }
+
+        // Three stacked 2x2 blocks, shape (3, 2, 2), on a sparse expression holding only the 9 lower-triangle entries of v,
+        // fixed to [[1, .], [0, 1]], [[2, .], [2, 2]], [[3, .], [0, 4]]: the level is each block symmetrized, and
+        // element (k, i, j) is entry (i, j) of block k.
+        [Fact]
+        public void StackedPsdConstraintOnSparseExpression()
+        {
+            using (Model M = new Model("stack"))
+            {
+                Variable v = M.Variable("v", new[] { 3, 2, 2 }, Domain.Unbounded());
+                M.Constraint(Var.Flatten(v), Domain.EqualsTo(new double[] { 1, 0, 0, 1, 2, 0, 2, 2, 3, 0, 0, 4 }));
+                long[] lower = { 0, 2, 3, 4, 6, 7, 8, 10, 11 };
+                Expression e = Expr.MulElm(NDSparseArray.Make(new[] { 3, 2, 2 }, lower, lower.Select(f => 1.0).ToArray()), v);
+                Constraint c = M.Constraint("c", e, Domain.InPSDCone(2, 3));
+                M.Solve();
+                Near(new double[] { 1, 0, 0, 1, 2, 1, 1, 2, 3, 0, 0, 4 }, c.Level());
+                Near(new double[] { 3, 0, 0, 4 }, c.Slice(new[] { 2, 0, 0 }, new[] { 3, 2, 2 }).Level());
             }
         }
 
@@ -209,6 +236,26 @@ namespace evnerel.Tests
                 M.Solve();
                 Assert.Equal(8.0, M.PrimalObjValue(), 5);
                 Near(new[] { 1.0, 2.0, 2.0, 3.0 }, S.Level());
+            }
+            // sparse: the elements are made on first use, keyed and bounded by the lower element
+            using (Model M = new Model("symsparse"))
+            {
+                SymmetricVariable S = M.Variable(2, Domain.Symmetric(Domain.Sparse(Domain.GreaterThan(new double[,] { { 1, 9 }, { 2, 3 } }))));
+                M.Objective(ObjectiveSense.Minimize, Expr.Sum(S));
+                M.Solve();
+                Assert.Equal(8.0, M.PrimalObjValue(), 5);
+                Near(new[] { 1.0, 2.0, 2.0, 1.0 }, S.Dual());
+                Near(new[] { 2.0, 2.0 }, Var.Vstack(S.Index(0, 1), S.Index(1, 0)).Dual());
+            }
+            using (Model M = new Model("symsparsecon"))
+            {
+                SymmetricVariable S = M.Variable(2, Domain.Symmetric(Domain.Sparse(Domain.GreaterThan(new double[,] { { 1, 9 }, { 2, 3 } }))));
+                M.Constraint(S.Index(1, 0), Domain.GreaterThan(4.0));
+                M.Objective(ObjectiveSense.Minimize, Expr.Sum(S));
+                M.Solve();
+                Assert.Equal(12.0, M.PrimalObjValue(), 5);
+                Near(new[] { 1.0, 4.0, 4.0, 3.0 }, S.Level());
+                Near(new[] { 4.0, 4.0 }, Var.Vstack(S.Index(0, 1), S.Index(1, 0)).Level());
             }
         }
 

@@ -94,6 +94,7 @@ namespace evnerel.Tests
             Assert.Equal("c", s.Getname(new[] { 2 }));
             Assert.Equal("{'b','c'}", s.Slice(1, 3).ToString());
             Assert.Equal("{'a'}", s.Slice(new[] { 0 }, new[] { 1 }).ToString());
+            Assert.Equal("{}", s.Slice(1, 1).ToString());
         }
 
         [Fact]

@@ -40,6 +40,7 @@ namespace evnerel.Tests
                 Check("diag slice", X.Diag().Slice(1, 3).AsExpr(), new[] { 2 }, "X[1,1]", "X[2,2]");
                 Check("T", X.Slice(new[] { 0, 0 }, new[] { 2, 3 }).Transpose().AsExpr(), new[] { 3, 2 }, "X[0,0]", "X[1,0]", "X[0,1]", "X[1,1]", "X[0,2]", "X[1,2]");
                 Check("T 1d", x.Transpose().AsExpr(), new[] { 1, 4 }, "x[0]", "x[1]", "x[2]", "x[3]");
+                Check("T 1d nd", M.Variable("y", new[] { 3 }).Transpose().AsExpr(), new[] { 1, 3 }, "y[0]", "y[1]", "y[2]");
             }
         }
 
