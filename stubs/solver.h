@@ -5,7 +5,7 @@
 #define STUB_SOLVER_H
 #include <stdint.h>
 
-/* Enum values shared with the C# side (src/dependencies/.../bravovia.cs, gaps.md). */
+/* Enum values shared with the C# side (src/evnerel/Enums.cs, src/evnerel/ResultEnums.cs). */
 enum { BK_LO = 0, BK_UP = 1, BK_FX = 2, BK_FR = 3, BK_RA = 4 };
 enum { CT_QUAD = 0, CT_RQUAD = 1 };
 enum { PROSTA_UNKNOWN = 0, PROSTA_PRIM_AND_DUAL_FEAS = 1, PROSTA_PRIM_FEAS = 2, PROSTA_PRIM_INFEAS = 4,

@@ -1,5 +1,5 @@
 /* Stand-in for the native optimizer library "mosekxx8_1" that the C# code binds through DllImport
-   (src/evnerel/8_1/tools/platform/linux64x86/src/Task.cs). It stores the whole task, so every getter
+   (src/evnerel/Task.Natives.cs). It stores the whole task, so every getter
    returns what was put, and hands the solving to CSDP (stubs/solver.c, contract in stubs/solver.h).
    Exports exactly the MSK_XX_* natives the C# wrappers call; enum values of the C# side are hard-coded.
    Build (all stubs C files): cc -shared -fPIC -o libmosekxx8_1.so stubs/task.c stubs/solver.c -lsdp -llapack -lblas -lm */
@@ -11,7 +11,7 @@
 #include <math.h>
 #include "solver.h"
 
-enum { /* rescode values (src/dependencies/DotNet/obj/Debug/netcoreapp2.0/bravovia.cs) */
+enum { /* rescode values (src/evnerel/ResultEnums.cs) */
   ERR_SPACE = 1051, ERR_FILE_OPEN = 1052, ERR_FILE_WRITE = 1054, ERR_NULL_ENV = 1060, ERR_NULL_TASK = 1061,
   ERR_INVALID_STREAM = 1062, ERR_NULL_POINTER = 1065, ERR_PARAM_NAME = 1205, ERR_PARAM_NAME_DOU = 1206,
   ERR_PARAM_NAME_INT = 1207, ERR_PARAM_NAME_STR = 1208, ERR_PARAM_INDEX = 1210, ERR_INF_DOU_INDEX = 1219,
@@ -25,7 +25,7 @@ enum { /* rescode values (src/dependencies/DotNet/obj/Debug/netcoreapp2.0/bravov
 enum { SK_UNK = 0, SK_BAS = 1, SK_LOW = 3, SK_UPR = 4, SK_FIX = 5 };   /* stakey */
 enum { NIPAR = 173, NDPAR = 70, NSPAR = 24, NDINF = 92, NIINF = 79, NLIINF = 13 };
 
-/* Member names of iparam, dparam (src/bravovia/evnerel-dotnet-8.1.cs) and sparam (bravovia.cs), in enum order. */
+/* Member names of iparam, dparam (src/evnerel/Enums.cs) and sparam (src/evnerel/ResultEnums.cs), in enum order. */
 static const char *const iparam_names[173] = { /* enum iparam, "MSK_IPAR_" + upper-cased */
   "ana_sol_basis", "ana_sol_print_violated", "auto_sort_a_before_opt", "auto_update_sol_info",
   "basis_solve_use_plus_one", "bi_clean_optimizer", "bi_ignore_max_iter", "bi_ignore_num_error",

@@ -1,5 +1,5 @@
 /*
-   File:      Task.cs
+   File:      Task.BarDataAndBounds.cs
 
    Description :  Implementation of the task class.
 
