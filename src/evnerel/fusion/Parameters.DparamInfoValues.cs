@@ -7,16 +7,16 @@ namespace evnerel
   public partial class Parameters {
   private static int String_to_miocontsoltype_value(System.String v) {
     if (( v == "none" )) {
-      return 0;
+      return miocontsoltype.none;
     }
     if (( v == "root" )) {
-      return 1;
+      return miocontsoltype.root;
     }
     if (( v == "itg" )) {
-      return 2;
+      return miocontsoltype.itg;
     }
     if (( v == "itgRel" )) {
-      return 3;
+      return miocontsoltype.itg_rel;
     }
     return -1;
   }
@@ -277,316 +277,316 @@ namespace evnerel
   }
   private static int String_to_presolvemode_value(System.String v) {
     if (( v == "off" )) {
-      return 0;
+      return presolvemode.off;
     }
     if (( v == "on" )) {
-      return 1;
+      return presolvemode.on;
     }
     if (( v == "free" )) {
-      return 2;
+      return presolvemode.free;
     }
     return -1;
   }
   private static int String_to_optimizertype_value(System.String v) {
     if (( v == "free" )) {
-      return 2;
+      return optimizertype.free;
     }
     if (( v == "intpnt" )) {
-      return 4;
+      return optimizertype.intpnt;
     }
     if (( v == "conic" )) {
-      return 0;
+      return optimizertype.conic;
     }
     if (( v == "primalSimplex" )) {
-      return 6;
+      return optimizertype.primal_simplex;
     }
     if (( v == "dualSimplex" )) {
-      return 1;
+      return optimizertype.dual_simplex;
     }
     if (( v == "freeSimplex" )) {
-      return 3;
+      return optimizertype.free_simplex;
     }
     if (( v == "mixedInt" )) {
-      return 5;
+      return optimizertype.mixed_int;
     }
     return -1;
   }
   private static int String_to_stakey_value(System.String v) {
     if (( v == "unk" )) {
-      return 0;
+      return (int)stakey.unk;
     }
     if (( v == "bas" )) {
-      return 1;
+      return (int)stakey.bas;
     }
     if (( v == "supbas" )) {
-      return 2;
+      return (int)stakey.supbas;
     }
     if (( v == "low" )) {
-      return 3;
+      return (int)stakey.low;
     }
     if (( v == "upr" )) {
-      return 4;
+      return (int)stakey.upr;
     }
     if (( v == "fix" )) {
-      return 5;
+      return (int)stakey.fix;
     }
     if (( v == "inf" )) {
-      return 6;
+      return (int)stakey.inf;
     }
     return -1;
   }
   private static int String_to_iinfitem_value(System.String v) {
     if (( v == "anaProNumCon" )) {
-      return 0;
+      return (int)iinfitem.ana_pro_num_con;
     }
     if (( v == "anaProNumConLo" )) {
-      return 3;
+      return (int)iinfitem.ana_pro_num_con_lo;
     }
     if (( v == "anaProNumConUp" )) {
-      return 5;
+      return (int)iinfitem.ana_pro_num_con_up;
     }
     if (( v == "anaProNumConRa" )) {
-      return 4;
+      return (int)iinfitem.ana_pro_num_con_ra;
     }
     if (( v == "anaProNumConEq" )) {
-      return 1;
+      return (int)iinfitem.ana_pro_num_con_eq;
     }
     if (( v == "anaProNumConFr" )) {
-      return 2;
+      return (int)iinfitem.ana_pro_num_con_fr;
     }
     if (( v == "anaProNumVar" )) {
-      return 6;
+      return (int)iinfitem.ana_pro_num_var;
     }
     if (( v == "anaProNumVarLo" )) {
-      return 12;
+      return (int)iinfitem.ana_pro_num_var_lo;
     }
     if (( v == "anaProNumVarUp" )) {
-      return 14;
+      return (int)iinfitem.ana_pro_num_var_up;
     }
     if (( v == "anaProNumVarRa" )) {
-      return 13;
+      return (int)iinfitem.ana_pro_num_var_ra;
     }
     if (( v == "anaProNumVarEq" )) {
-      return 9;
+      return (int)iinfitem.ana_pro_num_var_eq;
     }
     if (( v == "anaProNumVarFr" )) {
-      return 10;
+      return (int)iinfitem.ana_pro_num_var_fr;
     }
     if (( v == "anaProNumVarCont" )) {
-      return 8;
+      return (int)iinfitem.ana_pro_num_var_cont;
     }
     if (( v == "anaProNumVarBin" )) {
-      return 7;
+      return (int)iinfitem.ana_pro_num_var_bin;
     }
     if (( v == "anaProNumVarInt" )) {
-      return 11;
+      return (int)iinfitem.ana_pro_num_var_int;
     }
     if (( v == "optimizeResponse" )) {
-      return 51;
+      return (int)iinfitem.optimize_response;
     }
     if (( v == "intpntIter" )) {
-      return 16;
+      return (int)iinfitem.intpnt_iter;
     }
     if (( v == "intpntFactorDimDense" )) {
-      return 15;
+      return (int)iinfitem.intpnt_factor_dim_dense;
     }
     if (( v == "intpntSolveDual" )) {
-      return 18;
+      return (int)iinfitem.intpnt_solve_dual;
     }
     if (( v == "mioNodeDepth" )) {
-      return 26;
+      return (int)iinfitem.mio_node_depth;
     }
     if (( v == "mioNumcon" )) {
-      return 37;
+      return (int)iinfitem.mio_numcon;
     }
     if (( v == "mioNumvar" )) {
-      return 39;
+      return (int)iinfitem.mio_numvar;
     }
     if (( v == "mioNumint" )) {
-      return 38;
+      return (int)iinfitem.mio_numint;
     }
     if (( v == "mioPresolvedNumcont" )) {
-      return 43;
+      return (int)iinfitem.mio_presolved_numcont;
     }
     if (( v == "mioPresolvedNumbin" )) {
-      return 41;
+      return (int)iinfitem.mio_presolved_numbin;
     }
     if (( v == "mioPresolvedNumcon" )) {
-      return 42;
+      return (int)iinfitem.mio_presolved_numcon;
     }
     if (( v == "mioPresolvedNumvar" )) {
-      return 45;
+      return (int)iinfitem.mio_presolved_numvar;
     }
     if (( v == "mioPresolvedNumint" )) {
-      return 44;
+      return (int)iinfitem.mio_presolved_numint;
     }
     if (( v == "mioCliqueTableSize" )) {
-      return 20;
+      return (int)iinfitem.mio_clique_table_size;
     }
     if (( v == "mioConstructSolution" )) {
-      return 22;
+      return (int)iinfitem.mio_construct_solution;
     }
     if (( v == "mioConstructNumRoundings" )) {
-      return 21;
+      return (int)iinfitem.mio_construct_num_roundings;
     }
     if (( v == "mioNumIntSolutions" )) {
-      return 33;
+      return (int)iinfitem.mio_num_int_solutions;
     }
     if (( v == "mioObjBoundDefined" )) {
-      return 40;
+      return (int)iinfitem.mio_obj_bound_defined;
     }
     if (( v == "mioNumActiveNodes" )) {
-      return 27;
+      return (int)iinfitem.mio_num_active_nodes;
     }
     if (( v == "mioNumRelax" )) {
-      return 35;
+      return (int)iinfitem.mio_num_relax;
     }
     if (( v == "mioNumBranch" )) {
-      return 28;
+      return (int)iinfitem.mio_num_branch;
     }
     if (( v == "mioTotalNumCuts" )) {
-      return 47;
+      return (int)iinfitem.mio_total_num_cuts;
     }
     if (( v == "mioNumCmirCuts" )) {
-      return 30;
+      return (int)iinfitem.mio_num_cmir_cuts;
     }
     if (( v == "mioNumCliqueCuts" )) {
-      return 29;
+      return (int)iinfitem.mio_num_clique_cuts;
     }
     if (( v == "mioNumImpliedBoundCuts" )) {
-      return 32;
+      return (int)iinfitem.mio_num_implied_bound_cuts;
     }
     if (( v == "mioNumKnapsackCoverCuts" )) {
-      return 34;
+      return (int)iinfitem.mio_num_knapsack_cover_cuts;
     }
     if (( v == "mioNumGomoryCuts" )) {
-      return 31;
+      return (int)iinfitem.mio_num_gomory_cuts;
     }
     if (( v == "mioNumRepeatedPresolve" )) {
-      return 36;
+      return (int)iinfitem.mio_num_repeated_presolve;
     }
     if (( v == "mioInitialSolution" )) {
-      return 23;
+      return (int)iinfitem.mio_initial_solution;
     }
     if (( v == "mioUserObjCut" )) {
-      return 48;
+      return (int)iinfitem.mio_user_obj_cut;
     }
     if (( v == "mioRelgapSatisfied" )) {
-      return 46;
+      return (int)iinfitem.mio_relgap_satisfied;
     }
     if (( v == "mioAbsgapSatisfied" )) {
-      return 19;
+      return (int)iinfitem.mio_absgap_satisfied;
     }
     if (( v == "mioNearRelgapSatisfied" )) {
-      return 25;
+      return (int)iinfitem.mio_near_relgap_satisfied;
     }
     if (( v == "mioNearAbsgapSatisfied" )) {
-      return 24;
+      return (int)iinfitem.mio_near_absgap_satisfied;
     }
     if (( v == "rdProtype" )) {
-      return 58;
+      return (int)iinfitem.rd_protype;
     }
     if (( v == "rdNumcon" )) {
-      return 53;
+      return (int)iinfitem.rd_numcon;
     }
     if (( v == "rdNumvar" )) {
-      return 57;
+      return (int)iinfitem.rd_numvar;
     }
     if (( v == "rdNumbarvar" )) {
-      return 52;
+      return (int)iinfitem.rd_numbarvar;
     }
     if (( v == "rdNumintvar" )) {
-      return 55;
+      return (int)iinfitem.rd_numintvar;
     }
     if (( v == "rdNumq" )) {
-      return 56;
+      return (int)iinfitem.rd_numq;
     }
     if (( v == "simDualDegIter" )) {
-      return 59;
+      return (int)iinfitem.sim_dual_deg_iter;
     }
     if (( v == "simDualInfIter" )) {
-      return 62;
+      return (int)iinfitem.sim_dual_inf_iter;
     }
     if (( v == "simDualHotstartLu" )) {
-      return 61;
+      return (int)iinfitem.sim_dual_hotstart_lu;
     }
     if (( v == "simPrimalIter" )) {
-      return 70;
+      return (int)iinfitem.sim_primal_iter;
     }
     if (( v == "simDualIter" )) {
-      return 63;
+      return (int)iinfitem.sim_dual_iter;
     }
     if (( v == "intpntNumThreads" )) {
-      return 17;
+      return (int)iinfitem.intpnt_num_threads;
     }
     if (( v == "simPrimalInfIter" )) {
-      return 69;
+      return (int)iinfitem.sim_primal_inf_iter;
     }
     if (( v == "simPrimalDegIter" )) {
-      return 66;
+      return (int)iinfitem.sim_primal_deg_iter;
     }
     if (( v == "simPrimalHotstart" )) {
-      return 67;
+      return (int)iinfitem.sim_primal_hotstart;
     }
     if (( v == "simPrimalHotstartLu" )) {
-      return 68;
+      return (int)iinfitem.sim_primal_hotstart_lu;
     }
     if (( v == "simDualHotstart" )) {
-      return 60;
+      return (int)iinfitem.sim_dual_hotstart;
     }
     if (( v == "solItrProsta" )) {
-      return 76;
+      return (int)iinfitem.sol_itr_prosta;
     }
     if (( v == "solItrSolsta" )) {
-      return 77;
+      return (int)iinfitem.sol_itr_solsta;
     }
     if (( v == "solBasProsta" )) {
-      return 72;
+      return (int)iinfitem.sol_bas_prosta;
     }
     if (( v == "solBasSolsta" )) {
-      return 73;
+      return (int)iinfitem.sol_bas_solsta;
     }
     if (( v == "solItgProsta" )) {
-      return 74;
+      return (int)iinfitem.sol_itg_prosta;
     }
     if (( v == "solItgSolsta" )) {
-      return 75;
+      return (int)iinfitem.sol_itg_solsta;
     }
     if (( v == "simNumcon" )) {
-      return 64;
+      return (int)iinfitem.sim_numcon;
     }
     if (( v == "simNumvar" )) {
-      return 65;
+      return (int)iinfitem.sim_numvar;
     }
     if (( v == "optNumcon" )) {
-      return 49;
+      return (int)iinfitem.opt_numcon;
     }
     if (( v == "optNumvar" )) {
-      return 50;
+      return (int)iinfitem.opt_numvar;
     }
     if (( v == "stoNumARealloc" )) {
-      return 78;
+      return (int)iinfitem.sto_num_a_realloc;
     }
     if (( v == "rdNumcone" )) {
-      return 54;
+      return (int)iinfitem.rd_numcone;
     }
     if (( v == "simSolveDual" )) {
-      return 71;
+      return (int)iinfitem.sim_solve_dual;
     }
     return -1;
   }
   private static int String_to_simreform_value(System.String v) {
     if (( v == "on" )) {
-      return 1;
+      return (int)simreform.on;
     }
     if (( v == "off" )) {
-      return 0;
+      return (int)simreform.off;
     }
     if (( v == "free" )) {
-      return 2;
+      return (int)simreform.free;
     }
     if (( v == "aggressive" )) {
-      return 3;
+      return (int)simreform.aggressive;
     }
     return -1;
   }
@@ -601,472 +601,472 @@ namespace evnerel
   }
   private static int String_to_scalingmethod_value(System.String v) {
     if (( v == "pow2" )) {
-      return 0;
+      return scalingmethod.pow2;
     }
     if (( v == "free" )) {
-      return 1;
+      return scalingmethod.free;
     }
     return -1;
   }
   private static int String_to_soltype_value(System.String v) {
     if (( v == "bas" )) {
-      return 1;
+      return (int)soltype.bas;
     }
     if (( v == "itr" )) {
-      return 0;
+      return (int)soltype.itr;
     }
     if (( v == "itg" )) {
-      return 2;
+      return (int)soltype.itg;
     }
     return -1;
   }
   private static int String_to_startpointtype_value(System.String v) {
     if (( v == "free" )) {
-      return 0;
+      return startpointtype.free;
     }
     if (( v == "guess" )) {
-      return 1;
+      return startpointtype.guess;
     }
     if (( v == "constant" )) {
-      return 2;
+      return startpointtype.constant;
     }
     if (( v == "satisfyBounds" )) {
-      return 3;
+      return startpointtype.satisfy_bounds;
     }
     return -1;
   }
   private static int String_to_language_value(System.String v) {
     if (( v == "eng" )) {
-      return 0;
+      return (int)language.eng;
     }
     if (( v == "dan" )) {
-      return 1;
+      return (int)language.dan;
     }
     return -1;
   }
   private static int String_to_checkconvexitytype_value(System.String v) {
     if (( v == "none" )) {
-      return 0;
+      return checkconvexitytype.none;
     }
     if (( v == "simple" )) {
-      return 1;
+      return checkconvexitytype.simple;
     }
     if (( v == "full" )) {
-      return 2;
+      return checkconvexitytype.full;
     }
     return -1;
   }
   private static int String_to_variabletype_value(System.String v) {
     if (( v == "typeCont" )) {
-      return 0;
+      return (int)variabletype.type_cont;
     }
     if (( v == "typeInt" )) {
-      return 1;
+      return (int)variabletype.type_int;
     }
     return -1;
   }
   private static int String_to_mpsformat_value(System.String v) {
     if (( v == "strict" )) {
-      return 0;
+      return mpsformat.strict;
     }
     if (( v == "relaxed" )) {
-      return 1;
+      return mpsformat.relaxed;
     }
     if (( v == "free" )) {
-      return 2;
+      return mpsformat.free;
     }
     if (( v == "cplex" )) {
-      return 3;
+      return mpsformat.cplex;
     }
     return -1;
   }
   private static int String_to_nametype_value(System.String v) {
     if (( v == "gen" )) {
-      return 0;
+      return (int)nametype.gen;
     }
     if (( v == "mps" )) {
-      return 1;
+      return (int)nametype.mps;
     }
     if (( v == "lp" )) {
-      return 2;
+      return (int)nametype.lp;
     }
     return -1;
   }
   private static int String_to_compresstype_value(System.String v) {
     if (( v == "none" )) {
-      return 0;
+      return compresstype.none;
     }
     if (( v == "free" )) {
-      return 1;
+      return compresstype.free;
     }
     if (( v == "gzip" )) {
-      return 2;
+      return compresstype.gzip;
     }
     return -1;
   }
   private static int String_to_simdupvec_value(System.String v) {
     if (( v == "on" )) {
-      return 1;
+      return (int)simdupvec.on;
     }
     if (( v == "off" )) {
-      return 0;
+      return (int)simdupvec.off;
     }
     if (( v == "free" )) {
-      return 2;
+      return (int)simdupvec.free;
     }
     return -1;
   }
   private static int String_to_dparam_value(System.String v) {
     if (( v == "dataTolCjLarge" )) {
-      return 14;
+      return (int)dparam.data_tol_cj_large;
     }
     if (( v == "dataTolCHuge" )) {
-      return 13;
+      return (int)dparam.data_tol_c_huge;
     }
     if (( v == "dataTolAij" )) {
-      return 8;
+      return (int)dparam.data_tol_aij;
     }
     if (( v == "dataTolAijLarge" )) {
-      return 10;
+      return (int)dparam.data_tol_aij_large;
     }
     if (( v == "dataTolAijHuge" )) {
-      return 9;
+      return (int)dparam.data_tol_aij_huge;
     }
     if (( v == "dataSymMatTol" )) {
-      return 5;
+      return (int)dparam.data_sym_mat_tol;
     }
     if (( v == "dataSymMatTolLarge" )) {
-      return 7;
+      return (int)dparam.data_sym_mat_tol_large;
     }
     if (( v == "dataSymMatTolHuge" )) {
-      return 6;
+      return (int)dparam.data_sym_mat_tol_huge;
     }
     if (( v == "dataTolBoundInf" )) {
-      return 11;
+      return (int)dparam.data_tol_bound_inf;
     }
     if (( v == "dataTolBoundWrn" )) {
-      return 12;
+      return (int)dparam.data_tol_bound_wrn;
     }
     if (( v == "dataTolQij" )) {
-      return 15;
+      return (int)dparam.data_tol_qij;
     }
     if (( v == "dataTolX" )) {
-      return 16;
+      return (int)dparam.data_tol_x;
     }
     if (( v == "semidefiniteTolApprox" )) {
-      return 65;
+      return (int)dparam.semidefinite_tol_approx;
     }
     if (( v == "optimizerMaxTime" )) {
-      return 58;
+      return (int)dparam.optimizer_max_time;
     }
     if (( v == "lowerObjCut" )) {
-      return 46;
+      return (int)dparam.lower_obj_cut;
     }
     if (( v == "upperObjCut" )) {
-      return 68;
+      return (int)dparam.upper_obj_cut;
     }
     if (( v == "upperObjCutFiniteTrh" )) {
-      return 69;
+      return (int)dparam.upper_obj_cut_finite_trh;
     }
     if (( v == "lowerObjCutFiniteTrh" )) {
-      return 47;
+      return (int)dparam.lower_obj_cut_finite_trh;
     }
     if (( v == "intpntTolRelGap" )) {
-      return 43;
+      return (int)dparam.intpnt_tol_rel_gap;
     }
     if (( v == "intpntNlTolRelGap" )) {
-      return 28;
+      return (int)dparam.intpnt_nl_tol_rel_gap;
     }
     if (( v == "intpntTolStepSize" )) {
-      return 45;
+      return (int)dparam.intpnt_tol_step_size;
     }
     if (( v == "simLuTolRelPiv" )) {
-      return 66;
+      return (int)dparam.sim_lu_tol_rel_piv;
     }
     if (( v == "intpntTolRelStep" )) {
-      return 44;
+      return (int)dparam.intpnt_tol_rel_step;
     }
     if (( v == "intpntNlTolRelStep" )) {
-      return 29;
+      return (int)dparam.intpnt_nl_tol_rel_step;
     }
     if (( v == "intpntNlMeritBal" )) {
-      return 23;
+      return (int)dparam.intpnt_nl_merit_bal;
     }
     if (( v == "intpntTolPath" )) {
-      return 40;
+      return (int)dparam.intpnt_tol_path;
     }
     if (( v == "intpntTolPfeas" )) {
-      return 41;
+      return (int)dparam.intpnt_tol_pfeas;
     }
     if (( v == "intpntTolDfeas" )) {
-      return 36;
+      return (int)dparam.intpnt_tol_dfeas;
     }
     if (( v == "intpntTolMuRed" )) {
-      return 39;
+      return (int)dparam.intpnt_tol_mu_red;
     }
     if (( v == "intpntNlTolPfeas" )) {
-      return 27;
+      return (int)dparam.intpnt_nl_tol_pfeas;
     }
     if (( v == "intpntNlTolDfeas" )) {
-      return 24;
+      return (int)dparam.intpnt_nl_tol_dfeas;
     }
     if (( v == "intpntNlTolMuRed" )) {
-      return 25;
+      return (int)dparam.intpnt_nl_tol_mu_red;
     }
     if (( v == "intpntNlTolNearRel" )) {
-      return 26;
+      return (int)dparam.intpnt_nl_tol_near_rel;
     }
     if (( v == "intpntTolInfeas" )) {
-      return 38;
+      return (int)dparam.intpnt_tol_infeas;
     }
     if (( v == "intpntCoTolRelGap" )) {
-      return 22;
+      return (int)dparam.intpnt_co_tol_rel_gap;
     }
     if (( v == "intpntCoTolPfeas" )) {
-      return 21;
+      return (int)dparam.intpnt_co_tol_pfeas;
     }
     if (( v == "intpntCoTolDfeas" )) {
-      return 17;
+      return (int)dparam.intpnt_co_tol_dfeas;
     }
     if (( v == "intpntCoTolMuRed" )) {
-      return 19;
+      return (int)dparam.intpnt_co_tol_mu_red;
     }
     if (( v == "intpntCoTolNearRel" )) {
-      return 20;
+      return (int)dparam.intpnt_co_tol_near_rel;
     }
     if (( v == "intpntCoTolInfeas" )) {
-      return 18;
+      return (int)dparam.intpnt_co_tol_infeas;
     }
     if (( v == "intpntQoTolRelGap" )) {
-      return 35;
+      return (int)dparam.intpnt_qo_tol_rel_gap;
     }
     if (( v == "intpntQoTolPfeas" )) {
-      return 34;
+      return (int)dparam.intpnt_qo_tol_pfeas;
     }
     if (( v == "intpntQoTolDfeas" )) {
-      return 30;
+      return (int)dparam.intpnt_qo_tol_dfeas;
     }
     if (( v == "intpntQoTolMuRed" )) {
-      return 32;
+      return (int)dparam.intpnt_qo_tol_mu_red;
     }
     if (( v == "intpntQoTolNearRel" )) {
-      return 33;
+      return (int)dparam.intpnt_qo_tol_near_rel;
     }
     if (( v == "intpntQoTolInfeas" )) {
-      return 31;
+      return (int)dparam.intpnt_qo_tol_infeas;
     }
     if (( v == "intpntTolPsafe" )) {
-      return 42;
+      return (int)dparam.intpnt_tol_psafe;
     }
     if (( v == "intpntTolDsafe" )) {
-      return 37;
+      return (int)dparam.intpnt_tol_dsafe;
     }
     if (( v == "mioMaxTime" )) {
-      return 49;
+      return (int)dparam.mio_max_time;
     }
     if (( v == "mioDisableTermTime" )) {
-      return 48;
+      return (int)dparam.mio_disable_term_time;
     }
     if (( v == "mioRelGapConst" )) {
-      return 52;
+      return (int)dparam.mio_rel_gap_const;
     }
     if (( v == "mioTolRelGap" )) {
-      return 57;
+      return (int)dparam.mio_tol_rel_gap;
     }
     if (( v == "mioNearTolRelGap" )) {
-      return 51;
+      return (int)dparam.mio_near_tol_rel_gap;
     }
     if (( v == "mioTolAbsGap" )) {
-      return 53;
+      return (int)dparam.mio_tol_abs_gap;
     }
     if (( v == "mioNearTolAbsGap" )) {
-      return 50;
+      return (int)dparam.mio_near_tol_abs_gap;
     }
     if (( v == "mioTolAbsRelaxInt" )) {
-      return 54;
+      return (int)dparam.mio_tol_abs_relax_int;
     }
     if (( v == "basisTolX" )) {
-      return 3;
+      return (int)dparam.basis_tol_x;
     }
     if (( v == "basisTolS" )) {
-      return 2;
+      return (int)dparam.basis_tol_s;
     }
     if (( v == "basisRelTolS" )) {
-      return 1;
+      return (int)dparam.basis_rel_tol_s;
     }
     if (( v == "presolveTolX" )) {
-      return 63;
+      return (int)dparam.presolve_tol_x;
     }
     if (( v == "presolveTolS" )) {
-      return 62;
+      return (int)dparam.presolve_tol_s;
     }
     if (( v == "presolveTolAij" )) {
-      return 60;
+      return (int)dparam.presolve_tol_aij;
     }
     if (( v == "presolveTolAbsLindep" )) {
-      return 59;
+      return (int)dparam.presolve_tol_abs_lindep;
     }
     if (( v == "presolveTolRelLindep" )) {
-      return 61;
+      return (int)dparam.presolve_tol_rel_lindep;
     }
     if (( v == "simplexAbsTolPiv" )) {
-      return 67;
+      return (int)dparam.simplex_abs_tol_piv;
     }
     if (( v == "mioTolFeas" )) {
-      return 55;
+      return (int)dparam.mio_tol_feas;
     }
     if (( v == "anaSolInfeasTol" )) {
-      return 0;
+      return (int)dparam.ana_sol_infeas_tol;
     }
     if (( v == "checkConvexityRelTol" )) {
-      return 4;
+      return (int)dparam.check_convexity_rel_tol;
     }
     if (( v == "qcqoReformulateRelDropTol" )) {
-      return 64;
+      return (int)dparam.qcqo_reformulate_rel_drop_tol;
     }
     if (( v == "mioTolRelDualBoundImprovement" )) {
-      return 56;
+      return (int)dparam.mio_tol_rel_dual_bound_improvement;
     }
     return -1;
   }
   private static int String_to_inftype_value(System.String v) {
     if (( v == "douType" )) {
-      return 0;
+      return (int)inftype.dou_type;
     }
     if (( v == "intType" )) {
-      return 1;
+      return (int)inftype.int_type;
     }
     if (( v == "lintType" )) {
-      return 2;
+      return (int)inftype.lint_type;
     }
     return -1;
   }
   private static int String_to_problemtype_value(System.String v) {
     if (( v == "lo" )) {
-      return 0;
+      return (int)problemtype.lo;
     }
     if (( v == "qo" )) {
-      return 1;
+      return (int)problemtype.qo;
     }
     if (( v == "qcqo" )) {
-      return 2;
+      return (int)problemtype.qcqo;
     }
     if (( v == "geco" )) {
-      return 3;
+      return (int)problemtype.geco;
     }
     if (( v == "conic" )) {
-      return 4;
+      return (int)problemtype.conic;
     }
     if (( v == "mixed" )) {
-      return 5;
+      return (int)problemtype.mixed;
     }
     return -1;
   }
   private static int String_to_orderingtype_value(System.String v) {
     if (( v == "free" )) {
-      return 0;
+      return orderingtype.free;
     }
     if (( v == "appminloc" )) {
-      return 1;
+      return orderingtype.appminloc;
     }
     if (( v == "experimental" )) {
-      return 2;
+      return orderingtype.experimental;
     }
     if (( v == "tryGraphpar" )) {
-      return 3;
+      return orderingtype.try_graphpar;
     }
     if (( v == "forceGraphpar" )) {
-      return 4;
+      return orderingtype.force_graphpar;
     }
     if (( v == "none" )) {
-      return 5;
+      return orderingtype.none;
     }
     return -1;
   }
   private static int String_to_dataformat_value(System.String v) {
     if (( v == "extension" )) {
-      return 0;
+      return dataformat.extension;
     }
     if (( v == "mps" )) {
-      return 1;
+      return dataformat.mps;
     }
     if (( v == "lp" )) {
-      return 2;
+      return dataformat.lp;
     }
     if (( v == "op" )) {
-      return 3;
+      return dataformat.op;
     }
     if (( v == "xml" )) {
-      return 4;
+      return dataformat.xml;
     }
     if (( v == "freeMps" )) {
-      return 5;
+      return dataformat.free_mps;
     }
     if (( v == "task" )) {
-      return 6;
+      return dataformat.task;
     }
     if (( v == "cb" )) {
-      return 7;
+      return dataformat.cb;
     }
     if (( v == "jsonTask" )) {
-      return 8;
+      return dataformat.json_task;
     }
     return -1;
   }
   private static int String_to_simdegen_value(System.String v) {
     if (( v == "none" )) {
-      return 0;
+      return (int)simdegen.none;
     }
     if (( v == "free" )) {
-      return 1;
+      return (int)simdegen.free;
     }
     if (( v == "aggressive" )) {
-      return 2;
+      return (int)simdegen.aggressive;
     }
     if (( v == "moderate" )) {
-      return 3;
+      return (int)simdegen.moderate;
     }
     if (( v == "minimum" )) {
-      return 4;
+      return (int)simdegen.minimum;
     }
     return -1;
   }
   private static int String_to_onoffkey_value(System.String v) {
     if (( v == "on" )) {
-      return 1;
+      return onoffkey.on;
     }
     if (( v == "off" )) {
-      return 0;
+      return onoffkey.off;
     }
     return -1;
   }
   private static int String_to_transpose_value(System.String v) {
     if (( v == "no" )) {
-      return 0;
+      return (int)transpose.no;
     }
     if (( v == "yes" )) {
-      return 1;
+      return (int)transpose.yes;
     }
     return -1;
   }
   private static int String_to_mionodeseltype_value(System.String v) {
     if (( v == "free" )) {
-      return 0;
+      return mionodeseltype.free;
     }
     if (( v == "first" )) {
-      return 1;
+      return mionodeseltype.first;
     }
     if (( v == "best" )) {
-      return 2;
+      return mionodeseltype.best;
     }
     if (( v == "worst" )) {
-      return 3;
+      return mionodeseltype.worst;
     }
     if (( v == "hybrid" )) {
-      return 4;
+      return mionodeseltype.hybrid;
     }
     if (( v == "pseudo" )) {
-      return 5;
+      return mionodeseltype.pseudo;
     }
     return -1;
   }

@@ -111,8 +111,8 @@ namespace evnerel.fusion
 
         static int String_to_miomode_value(string v)
         {
-            if (v == "ignored") return (int)miomode.ignored;
-            if (v == "satisfied") return (int)miomode.satisfied;
+            if (v == "ignored") return miomode.ignored;
+            if (v == "satisfied") return miomode.satisfied;
             return -1;
         }
 
@@ -125,12 +125,12 @@ namespace evnerel.fusion
 
         static int String_to_simseltype_value(string v)
         {
-            if (v == "free") return (int)simseltype.free;
-            if (v == "full") return (int)simseltype.full;
-            if (v == "ase") return (int)simseltype.ase;
-            if (v == "devex") return (int)simseltype.devex;
-            if (v == "se") return (int)simseltype.se;
-            if (v == "partial") return (int)simseltype.partial;
+            if (v == "free") return simseltype.free;
+            if (v == "full") return simseltype.full;
+            if (v == "ase") return simseltype.ase;
+            if (v == "devex") return simseltype.devex;
+            if (v == "se") return simseltype.se;
+            if (v == "partial") return simseltype.partial;
             return -1;
         }
 
@@ -148,9 +148,9 @@ namespace evnerel.fusion
 
         static int String_to_iomode_value(string v)
         {
-            if (v == "read") return (int)iomode.read;
-            if (v == "write") return (int)iomode.write;
-            if (v == "readwrite") return (int)iomode.readwrite;
+            if (v == "read") return iomode.read;
+            if (v == "write") return iomode.write;
+            if (v == "readwrite") return iomode.readwrite;
             return -1;
         }
 
@@ -316,24 +316,24 @@ namespace evnerel.fusion
 
         static int String_to_branchdir_value(string v)
         {
-            if (v == "free") return (int)branchdir.free;
-            if (v == "up") return (int)branchdir.up;
-            if (v == "down") return (int)branchdir.down;
-            if (v == "near") return (int)branchdir.near;
-            if (v == "far") return (int)branchdir.far;
-            if (v == "rootLp") return (int)branchdir.root_lp;
-            if (v == "guided") return (int)branchdir.guided;
-            if (v == "pseudocost") return (int)branchdir.pseudocost;
+            if (v == "free") return branchdir.free;
+            if (v == "up") return branchdir.up;
+            if (v == "down") return branchdir.down;
+            if (v == "near") return branchdir.near;
+            if (v == "far") return branchdir.far;
+            if (v == "rootLp") return branchdir.root_lp;
+            if (v == "guided") return branchdir.guided;
+            if (v == "pseudocost") return branchdir.pseudocost;
             return -1;
         }
 
         static int String_to_basindtype_value(string v)
         {
-            if (v == "never") return (int)basindtype.never;
-            if (v == "always") return (int)basindtype.always;
-            if (v == "noError") return (int)basindtype.no_error;
-            if (v == "ifFeasible") return (int)basindtype.if_feasible;
-            if (v == "reservered") return (int)basindtype.reservered;
+            if (v == "never") return basindtype.never;
+            if (v == "always") return basindtype.always;
+            if (v == "noError") return basindtype.no_error;
+            if (v == "ifFeasible") return basindtype.if_feasible;
+            if (v == "reservered") return basindtype.reservered;
             return -1;
         }
 

@@ -5,211 +5,211 @@ namespace evnerel.fusion
         static int String_to_iparam_value(string v)
         {
             if (v == "autoUpdateSolInfo")
-                return 3;
+                return (int)iparam.auto_update_sol_info;
             if (v == "removeUnusedSolutions")
-                return 111;
+                return (int)iparam.remove_unused_solutions;
             if (v == "intpntHotstart")
-                return 18;
+                return (int)iparam.intpnt_hotstart;
             if (v == "mioMtUserCb")
-                return 70;
+                return (int)iparam.mio_mt_user_cb;
             if (v == "numThreads")
-                return 80;
+                return (int)iparam.num_threads;
             if (v == "intpntMultiThread")
-                return 22;
+                return (int)iparam.intpnt_multi_thread;
             if (v == "timingLevel")
-                return 144;
+                return (int)iparam.timing_level;
             if (v == "mtSpincount")
-                return 79;
+                return (int)iparam.mt_spincount;
             if (v == "maxNumWarnings")
-                return 56;
+                return (int)iparam.max_num_warnings;
             if (v == "optimizer")
-                return 90;
+                return (int)iparam.optimizer;
             if (v == "biMaxIterations")
-                return 8;
+                return (int)iparam.bi_max_iterations;
             if (v == "licenseTrhExpiryWrn")
                 return 32;
             if (v == "logCutSecondOpt")
-                return 39;
+                return (int)iparam.log_cut_second_opt;
             if (v == "logAnaPro")
-                return 35;
+                return (int)iparam.log_ana_pro;
             if (v == "logResponse")
-                return 49;
+                return (int)iparam.log_response;
             if (v == "logBi")
-                return 36;
+                return (int)iparam.log_bi;
             if (v == "logBiFreq")
-                return 37;
+                return (int)iparam.log_bi_freq;
             if (v == "biCleanOptimizer")
-                return 5;
+                return (int)iparam.bi_clean_optimizer;
             if (v == "intpntMaxNumRefinementSteps")
-                return 21;
+                return (int)iparam.intpnt_max_num_refinement_steps;
             if (v == "intpntStartingPoint")
-                return 28;
+                return (int)iparam.intpnt_starting_point;
             if (v == "intpntDiffStep")
-                return 17;
+                return (int)iparam.intpnt_diff_step;
             if (v == "intpntScaling")
-                return 26;
+                return (int)iparam.intpnt_scaling;
             if (v == "intpntSolveForm")
-                return 27;
+                return (int)iparam.intpnt_solve_form;
             if (v == "logIntpnt")
-                return 44;
+                return (int)iparam.log_intpnt;
             if (v == "intpntMaxIterations")
-                return 19;
+                return (int)iparam.intpnt_max_iterations;
             if (v == "intpntOffColTrh")
-                return 23;
+                return (int)iparam.intpnt_off_col_trh;
             if (v == "intpntOrderMethod")
-                return 24;
+                return (int)iparam.intpnt_order_method;
             if (v == "intpntBasis")
-                return 16;
+                return (int)iparam.intpnt_basis;
             if (v == "biIgnoreMaxIter")
-                return 6;
+                return (int)iparam.bi_ignore_max_iter;
             if (v == "biIgnoreNumError")
-                return 7;
+                return (int)iparam.bi_ignore_num_error;
             if (v == "intpntMaxNumCor")
-                return 20;
+                return (int)iparam.intpnt_max_num_cor;
             if (v == "presolveUse")
-                return 100;
+                return (int)iparam.presolve_use;
             if (v == "presolveLevel")
-                return 95;
+                return (int)iparam.presolve_level;
             if (v == "logPresolve")
-                return 48;
+                return (int)iparam.log_presolve;
             if (v == "presolveLindepUse")
-                return 98;
+                return (int)iparam.presolve_lindep_use;
             if (v == "presolveEliminatorMaxNumTries")
-                return 94;
+                return (int)iparam.presolve_eliminator_max_num_tries;
             if (v == "presolveEliminatorMaxFill")
-                return 93;
+                return (int)iparam.presolve_eliminator_max_fill;
             if (v == "presolveMaxNumReductions")
-                return 99;
+                return (int)iparam.presolve_max_num_reductions;
             if (v == "simStabilityPriority")
-                return 137;
+                return (int)iparam.sim_stability_priority;
             if (v == "simPrimalCrash")
-                return 127;
+                return (int)iparam.sim_primal_crash;
             if (v == "logSim")
-                return 52;
+                return (int)iparam.log_sim;
             if (v == "logSimMinor")
-                return 54;
+                return (int)iparam.log_sim_minor;
             if (v == "logSimFreq")
-                return 53;
+                return (int)iparam.log_sim_freq;
             if (v == "simPrimalRestrictSelection")
-                return 129;
+                return (int)iparam.sim_primal_restrict_selection;
             if (v == "simPrimalSelection")
-                return 130;
+                return (int)iparam.sim_primal_selection;
             if (v == "simDualRestrictSelection")
-                return 119;
+                return (int)iparam.sim_dual_restrict_selection;
             if (v == "simDualSelection")
-                return 120;
+                return (int)iparam.sim_dual_selection;
             if (v == "simMaxIterations")
-                return 124;
+                return (int)iparam.sim_max_iterations;
             if (v == "simHotstartLu")
-                return 123;
+                return (int)iparam.sim_hotstart_lu;
             if (v == "simRefactorFreq")
-                return 131;
+                return (int)iparam.sim_refactor_freq;
             if (v == "mioMode")
-                return 69;
+                return (int)iparam.mio_mode;
             if (v == "logMio")
-                return 45;
+                return (int)iparam.log_mio;
             if (v == "logMioFreq")
-                return 46;
+                return (int)iparam.log_mio_freq;
             if (v == "mioMaxNumRelaxs")
-                return 67;
+                return (int)iparam.mio_max_num_relaxs;
             if (v == "mioMaxNumBranches")
-                return 66;
+                return (int)iparam.mio_max_num_branches;
             if (v == "mioMaxNumSolutions")
-                return 68;
+                return (int)iparam.mio_max_num_solutions;
             if (v == "mioNodeSelection")
-                return 72;
+                return (int)iparam.mio_node_selection;
             if (v == "mioHeuristicLevel")
-                return 65;
+                return (int)iparam.mio_heuristic_level;
             if (v == "mioProbingLevel")
-                return 74;
+                return (int)iparam.mio_probing_level;
             if (v == "mioCutSelectionLevel")
-                return 64;
+                return (int)iparam.mio_cut_selection_level;
             if (v == "mioVbDetectionLevel")
-                return 78;
+                return (int)iparam.mio_vb_detection_level;
             if (v == "mioBranchDir")
-                return 57;
+                return (int)iparam.mio_branch_dir;
             if (v == "mioRootOptimizer")
-                return 76;
+                return (int)iparam.mio_root_optimizer;
             if (v == "mioNodeOptimizer")
-                return 71;
+                return (int)iparam.mio_node_optimizer;
             if (v == "mioPerspectiveReformulate")
-                return 73;
+                return (int)iparam.mio_perspective_reformulate;
             if (v == "readDataFormat")
-                return 103;
+                return (int)iparam.read_data_format;
             if (v == "readDataCompressed")
-                return 102;
+                return (int)iparam.read_data_compressed;
             if (v == "readKeepFreeCon")
-                return 105;
+                return (int)iparam.read_keep_free_con;
             if (v == "readMpsFormat")
-                return 108;
+                return (int)iparam.read_mps_format;
             if (v == "writeMpsFormat")
-                return 163;
+                return (int)iparam.write_mps_format;
             if (v == "readMpsWidth")
-                return 109;
+                return (int)iparam.read_mps_width;
             if (v == "readDebug")
-                return 104;
+                return (int)iparam.read_debug;
             if (v == "readLpQuotedNames")
-                return 107;
+                return (int)iparam.read_lp_quoted_names;
             if (v == "writeDataFormat")
-                return 149;
+                return (int)iparam.write_data_format;
             if (v == "writeDataParam")
-                return 150;
+                return (int)iparam.write_data_param;
             if (v == "writeFreeCon")
-                return 151;
+                return (int)iparam.write_free_con;
             if (v == "writeGenericNames")
-                return 152;
+                return (int)iparam.write_generic_names;
             if (v == "writeGenericNamesIo")
-                return 153;
+                return (int)iparam.write_generic_names_io;
             if (v == "writeDataCompressed")
-                return 148;
+                return (int)iparam.write_data_compressed;
             if (v == "writeMpsInt")
-                return 164;
+                return (int)iparam.write_mps_int;
             if (v == "writeLpStrictFormat")
-                return 161;
+                return (int)iparam.write_lp_strict_format;
             if (v == "writeLpQuotedNames")
-                return 160;
+                return (int)iparam.write_lp_quoted_names;
             if (v == "writeLpLineWidth")
-                return 159;
+                return (int)iparam.write_lp_line_width;
             if (v == "writeLpTermsPerLine")
-                return 162;
+                return (int)iparam.write_lp_terms_per_line;
             if (v == "writeLpFullObj")
-                return 158;
+                return (int)iparam.write_lp_full_obj;
             if (v == "writePrecision")
-                return 165;
+                return (int)iparam.write_precision;
             if (v == "writeSolIgnoreInvalidNames")
-                return 169;
+                return (int)iparam.write_sol_ignore_invalid_names;
             if (v == "writeSolHead")
-                return 168;
+                return (int)iparam.write_sol_head;
             if (v == "writeSolConstraints")
-                return 167;
+                return (int)iparam.write_sol_constraints;
             if (v == "writeSolVariables")
-                return 170;
+                return (int)iparam.write_sol_variables;
             if (v == "writeSolBarvariables")
-                return 166;
+                return (int)iparam.write_sol_barvariables;
             if (v == "writeBasHead")
-                return 146;
+                return (int)iparam.write_bas_head;
             if (v == "writeBasConstraints")
-                return 145;
+                return (int)iparam.write_bas_constraints;
             if (v == "writeBasVariables")
-                return 147;
+                return (int)iparam.write_bas_variables;
             if (v == "writeIntHead")
-                return 156;
+                return (int)iparam.write_int_head;
             if (v == "writeIntConstraints")
-                return 155;
+                return (int)iparam.write_int_constraints;
             if (v == "writeIntVariables")
-                return 157;
+                return (int)iparam.write_int_variables;
             if (v == "solReadNameWidth")
-                return 141;
+                return (int)iparam.sol_read_name_width;
             if (v == "solReadWidth")
-                return 142;
+                return (int)iparam.sol_read_width;
             if (v == "infeasReportAuto")
-                return 14;
+                return (int)iparam.infeas_report_auto;
             if (v == "infeasReportLevel")
-                return 15;
+                return (int)iparam.infeas_report_level;
             if (v == "infeasGenericNames")
-                return 12;
+                return (int)iparam.infeas_generic_names;
             if (v == "logInfeasAna")
-                return 43;
+                return (int)iparam.log_infeas_ana;
             if (v == "licenseWait")
                 return 33;
             if (v == "licenseSuppressExpireWrns")
@@ -219,245 +219,245 @@ namespace evnerel.fusion
             if (v == "licenseDebug")
                 return 29;
             if (v == "solFilterKeepBasic")
-                return 139;
+                return (int)iparam.sol_filter_keep_basic;
             if (v == "solFilterKeepRanged")
-                return 140;
+                return (int)iparam.sol_filter_keep_ranged;
             if (v == "log")
-                return 34;
+                return (int)iparam.log;
             if (v == "logExpand")
-                return 40;
+                return (int)iparam.log_expand;
             if (v == "logFile")
-                return 42;
+                return (int)iparam.log_file;
             if (v == "logOrder")
-                return 47;
+                return (int)iparam.log_order;
             if (v == "logSensitivity")
-                return 50;
+                return (int)iparam.log_sensitivity;
             if (v == "logSensitivityOpt")
-                return 51;
+                return (int)iparam.log_sensitivity_opt;
             if (v == "readTaskIgnoreParam")
-                return 110;
+                return (int)iparam.read_task_ignore_param;
             if (v == "writeTaskIncSol")
-                return 171;
+                return (int)iparam.write_task_inc_sol;
             if (v == "paramReadCaseName")
-                return 91;
+                return (int)iparam.param_read_case_name;
             if (v == "paramReadIgnError")
-                return 92;
+                return (int)iparam.param_read_ign_error;
             if (v == "solutionCallback")
-                return 143;
+                return (int)iparam.solution_callback;
             if (v == "simScaling")
-                return 134;
+                return (int)iparam.sim_scaling;
             if (v == "simScalingMethod")
-                return 135;
+                return (int)iparam.sim_scaling_method;
             if (v == "simPrimalPhaseoneMethod")
-                return 128;
+                return (int)iparam.sim_primal_phaseone_method;
             if (v == "simDualPhaseoneMethod")
-                return 118;
+                return (int)iparam.sim_dual_phaseone_method;
             if (v == "simMaxNumSetbacks")
-                return 125;
+                return (int)iparam.sim_max_num_setbacks;
             if (v == "simHotstart")
-                return 122;
+                return (int)iparam.sim_hotstart;
             if (v == "simBasisFactorUse")
-                return 115;
+                return (int)iparam.sim_basis_factor_use;
             if (v == "simDegen")
-                return 116;
+                return (int)iparam.sim_degen;
             if (v == "simReformulation")
-                return 132;
+                return (int)iparam.sim_reformulation;
             if (v == "simExploitDupvec")
-                return 121;
+                return (int)iparam.sim_exploit_dupvec;
             if (v == "simSaveLu")
-                return 133;
+                return (int)iparam.sim_save_lu;
             if (v == "simNonSingular")
-                return 126;
+                return (int)iparam.sim_non_singular;
             if (v == "simDualCrash")
-                return 117;
+                return (int)iparam.sim_dual_crash;
             if (v == "logStorage")
-                return 55;
+                return (int)iparam.log_storage;
             if (v == "infeasPreferPrimal")
-                return 13;
+                return (int)iparam.infeas_prefer_primal;
             if (v == "readLpDropNewVarsInBou")
-                return 106;
+                return (int)iparam.read_lp_drop_new_vars_in_bou;
             if (v == "opfMaxTermsPerLine")
-                return 81;
+                return (int)iparam.opf_max_terms_per_line;
             if (v == "opfWriteHints")
-                return 83;
+                return (int)iparam.opf_write_hints;
             if (v == "opfWriteParameters")
-                return 84;
+                return (int)iparam.opf_write_parameters;
             if (v == "opfWriteProblem")
-                return 85;
+                return (int)iparam.opf_write_problem;
             if (v == "opfWriteHeader")
-                return 82;
+                return (int)iparam.opf_write_header;
             if (v == "opfWriteSolutions")
-                return 89;
+                return (int)iparam.opf_write_solutions;
             if (v == "opfWriteSolBas")
-                return 86;
+                return (int)iparam.opf_write_sol_bas;
             if (v == "opfWriteSolItg")
-                return 87;
+                return (int)iparam.opf_write_sol_itg;
             if (v == "opfWriteSolItr")
-                return 88;
+                return (int)iparam.opf_write_sol_itr;
             if (v == "primalRepairOptimizer")
-                return 101;
+                return (int)iparam.primal_repair_optimizer;
             if (v == "mioRootRepeatPresolveLevel")
-                return 77;
+                return (int)iparam.mio_root_repeat_presolve_level;
             if (v == "mioCutCmir")
-                return 60;
+                return (int)iparam.mio_cut_cmir;
             if (v == "mioCutClique")
-                return 59;
+                return (int)iparam.mio_cut_clique;
             if (v == "mioCutImpliedBound")
-                return 62;
+                return (int)iparam.mio_cut_implied_bound;
             if (v == "mioCutKnapsackCover")
-                return 63;
+                return (int)iparam.mio_cut_knapsack_cover;
             if (v == "mioCutGmi")
-                return 61;
+                return (int)iparam.mio_cut_gmi;
             if (v == "sensitivityType")
-                return 114;
+                return (int)iparam.sensitivity_type;
             if (v == "mioConstructSol")
-                return 58;
+                return (int)iparam.mio_construct_sol;
             if (v == "presolveLindepRelWorkTrh")
-                return 97;
+                return (int)iparam.presolve_lindep_rel_work_trh;
             if (v == "presolveLindepAbsWorkTrh")
-                return 96;
+                return (int)iparam.presolve_lindep_abs_work_trh;
             if (v == "sensitivityAll")
-                return 112;
+                return (int)iparam.sensitivity_all;
             if (v == "logFeasRepair")
-                return 41;
+                return (int)iparam.log_feas_repair;
             if (v == "cacheLicense")
                 return 9;
             if (v == "intpntRegularizationUse")
-                return 25;
+                return (int)iparam.intpnt_regularization_use;
             if (v == "simSolveForm")
-                return 136;
+                return (int)iparam.sim_solve_form;
             if (v == "simSwitchOptimizer")
-                return 138;
+                return (int)iparam.sim_switch_optimizer;
             if (v == "writeIgnoreIncompatibleItems")
-                return 154;
+                return (int)iparam.write_ignore_incompatible_items;
             if (v == "checkConvexity")
-                return 10;
+                return (int)iparam.check_convexity;
             if (v == "logCheckConvexity")
-                return 38;
+                return (int)iparam.log_check_convexity;
             if (v == "autoSortABeforeOpt")
-                return 2;
+                return (int)iparam.auto_sort_a_before_opt;
             if (v == "sensitivityOptimizer")
-                return 113;
+                return (int)iparam.sensitivity_optimizer;
             if (v == "writeXmlMode")
-                return 172;
+                return (int)iparam.write_xml_mode;
             if (v == "anaSolBasis")
-                return 0;
+                return (int)iparam.ana_sol_basis;
             if (v == "anaSolPrintViolated")
-                return 1;
+                return (int)iparam.ana_sol_print_violated;
             if (v == "basisSolveUsePlusOne")
-                return 4;
+                return (int)iparam.basis_solve_use_plus_one;
             if (v == "compressStatfile")
-                return 11;
+                return (int)iparam.compress_statfile;
             if (v == "mioRinsMaxNodes")
-                return 75;
+                return (int)iparam.mio_rins_max_nodes;
             return (-1);
         }
         static int String_to_sparam_value(string v)
         {
             if (v == "dataFileName")
-                return 1;
+                return (int)sparam.data_file_name;
             if (v == "paramReadFileName")
-                return 7;
+                return (int)sparam.param_read_file_name;
             if (v == "paramWriteFileName")
-                return 8;
+                return (int)sparam.param_write_file_name;
             if (v == "paramCommentSign")
-                return 6;
+                return (int)sparam.param_comment_sign;
             if (v == "debugFileName")
-                return 2;
+                return (int)sparam.debug_file_name;
             if (v == "basSolFileName")
-                return 0;
+                return (int)sparam.bas_sol_file_name;
             if (v == "itrSolFileName")
-                return 4;
+                return (int)sparam.itr_sol_file_name;
             if (v == "intSolFileName")
-                return 3;
+                return (int)sparam.int_sol_file_name;
             if (v == "solFilterXcLow")
-                return 16;
+                return (int)sparam.sol_filter_xc_low;
             if (v == "solFilterXcUpr")
-                return 17;
+                return (int)sparam.sol_filter_xc_upr;
             if (v == "solFilterXxLow")
-                return 18;
+                return (int)sparam.sol_filter_xx_low;
             if (v == "solFilterXxUpr")
-                return 19;
+                return (int)sparam.sol_filter_xx_upr;
             if (v == "readMpsObjName")
-                return 10;
+                return (int)sparam.read_mps_obj_name;
             if (v == "readMpsRanName")
-                return 11;
+                return (int)sparam.read_mps_ran_name;
             if (v == "readMpsRhsName")
-                return 12;
+                return (int)sparam.read_mps_rhs_name;
             if (v == "readMpsBouName")
-                return 9;
+                return (int)sparam.read_mps_bou_name;
             if (v == "statFileName")
-                return 20;
+                return (int)sparam.stat_file_name;
             if (v == "statName")
-                return 22;
+                return (int)sparam.stat_name;
             if (v == "statKey")
-                return 21;
+                return (int)sparam.stat_key;
             if (v == "writeLpGenVarName")
-                return 23;
+                return (int)sparam.write_lp_gen_var_name;
             if (v == "sensitivityResFileName")
-                return 15;
+                return (int)sparam.sensitivity_res_file_name;
             if (v == "sensitivityFileName")
-                return 14;
+                return (int)sparam.sensitivity_file_name;
             if (v == "mioDebugString")
-                return 5;
+                return (int)sparam.mio_debug_string;
             if (v == "remoteAccessToken")
-                return 13;
+                return (int)sparam.remote_access_token;
             return (-1);
         }
         static int String_to_intpnthotstart_value(string v)
         {
             if (v == "none")
-                return 0;
+                return (int)intpnthotstart.none;
             if (v == "primal")
-                return 1;
+                return (int)intpnthotstart.primal;
             if (v == "dual")
-                return 2;
+                return (int)intpnthotstart.dual;
             if (v == "primalDual")
-                return 3;
+                return (int)intpnthotstart.primal_dual;
             return (-1);
         }
         static int String_to_uplo_value(string v)
         {
             if (v == "lo")
-                return 0;
+                return (int)uplo.lo;
             if (v == "up")
-                return 1;
+                return (int)uplo.up;
             return (-1);
         }
         static int String_to_sensitivitytype_value(string v)
         {
             if (v == "basis")
-                return 0;
+                return sensitivitytype.basis;
             if (v == "optimalPartition")
-                return 1;
+                return sensitivitytype.optimal_partition;
             return (-1);
         }
         static int String_to_accmode_value(string v)
         {
             if (v == "var")
-                return 0;
+                return (int)accmode.var;
             if (v == "con")
-                return 1;
+                return (int)accmode.con;
             return (-1);
         }
         static int String_to_problemitem_value(string v)
         {
             if (v == "var")
-                return 0;
+                return (int)problemitem.var;
             if (v == "con")
-                return 1;
+                return (int)problemitem.con;
             if (v == "cone")
-                return 2;
+                return (int)problemitem.cone;
             return (-1);
         }
         static int String_to_solveform_value(string v)
         {
             if (v == "free")
-                return 0;
+                return solveform.free;
             if (v == "primal")
-                return 1;
+                return solveform.primal;
             if (v == "dual")
-                return 2;
+                return solveform.dual;
             return (-1);
         }
     }

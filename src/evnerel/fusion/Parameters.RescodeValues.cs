@@ -5,127 +5,127 @@ public partial class Parameters
   private static int String_to_rescode_value(string v)
   {
     if (v == "ok")
-      return 0;
+      return (int)rescode.ok;
     if (v == "wrnOpenParamFile")
-      return 50;
+      return (int)rescode.wrn_open_param_file;
     if (v == "wrnLargeBound")
-      return 51;
+      return (int)rescode.wrn_large_bound;
     if (v == "wrnLargeLoBound")
-      return 52;
+      return (int)rescode.wrn_large_lo_bound;
     if (v == "wrnLargeUpBound")
-      return 53;
+      return (int)rescode.wrn_large_up_bound;
     if (v == "wrnLargeConFx")
-      return 54;
+      return (int)rescode.wrn_large_con_fx;
     if (v == "wrnLargeCj")
-      return 57;
+      return (int)rescode.wrn_large_cj;
     if (v == "wrnLargeAij")
-      return 62;
+      return (int)rescode.wrn_large_aij;
     if (v == "wrnZeroAij")
-      return 63;
+      return (int)rescode.wrn_zero_aij;
     if (v == "wrnNameMaxLen")
-      return 65;
+      return (int)rescode.wrn_name_max_len;
     if (v == "wrnSparMaxLen")
-      return 66;
+      return (int)rescode.wrn_spar_max_len;
     if (v == "wrnMpsSplitRhsVector")
-      return 70;
+      return (int)rescode.wrn_mps_split_rhs_vector;
     if (v == "wrnMpsSplitRanVector")
-      return 71;
+      return (int)rescode.wrn_mps_split_ran_vector;
     if (v == "wrnMpsSplitBouVector")
-      return 72;
+      return (int)rescode.wrn_mps_split_bou_vector;
     if (v == "wrnLpOldQuadFormat")
-      return 80;
+      return (int)rescode.wrn_lp_old_quad_format;
     if (v == "wrnLpDropVariable")
-      return 85;
+      return (int)rescode.wrn_lp_drop_variable;
     if (v == "wrnNzInUprTri")
-      return 200;
+      return (int)rescode.wrn_nz_in_upr_tri;
     if (v == "wrnDroppedNzQobj")
-      return 201;
+      return (int)rescode.wrn_dropped_nz_qobj;
     if (v == "wrnIgnoreInteger")
-      return 250;
+      return (int)rescode.wrn_ignore_integer;
     if (v == "wrnNoGlobalOptimizer")
-      return 251;
+      return (int)rescode.wrn_no_global_optimizer;
     if (v == "wrnMioInfeasibleFinal")
-      return 270;
+      return (int)rescode.wrn_mio_infeasible_final;
     if (v == "wrnSolFilter")
-      return 300;
+      return (int)rescode.wrn_sol_filter;
     if (v == "wrnUndefSolFileName")
-      return 350;
+      return (int)rescode.wrn_undef_sol_file_name;
     if (v == "wrnSolFileIgnoredCon")
-      return 351;
+      return (int)rescode.wrn_sol_file_ignored_con;
     if (v == "wrnSolFileIgnoredVar")
-      return 352;
+      return (int)rescode.wrn_sol_file_ignored_var;
     if (v == "wrnTooFewBasisVars")
-      return 400;
+      return (int)rescode.wrn_too_few_basis_vars;
     if (v == "wrnTooManyBasisVars")
-      return 405;
+      return (int)rescode.wrn_too_many_basis_vars;
     if (v == "wrnNoNonlinearFunctionWrite")
-      return 450;
+      return (int)rescode.wrn_no_nonlinear_function_write;
     if (v == "wrnLicenseExpire")
       return 500;
     if (v == "wrnLicenseServer")
       return 501;
     if (v == "wrnEmptyName")
-      return 502;
+      return (int)rescode.wrn_empty_name;
     if (v == "wrnUsingGenericNames")
-      return 503;
+      return (int)rescode.wrn_using_generic_names;
     if (v == "wrnLicenseFeatureExpire")
       return 505;
     if (v == "wrnParamNameDou")
-      return 510;
+      return (int)rescode.wrn_param_name_dou;
     if (v == "wrnParamNameInt")
-      return 511;
+      return (int)rescode.wrn_param_name_int;
     if (v == "wrnParamNameStr")
-      return 512;
+      return (int)rescode.wrn_param_name_str;
     if (v == "wrnParamStrValue")
-      return 515;
+      return (int)rescode.wrn_param_str_value;
     if (v == "wrnParamIgnoredCmio")
-      return 516;
+      return (int)rescode.wrn_param_ignored_cmio;
     if (v == "wrnZerosInSparseRow")
-      return 705;
+      return (int)rescode.wrn_zeros_in_sparse_row;
     if (v == "wrnZerosInSparseCol")
-      return 710;
+      return (int)rescode.wrn_zeros_in_sparse_col;
     if (v == "wrnIncompleteLinearDependencyCheck")
-      return 800;
+      return (int)rescode.wrn_incomplete_linear_dependency_check;
     if (v == "wrnEliminatorSpace")
-      return 801;
+      return (int)rescode.wrn_eliminator_space;
     if (v == "wrnPresolveOutofspace")
-      return 802;
+      return (int)rescode.wrn_presolve_outofspace;
     if (v == "wrnWriteChangedNames")
-      return 803;
+      return (int)rescode.wrn_write_changed_names;
     if (v == "wrnWriteDiscardedCfix")
-      return 804;
+      return (int)rescode.wrn_write_discarded_cfix;
     if (v == "wrnConstructSolutionInfeas")
-      return 805;
+      return (int)rescode.wrn_construct_solution_infeas;
     if (v == "wrnConstructInvalidSolItg")
-      return 807;
+      return (int)rescode.wrn_construct_invalid_sol_itg;
     if (v == "wrnConstructNoSolItg")
-      return 810;
+      return (int)rescode.wrn_construct_no_sol_itg;
     if (v == "wrnDuplicateConstraintNames")
-      return 850;
+      return (int)rescode.wrn_duplicate_constraint_names;
     if (v == "wrnDuplicateVariableNames")
-      return 851;
+      return (int)rescode.wrn_duplicate_variable_names;
     if (v == "wrnDuplicateBarvariableNames")
-      return 852;
+      return (int)rescode.wrn_duplicate_barvariable_names;
     if (v == "wrnDuplicateConeNames")
-      return 853;
+      return (int)rescode.wrn_duplicate_cone_names;
     if (v == "wrnAnaLargeBounds")
-      return 900;
+      return (int)rescode.wrn_ana_large_bounds;
     if (v == "wrnAnaCZero")
-      return 901;
+      return (int)rescode.wrn_ana_c_zero;
     if (v == "wrnAnaEmptyCols")
-      return 902;
+      return (int)rescode.wrn_ana_empty_cols;
     if (v == "wrnAnaCloseBounds")
-      return 903;
+      return (int)rescode.wrn_ana_close_bounds;
     if (v == "wrnAnaAlmostIntBounds")
-      return 904;
+      return (int)rescode.wrn_ana_almost_int_bounds;
     if (v == "wrnQuadConesWithRootFixedAtZero")
-      return 930;
+      return (int)rescode.wrn_quad_cones_with_root_fixed_at_zero;
     if (v == "wrnRquadConesWithRootFixedAtZero")
-      return 931;
+      return (int)rescode.wrn_rquad_cones_with_root_fixed_at_zero;
     if (v == "wrnNoDualizer")
-      return 950;
+      return (int)rescode.wrn_no_dualizer;
     if (v == "wrnSymMatLarge")
-      return 960;
+      return (int)rescode.wrn_sym_mat_large;
     if (v == "errLicense")
       return 1000;
     if (v == "errLicenseExpired")
@@ -149,7 +149,7 @@ public partial class Parameters
     if (v == "errOptimizerLicense")
       return 1013;
     if (v == "errFlexlm")
-      return 1014;
+      return (int)rescode.err_flexlm;
     if (v == "errLicenseServer")
       return 1015;
     if (v == "errLicenseMax")
@@ -173,792 +173,792 @@ public partial class Parameters
     if (v == "errLicenseNoServerLine")
       return 1028;
     if (v == "errOpenDl")
-      return 1030;
+      return (int)rescode.err_open_dl;
     if (v == "errOlderDll")
-      return 1035;
+      return (int)rescode.err_older_dll;
     if (v == "errNewerDll")
-      return 1036;
+      return (int)rescode.err_newer_dll;
     if (v == "errLinkFileDll")
-      return 1040;
+      return (int)rescode.err_link_file_dll;
     if (v == "errThreadMutexInit")
-      return 1045;
+      return (int)rescode.err_thread_mutex_init;
     if (v == "errThreadMutexLock")
-      return 1046;
+      return (int)rescode.err_thread_mutex_lock;
     if (v == "errThreadMutexUnlock")
-      return 1047;
+      return (int)rescode.err_thread_mutex_unlock;
     if (v == "errThreadCreate")
-      return 1048;
+      return (int)rescode.err_thread_create;
     if (v == "errThreadCondInit")
-      return 1049;
+      return (int)rescode.err_thread_cond_init;
     if (v == "errUnknown")
-      return 1050;
+      return (int)rescode.err_unknown;
     if (v == "errSpace")
-      return 1051;
+      return (int)rescode.err_space;
     if (v == "errFileOpen")
-      return 1052;
+      return (int)rescode.err_file_open;
     if (v == "errFileRead")
-      return 1053;
+      return (int)rescode.err_file_read;
     if (v == "errFileWrite")
-      return 1054;
+      return (int)rescode.err_file_write;
     if (v == "errDataFileExt")
-      return 1055;
+      return (int)rescode.err_data_file_ext;
     if (v == "errInvalidFileName")
-      return 1056;
+      return (int)rescode.err_invalid_file_name;
     if (v == "errInvalidSolFileName")
-      return 1057;
+      return (int)rescode.err_invalid_sol_file_name;
     if (v == "errEndOfFile")
-      return 1059;
+      return (int)rescode.err_end_of_file;
     if (v == "errNullEnv")
-      return 1060;
+      return (int)rescode.err_null_env;
     if (v == "errNullTask")
-      return 1061;
+      return (int)rescode.err_null_task;
     if (v == "errInvalidStream")
-      return 1062;
+      return (int)rescode.err_invalid_stream;
     if (v == "errNoInitEnv")
-      return 1063;
+      return (int)rescode.err_no_init_env;
     if (v == "errInvalidTask")
-      return 1064;
+      return (int)rescode.err_invalid_task;
     if (v == "errNullPointer")
-      return 1065;
+      return (int)rescode.err_null_pointer;
     if (v == "errLivingTasks")
-      return 1066;
+      return (int)rescode.err_living_tasks;
     if (v == "errBlankName")
-      return 1070;
+      return (int)rescode.err_blank_name;
     if (v == "errDupName")
-      return 1071;
+      return (int)rescode.err_dup_name;
     if (v == "errInvalidObjName")
-      return 1075;
+      return (int)rescode.err_invalid_obj_name;
     if (v == "errInvalidConName")
-      return 1076;
+      return (int)rescode.err_invalid_con_name;
     if (v == "errInvalidVarName")
-      return 1077;
+      return (int)rescode.err_invalid_var_name;
     if (v == "errInvalidConeName")
-      return 1078;
+      return (int)rescode.err_invalid_cone_name;
     if (v == "errInvalidBarvarName")
-      return 1079;
+      return (int)rescode.err_invalid_barvar_name;
     if (v == "errSpaceLeaking")
-      return 1080;
+      return (int)rescode.err_space_leaking;
     if (v == "errSpaceNoInfo")
-      return 1081;
+      return (int)rescode.err_space_no_info;
     if (v == "errReadFormat")
-      return 1090;
+      return (int)rescode.err_read_format;
     if (v == "errMpsFile")
-      return 1100;
+      return (int)rescode.err_mps_file;
     if (v == "errMpsInvField")
-      return 1101;
+      return (int)rescode.err_mps_inv_field;
     if (v == "errMpsInvMarker")
-      return 1102;
+      return (int)rescode.err_mps_inv_marker;
     if (v == "errMpsNullConName")
-      return 1103;
+      return (int)rescode.err_mps_null_con_name;
     if (v == "errMpsNullVarName")
-      return 1104;
+      return (int)rescode.err_mps_null_var_name;
     if (v == "errMpsUndefConName")
-      return 1105;
+      return (int)rescode.err_mps_undef_con_name;
     if (v == "errMpsUndefVarName")
-      return 1106;
+      return (int)rescode.err_mps_undef_var_name;
     if (v == "errMpsInvConKey")
-      return 1107;
+      return (int)rescode.err_mps_inv_con_key;
     if (v == "errMpsInvBoundKey")
-      return 1108;
+      return (int)rescode.err_mps_inv_bound_key;
     if (v == "errMpsInvSecName")
-      return 1109;
+      return (int)rescode.err_mps_inv_sec_name;
     if (v == "errMpsNoObjective")
-      return 1110;
+      return (int)rescode.err_mps_no_objective;
     if (v == "errMpsSplittedVar")
-      return 1111;
+      return (int)rescode.err_mps_splitted_var;
     if (v == "errMpsMulConName")
-      return 1112;
+      return (int)rescode.err_mps_mul_con_name;
     if (v == "errMpsMulQsec")
-      return 1113;
+      return (int)rescode.err_mps_mul_qsec;
     if (v == "errMpsMulQobj")
-      return 1114;
+      return (int)rescode.err_mps_mul_qobj;
     if (v == "errMpsInvSecOrder")
-      return 1115;
+      return (int)rescode.err_mps_inv_sec_order;
     if (v == "errMpsMulCsec")
-      return 1116;
+      return (int)rescode.err_mps_mul_csec;
     if (v == "errMpsConeType")
-      return 1117;
+      return (int)rescode.err_mps_cone_type;
     if (v == "errMpsConeOverlap")
-      return 1118;
+      return (int)rescode.err_mps_cone_overlap;
     if (v == "errMpsConeRepeat")
-      return 1119;
+      return (int)rescode.err_mps_cone_repeat;
     if (v == "errMpsNonSymmetricQ")
-      return 1120;
+      return (int)rescode.err_mps_non_symmetric_q;
     if (v == "errMpsDuplicateQElement")
-      return 1121;
+      return (int)rescode.err_mps_duplicate_q_element;
     if (v == "errMpsInvalidObjsense")
-      return 1122;
+      return (int)rescode.err_mps_invalid_objsense;
     if (v == "errMpsTabInField2")
-      return 1125;
+      return (int)rescode.err_mps_tab_in_field2;
     if (v == "errMpsTabInField3")
-      return 1126;
+      return (int)rescode.err_mps_tab_in_field3;
     if (v == "errMpsTabInField5")
-      return 1127;
+      return (int)rescode.err_mps_tab_in_field5;
     if (v == "errMpsInvalidObjName")
-      return 1128;
+      return (int)rescode.err_mps_invalid_obj_name;
     if (v == "errLpIncompatible")
-      return 1150;
+      return (int)rescode.err_lp_incompatible;
     if (v == "errLpEmpty")
-      return 1151;
+      return (int)rescode.err_lp_empty;
     if (v == "errLpDupSlackName")
-      return 1152;
+      return (int)rescode.err_lp_dup_slack_name;
     if (v == "errWriteMpsInvalidName")
-      return 1153;
+      return (int)rescode.err_write_mps_invalid_name;
     if (v == "errLpInvalidVarName")
-      return 1154;
+      return (int)rescode.err_lp_invalid_var_name;
     if (v == "errLpFreeConstraint")
-      return 1155;
+      return (int)rescode.err_lp_free_constraint;
     if (v == "errWriteOpfInvalidVarName")
-      return 1156;
+      return (int)rescode.err_write_opf_invalid_var_name;
     if (v == "errLpFileFormat")
-      return 1157;
+      return (int)rescode.err_lp_file_format;
     if (v == "errWriteLpFormat")
-      return 1158;
+      return (int)rescode.err_write_lp_format;
     if (v == "errReadLpMissingEndTag")
-      return 1159;
+      return (int)rescode.err_read_lp_missing_end_tag;
     if (v == "errLpFormat")
-      return 1160;
+      return (int)rescode.err_lp_format;
     if (v == "errWriteLpNonUniqueName")
-      return 1161;
+      return (int)rescode.err_write_lp_non_unique_name;
     if (v == "errReadLpNonexistingName")
-      return 1162;
+      return (int)rescode.err_read_lp_nonexisting_name;
     if (v == "errLpWriteConicProblem")
-      return 1163;
+      return (int)rescode.err_lp_write_conic_problem;
     if (v == "errLpWriteGecoProblem")
-      return 1164;
+      return (int)rescode.err_lp_write_geco_problem;
     if (v == "errWritingFile")
-      return 1166;
+      return (int)rescode.err_writing_file;
     if (v == "errOpfFormat")
-      return 1168;
+      return (int)rescode.err_opf_format;
     if (v == "errOpfNewVariable")
-      return 1169;
+      return (int)rescode.err_opf_new_variable;
     if (v == "errInvalidNameInSolFile")
-      return 1170;
+      return (int)rescode.err_invalid_name_in_sol_file;
     if (v == "errLpInvalidConName")
-      return 1171;
+      return (int)rescode.err_lp_invalid_con_name;
     if (v == "errOpfPrematureEof")
-      return 1172;
+      return (int)rescode.err_opf_premature_eof;
     if (v == "errJsonSyntax")
-      return 1175;
+      return (int)rescode.err_json_syntax;
     if (v == "errJsonString")
-      return 1176;
+      return (int)rescode.err_json_string;
     if (v == "errJsonNumberOverflow")
-      return 1177;
+      return (int)rescode.err_json_number_overflow;
     if (v == "errJsonFormat")
-      return 1178;
+      return (int)rescode.err_json_format;
     if (v == "errJsonData")
-      return 1179;
+      return (int)rescode.err_json_data;
     if (v == "errJsonMissingData")
-      return 1180;
+      return (int)rescode.err_json_missing_data;
     if (v == "errArgumentLenneq")
-      return 1197;
+      return (int)rescode.err_argument_lenneq;
     if (v == "errArgumentType")
-      return 1198;
+      return (int)rescode.err_argument_type;
     if (v == "errNrArguments")
-      return 1199;
+      return (int)rescode.err_nr_arguments;
     if (v == "errInArgument")
-      return 1200;
+      return (int)rescode.err_in_argument;
     if (v == "errArgumentDimension")
-      return 1201;
+      return (int)rescode.err_argument_dimension;
     if (v == "errIndexIsTooSmall")
-      return 1203;
+      return (int)rescode.err_index_is_too_small;
     if (v == "errIndexIsTooLarge")
-      return 1204;
+      return (int)rescode.err_index_is_too_large;
     if (v == "errParamName")
-      return 1205;
+      return (int)rescode.err_param_name;
     if (v == "errParamNameDou")
-      return 1206;
+      return (int)rescode.err_param_name_dou;
     if (v == "errParamNameInt")
-      return 1207;
+      return (int)rescode.err_param_name_int;
     if (v == "errParamNameStr")
-      return 1208;
+      return (int)rescode.err_param_name_str;
     if (v == "errParamIndex")
-      return 1210;
+      return (int)rescode.err_param_index;
     if (v == "errParamIsTooLarge")
-      return 1215;
+      return (int)rescode.err_param_is_too_large;
     if (v == "errParamIsTooSmall")
-      return 1216;
+      return (int)rescode.err_param_is_too_small;
     if (v == "errParamValueStr")
-      return 1217;
+      return (int)rescode.err_param_value_str;
     if (v == "errParamType")
-      return 1218;
+      return (int)rescode.err_param_type;
     if (v == "errInfDouIndex")
-      return 1219;
+      return (int)rescode.err_inf_dou_index;
     if (v == "errInfIntIndex")
-      return 1220;
+      return (int)rescode.err_inf_int_index;
     if (v == "errIndexArrIsTooSmall")
-      return 1221;
+      return (int)rescode.err_index_arr_is_too_small;
     if (v == "errIndexArrIsTooLarge")
-      return 1222;
+      return (int)rescode.err_index_arr_is_too_large;
     if (v == "errInfLintIndex")
-      return 1225;
+      return (int)rescode.err_inf_lint_index;
     if (v == "errArgIsTooSmall")
-      return 1226;
+      return (int)rescode.err_arg_is_too_small;
     if (v == "errArgIsTooLarge")
-      return 1227;
+      return (int)rescode.err_arg_is_too_large;
     if (v == "errInvalidWhichsol")
-      return 1228;
+      return (int)rescode.err_invalid_whichsol;
     if (v == "errInfDouName")
-      return 1230;
+      return (int)rescode.err_inf_dou_name;
     if (v == "errInfIntName")
-      return 1231;
+      return (int)rescode.err_inf_int_name;
     if (v == "errInfType")
-      return 1232;
+      return (int)rescode.err_inf_type;
     if (v == "errInfLintName")
-      return 1234;
+      return (int)rescode.err_inf_lint_name;
     if (v == "errIndex")
-      return 1235;
+      return (int)rescode.err_index;
     if (v == "errWhichsol")
-      return 1236;
+      return (int)rescode.err_whichsol;
     if (v == "errSolitem")
-      return 1237;
+      return (int)rescode.err_solitem;
     if (v == "errWhichitemNotAllowed")
-      return 1238;
+      return (int)rescode.err_whichitem_not_allowed;
     if (v == "errMaxnumcon")
-      return 1240;
+      return (int)rescode.err_maxnumcon;
     if (v == "errMaxnumvar")
-      return 1241;
+      return (int)rescode.err_maxnumvar;
     if (v == "errMaxnumbarvar")
-      return 1242;
+      return (int)rescode.err_maxnumbarvar;
     if (v == "errMaxnumqnz")
-      return 1243;
+      return (int)rescode.err_maxnumqnz;
     if (v == "errTooSmallMaxNumNz")
-      return 1245;
+      return (int)rescode.err_too_small_max_num_nz;
     if (v == "errInvalidIdx")
-      return 1246;
+      return (int)rescode.err_invalid_idx;
     if (v == "errInvalidMaxNum")
-      return 1247;
+      return (int)rescode.err_invalid_max_num;
     if (v == "errNumconlim")
-      return 1250;
+      return (int)rescode.err_numconlim;
     if (v == "errNumvarlim")
-      return 1251;
+      return (int)rescode.err_numvarlim;
     if (v == "errTooSmallMaxnumanz")
-      return 1252;
+      return (int)rescode.err_too_small_maxnumanz;
     if (v == "errInvAptre")
-      return 1253;
+      return (int)rescode.err_inv_aptre;
     if (v == "errMulAElement")
-      return 1254;
+      return (int)rescode.err_mul_a_element;
     if (v == "errInvBk")
-      return 1255;
+      return (int)rescode.err_inv_bk;
     if (v == "errInvBkc")
-      return 1256;
+      return (int)rescode.err_inv_bkc;
     if (v == "errInvBkx")
-      return 1257;
+      return (int)rescode.err_inv_bkx;
     if (v == "errInvVarType")
-      return 1258;
+      return (int)rescode.err_inv_var_type;
     if (v == "errSolverProbtype")
-      return 1259;
+      return (int)rescode.err_solver_probtype;
     if (v == "errObjectiveRange")
-      return 1260;
+      return (int)rescode.err_objective_range;
     if (v == "errFirst")
-      return 1261;
+      return (int)rescode.err_first;
     if (v == "errLast")
-      return 1262;
+      return (int)rescode.err_last;
     if (v == "errNegativeSurplus")
-      return 1263;
+      return (int)rescode.err_negative_surplus;
     if (v == "errNegativeAppend")
-      return 1264;
+      return (int)rescode.err_negative_append;
     if (v == "errUndefSolution")
-      return 1265;
+      return (int)rescode.err_undef_solution;
     if (v == "errBasis")
-      return 1266;
+      return (int)rescode.err_basis;
     if (v == "errInvSkc")
-      return 1267;
+      return (int)rescode.err_inv_skc;
     if (v == "errInvSkx")
-      return 1268;
+      return (int)rescode.err_inv_skx;
     if (v == "errInvSkn")
-      return 1274;
+      return (int)rescode.err_inv_skn;
     if (v == "errInvSkStr")
-      return 1269;
+      return (int)rescode.err_inv_sk_str;
     if (v == "errInvSk")
-      return 1270;
+      return (int)rescode.err_inv_sk;
     if (v == "errInvConeTypeStr")
-      return 1271;
+      return (int)rescode.err_inv_cone_type_str;
     if (v == "errInvConeType")
-      return 1272;
+      return (int)rescode.err_inv_cone_type;
     if (v == "errInvalidSurplus")
-      return 1275;
+      return (int)rescode.err_invalid_surplus;
     if (v == "errInvNameItem")
-      return 1280;
+      return (int)rescode.err_inv_name_item;
     if (v == "errProItem")
-      return 1281;
+      return (int)rescode.err_pro_item;
     if (v == "errInvalidFormatType")
-      return 1283;
+      return (int)rescode.err_invalid_format_type;
     if (v == "errFirsti")
-      return 1285;
+      return (int)rescode.err_firsti;
     if (v == "errLasti")
-      return 1286;
+      return (int)rescode.err_lasti;
     if (v == "errFirstj")
-      return 1287;
+      return (int)rescode.err_firstj;
     if (v == "errLastj")
-      return 1288;
+      return (int)rescode.err_lastj;
     if (v == "errMaxLenIsTooSmall")
-      return 1289;
+      return (int)rescode.err_max_len_is_too_small;
     if (v == "errNonlinearEquality")
-      return 1290;
+      return (int)rescode.err_nonlinear_equality;
     if (v == "errNonconvex")
-      return 1291;
+      return (int)rescode.err_nonconvex;
     if (v == "errNonlinearRanged")
-      return 1292;
+      return (int)rescode.err_nonlinear_ranged;
     if (v == "errConQNotPsd")
-      return 1293;
+      return (int)rescode.err_con_q_not_psd;
     if (v == "errConQNotNsd")
-      return 1294;
+      return (int)rescode.err_con_q_not_nsd;
     if (v == "errObjQNotPsd")
-      return 1295;
+      return (int)rescode.err_obj_q_not_psd;
     if (v == "errObjQNotNsd")
-      return 1296;
+      return (int)rescode.err_obj_q_not_nsd;
     if (v == "errArgumentPermArray")
-      return 1299;
+      return (int)rescode.err_argument_perm_array;
     if (v == "errConeIndex")
-      return 1300;
+      return (int)rescode.err_cone_index;
     if (v == "errConeSize")
-      return 1301;
+      return (int)rescode.err_cone_size;
     if (v == "errConeOverlap")
-      return 1302;
+      return (int)rescode.err_cone_overlap;
     if (v == "errConeRepVar")
-      return 1303;
+      return (int)rescode.err_cone_rep_var;
     if (v == "errMaxnumcone")
-      return 1304;
+      return (int)rescode.err_maxnumcone;
     if (v == "errConeType")
-      return 1305;
+      return (int)rescode.err_cone_type;
     if (v == "errConeTypeStr")
-      return 1306;
+      return (int)rescode.err_cone_type_str;
     if (v == "errConeOverlapAppend")
-      return 1307;
+      return (int)rescode.err_cone_overlap_append;
     if (v == "errRemoveConeVariable")
-      return 1310;
+      return (int)rescode.err_remove_cone_variable;
     if (v == "errSolFileInvalidNumber")
-      return 1350;
+      return (int)rescode.err_sol_file_invalid_number;
     if (v == "errHugeC")
-      return 1375;
+      return (int)rescode.err_huge_c;
     if (v == "errHugeAij")
-      return 1380;
+      return (int)rescode.err_huge_aij;
     if (v == "errDuplicateAij")
-      return 1385;
+      return (int)rescode.err_duplicate_aij;
     if (v == "errLowerBoundIsANan")
-      return 1390;
+      return (int)rescode.err_lower_bound_is_a_nan;
     if (v == "errUpperBoundIsANan")
-      return 1391;
+      return (int)rescode.err_upper_bound_is_a_nan;
     if (v == "errInfiniteBound")
-      return 1400;
+      return (int)rescode.err_infinite_bound;
     if (v == "errInvQobjSubi")
-      return 1401;
+      return (int)rescode.err_inv_qobj_subi;
     if (v == "errInvQobjSubj")
-      return 1402;
+      return (int)rescode.err_inv_qobj_subj;
     if (v == "errInvQobjVal")
-      return 1403;
+      return (int)rescode.err_inv_qobj_val;
     if (v == "errInvQconSubk")
-      return 1404;
+      return (int)rescode.err_inv_qcon_subk;
     if (v == "errInvQconSubi")
-      return 1405;
+      return (int)rescode.err_inv_qcon_subi;
     if (v == "errInvQconSubj")
-      return 1406;
+      return (int)rescode.err_inv_qcon_subj;
     if (v == "errInvQconVal")
-      return 1407;
+      return (int)rescode.err_inv_qcon_val;
     if (v == "errQconSubiTooSmall")
-      return 1408;
+      return (int)rescode.err_qcon_subi_too_small;
     if (v == "errQconSubiTooLarge")
-      return 1409;
+      return (int)rescode.err_qcon_subi_too_large;
     if (v == "errQobjUpperTriangle")
-      return 1415;
+      return (int)rescode.err_qobj_upper_triangle;
     if (v == "errQconUpperTriangle")
-      return 1417;
+      return (int)rescode.err_qcon_upper_triangle;
     if (v == "errFixedBoundValues")
-      return 1425;
+      return (int)rescode.err_fixed_bound_values;
     if (v == "errNonlinearFunctionsNotAllowed")
-      return 1428;
+      return (int)rescode.err_nonlinear_functions_not_allowed;
     if (v == "errUserFuncRet")
-      return 1430;
+      return (int)rescode.err_user_func_ret;
     if (v == "errUserFuncRetData")
-      return 1431;
+      return (int)rescode.err_user_func_ret_data;
     if (v == "errUserNloFunc")
-      return 1432;
+      return (int)rescode.err_user_nlo_func;
     if (v == "errUserNloEval")
-      return 1433;
+      return (int)rescode.err_user_nlo_eval;
     if (v == "errUserNloEvalHessubi")
-      return 1440;
+      return (int)rescode.err_user_nlo_eval_hessubi;
     if (v == "errUserNloEvalHessubj")
-      return 1441;
+      return (int)rescode.err_user_nlo_eval_hessubj;
     if (v == "errInvalidObjectiveSense")
-      return 1445;
+      return (int)rescode.err_invalid_objective_sense;
     if (v == "errUndefinedObjectiveSense")
-      return 1446;
+      return (int)rescode.err_undefined_objective_sense;
     if (v == "errYIsUndefined")
-      return 1449;
+      return (int)rescode.err_y_is_undefined;
     if (v == "errNanInDoubleData")
-      return 1450;
+      return (int)rescode.err_nan_in_double_data;
     if (v == "errNanInBlc")
-      return 1461;
+      return (int)rescode.err_nan_in_blc;
     if (v == "errNanInBuc")
-      return 1462;
+      return (int)rescode.err_nan_in_buc;
     if (v == "errNanInC")
-      return 1470;
+      return (int)rescode.err_nan_in_c;
     if (v == "errNanInBlx")
-      return 1471;
+      return (int)rescode.err_nan_in_blx;
     if (v == "errNanInBux")
-      return 1472;
+      return (int)rescode.err_nan_in_bux;
     if (v == "errInvalidAij")
-      return 1473;
+      return (int)rescode.err_invalid_aij;
     if (v == "errSymMatInvalid")
-      return 1480;
+      return (int)rescode.err_sym_mat_invalid;
     if (v == "errSymMatHuge")
-      return 1482;
+      return (int)rescode.err_sym_mat_huge;
     if (v == "errInvProblem")
-      return 1500;
+      return (int)rescode.err_inv_problem;
     if (v == "errMixedConicAndNl")
-      return 1501;
+      return (int)rescode.err_mixed_conic_and_nl;
     if (v == "errGlobalInvConicProblem")
-      return 1503;
+      return (int)rescode.err_global_inv_conic_problem;
     if (v == "errInvOptimizer")
-      return 1550;
+      return (int)rescode.err_inv_optimizer;
     if (v == "errMioNoOptimizer")
-      return 1551;
+      return (int)rescode.err_mio_no_optimizer;
     if (v == "errNoOptimizerVarType")
-      return 1552;
+      return (int)rescode.err_no_optimizer_var_type;
     if (v == "errFinalSolution")
-      return 1560;
+      return (int)rescode.err_final_solution;
     if (v == "errPostsolve")
-      return 1580;
+      return (int)rescode.err_postsolve;
     if (v == "errOverflow")
-      return 1590;
+      return (int)rescode.err_overflow;
     if (v == "errNoBasisSol")
-      return 1600;
+      return (int)rescode.err_no_basis_sol;
     if (v == "errBasisFactor")
-      return 1610;
+      return (int)rescode.err_basis_factor;
     if (v == "errBasisSingular")
-      return 1615;
+      return (int)rescode.err_basis_singular;
     if (v == "errFactor")
-      return 1650;
+      return (int)rescode.err_factor;
     if (v == "errFeasrepairCannotRelax")
-      return 1700;
+      return (int)rescode.err_feasrepair_cannot_relax;
     if (v == "errFeasrepairSolvingRelaxed")
-      return 1701;
+      return (int)rescode.err_feasrepair_solving_relaxed;
     if (v == "errFeasrepairInconsistentBound")
-      return 1702;
+      return (int)rescode.err_feasrepair_inconsistent_bound;
     if (v == "errRepairInvalidProblem")
-      return 1710;
+      return (int)rescode.err_repair_invalid_problem;
     if (v == "errRepairOptimizationFailed")
-      return 1711;
+      return (int)rescode.err_repair_optimization_failed;
     if (v == "errNameMaxLen")
-      return 1750;
+      return (int)rescode.err_name_max_len;
     if (v == "errNameIsNull")
-      return 1760;
+      return (int)rescode.err_name_is_null;
     if (v == "errInvalidCompression")
-      return 1800;
+      return (int)rescode.err_invalid_compression;
     if (v == "errInvalidIomode")
-      return 1801;
+      return (int)rescode.err_invalid_iomode;
     if (v == "errNoPrimalInfeasCer")
-      return 2000;
+      return (int)rescode.err_no_primal_infeas_cer;
     if (v == "errNoDualInfeasCer")
-      return 2001;
+      return (int)rescode.err_no_dual_infeas_cer;
     if (v == "errNoSolutionInCallback")
-      return 2500;
+      return (int)rescode.err_no_solution_in_callback;
     if (v == "errInvMarki")
-      return 2501;
+      return (int)rescode.err_inv_marki;
     if (v == "errInvMarkj")
-      return 2502;
+      return (int)rescode.err_inv_markj;
     if (v == "errInvNumi")
-      return 2503;
+      return (int)rescode.err_inv_numi;
     if (v == "errInvNumj")
-      return 2504;
+      return (int)rescode.err_inv_numj;
     if (v == "errCannotCloneNl")
-      return 2505;
+      return (int)rescode.err_cannot_clone_nl;
     if (v == "errCannotHandleNl")
-      return 2506;
+      return (int)rescode.err_cannot_handle_nl;
     if (v == "errInvalidAccmode")
-      return 2520;
+      return (int)rescode.err_invalid_accmode;
     if (v == "errTaskIncompatible")
-      return 2560;
+      return (int)rescode.err_task_incompatible;
     if (v == "errTaskInvalid")
-      return 2561;
+      return (int)rescode.err_task_invalid;
     if (v == "errTaskWrite")
-      return 2562;
+      return (int)rescode.err_task_write;
     if (v == "errLuMaxNumTries")
-      return 2800;
+      return (int)rescode.err_lu_max_num_tries;
     if (v == "errInvalidUtf8")
-      return 2900;
+      return (int)rescode.err_invalid_utf8;
     if (v == "errInvalidWchar")
-      return 2901;
+      return (int)rescode.err_invalid_wchar;
     if (v == "errNoDualForItgSol")
-      return 2950;
+      return (int)rescode.err_no_dual_for_itg_sol;
     if (v == "errNoSnxForBasSol")
-      return 2953;
+      return (int)rescode.err_no_snx_for_bas_sol;
     if (v == "errInternal")
-      return 3000;
+      return (int)rescode.err_internal;
     if (v == "errApiArrayTooSmall")
-      return 3001;
+      return (int)rescode.err_api_array_too_small;
     if (v == "errApiCbConnect")
-      return 3002;
+      return (int)rescode.err_api_cb_connect;
     if (v == "errApiFatalError")
-      return 3005;
+      return (int)rescode.err_api_fatal_error;
     if (v == "errApiInternal")
-      return 3999;
+      return (int)rescode.err_api_internal;
     if (v == "errSenFormat")
-      return 3050;
+      return (int)rescode.err_sen_format;
     if (v == "errSenUndefName")
-      return 3051;
+      return (int)rescode.err_sen_undef_name;
     if (v == "errSenIndexRange")
-      return 3052;
+      return (int)rescode.err_sen_index_range;
     if (v == "errSenBoundInvalidUp")
-      return 3053;
+      return (int)rescode.err_sen_bound_invalid_up;
     if (v == "errSenBoundInvalidLo")
-      return 3054;
+      return (int)rescode.err_sen_bound_invalid_lo;
     if (v == "errSenIndexInvalid")
-      return 3055;
+      return (int)rescode.err_sen_index_invalid;
     if (v == "errSenInvalidRegexp")
-      return 3056;
+      return (int)rescode.err_sen_invalid_regexp;
     if (v == "errSenSolutionStatus")
-      return 3057;
+      return (int)rescode.err_sen_solution_status;
     if (v == "errSenNumerical")
-      return 3058;
+      return (int)rescode.err_sen_numerical;
     if (v == "errSenUnhandledProblemType")
-      return 3080;
+      return (int)rescode.err_sen_unhandled_problem_type;
     if (v == "errUnbStepSize")
-      return 3100;
+      return (int)rescode.err_unb_step_size;
     if (v == "errIdenticalTasks")
-      return 3101;
+      return (int)rescode.err_identical_tasks;
     if (v == "errAdInvalidCodelist")
-      return 3102;
+      return (int)rescode.err_ad_invalid_codelist;
     if (v == "errInternalTestFailed")
-      return 3500;
+      return (int)rescode.err_internal_test_failed;
     if (v == "errXmlInvalidProblemType")
-      return 3600;
+      return (int)rescode.err_xml_invalid_problem_type;
     if (v == "errInvalidAmplStub")
-      return 3700;
+      return (int)rescode.err_invalid_ampl_stub;
     if (v == "errInt64ToInt32Cast")
-      return 3800;
+      return (int)rescode.err_int64_to_int32_cast;
     if (v == "errSizeLicenseNumcores")
       return 3900;
     if (v == "errInfeasUndefined")
-      return 3910;
+      return (int)rescode.err_infeas_undefined;
     if (v == "errNoBarxForSolution")
-      return 3915;
+      return (int)rescode.err_no_barx_for_solution;
     if (v == "errNoBarsForSolution")
-      return 3916;
+      return (int)rescode.err_no_bars_for_solution;
     if (v == "errBarVarDim")
-      return 3920;
+      return (int)rescode.err_bar_var_dim;
     if (v == "errSymMatInvalidRowIndex")
-      return 3940;
+      return (int)rescode.err_sym_mat_invalid_row_index;
     if (v == "errSymMatInvalidColIndex")
-      return 3941;
+      return (int)rescode.err_sym_mat_invalid_col_index;
     if (v == "errSymMatNotLowerTringular")
-      return 3942;
+      return (int)rescode.err_sym_mat_not_lower_tringular;
     if (v == "errSymMatInvalidValue")
-      return 3943;
+      return (int)rescode.err_sym_mat_invalid_value;
     if (v == "errSymMatDuplicate")
-      return 3944;
+      return (int)rescode.err_sym_mat_duplicate;
     if (v == "errInvalidSymMatDim")
-      return 3950;
+      return (int)rescode.err_invalid_sym_mat_dim;
     if (v == "errInvalidFileFormatForSymMat")
-      return 4000;
+      return (int)rescode.err_invalid_file_format_for_sym_mat;
     if (v == "errInvalidFileFormatForCones")
-      return 4005;
+      return (int)rescode.err_invalid_file_format_for_cones;
     if (v == "errInvalidFileFormatForGeneralNl")
-      return 4010;
+      return (int)rescode.err_invalid_file_format_for_general_nl;
     if (v == "errDuplicateConstraintNames")
-      return 4500;
+      return (int)rescode.err_duplicate_constraint_names;
     if (v == "errDuplicateVariableNames")
-      return 4501;
+      return (int)rescode.err_duplicate_variable_names;
     if (v == "errDuplicateBarvariableNames")
-      return 4502;
+      return (int)rescode.err_duplicate_barvariable_names;
     if (v == "errDuplicateConeNames")
-      return 4503;
+      return (int)rescode.err_duplicate_cone_names;
     if (v == "errNonUniqueArray")
-      return 5000;
+      return (int)rescode.err_non_unique_array;
     if (v == "errArgumentIsTooLarge")
-      return 5005;
+      return (int)rescode.err_argument_is_too_large;
     if (v == "errMioInternal")
-      return 5010;
+      return (int)rescode.err_mio_internal;
     if (v == "errInvalidProblemType")
-      return 6000;
+      return (int)rescode.err_invalid_problem_type;
     if (v == "errUnhandledSolutionStatus")
-      return 6010;
+      return (int)rescode.err_unhandled_solution_status;
     if (v == "errUpperTriangle")
-      return 6020;
+      return (int)rescode.err_upper_triangle;
     if (v == "errLauSingularMatrix")
-      return 7000;
+      return (int)rescode.err_lau_singular_matrix;
     if (v == "errLauNotPositiveDefinite")
-      return 7001;
+      return (int)rescode.err_lau_not_positive_definite;
     if (v == "errLauInvalidLowerTriangularMatrix")
-      return 7002;
+      return (int)rescode.err_lau_invalid_lower_triangular_matrix;
     if (v == "errLauUnknown")
-      return 7005;
+      return (int)rescode.err_lau_unknown;
     if (v == "errLauArgM")
-      return 7010;
+      return (int)rescode.err_lau_arg_m;
     if (v == "errLauArgN")
-      return 7011;
+      return (int)rescode.err_lau_arg_n;
     if (v == "errLauArgK")
-      return 7012;
+      return (int)rescode.err_lau_arg_k;
     if (v == "errLauArgTransa")
-      return 7015;
+      return (int)rescode.err_lau_arg_transa;
     if (v == "errLauArgTransb")
-      return 7016;
+      return (int)rescode.err_lau_arg_transb;
     if (v == "errLauArgUplo")
-      return 7017;
+      return (int)rescode.err_lau_arg_uplo;
     if (v == "errLauArgTrans")
-      return 7018;
+      return (int)rescode.err_lau_arg_trans;
     if (v == "errLauInvalidSparseSymmetricMatrix")
-      return 7019;
+      return (int)rescode.err_lau_invalid_sparse_symmetric_matrix;
     if (v == "errCbfParse")
-      return 7100;
+      return (int)rescode.err_cbf_parse;
     if (v == "errCbfObjSense")
-      return 7101;
+      return (int)rescode.err_cbf_obj_sense;
     if (v == "errCbfNoVariables")
-      return 7102;
+      return (int)rescode.err_cbf_no_variables;
     if (v == "errCbfTooManyConstraints")
-      return 7103;
+      return (int)rescode.err_cbf_too_many_constraints;
     if (v == "errCbfTooManyVariables")
-      return 7104;
+      return (int)rescode.err_cbf_too_many_variables;
     if (v == "errCbfNoVersionSpecified")
-      return 7105;
+      return (int)rescode.err_cbf_no_version_specified;
     if (v == "errCbfSyntax")
-      return 7106;
+      return (int)rescode.err_cbf_syntax;
     if (v == "errCbfDuplicateObj")
-      return 7107;
+      return (int)rescode.err_cbf_duplicate_obj;
     if (v == "errCbfDuplicateCon")
-      return 7108;
+      return (int)rescode.err_cbf_duplicate_con;
     if (v == "errCbfDuplicateVar")
-      return 7109;
+      return (int)rescode.err_cbf_duplicate_var;
     if (v == "errCbfDuplicateInt")
-      return 7110;
+      return (int)rescode.err_cbf_duplicate_int;
     if (v == "errCbfInvalidVarType")
-      return 7111;
+      return (int)rescode.err_cbf_invalid_var_type;
     if (v == "errCbfInvalidConType")
-      return 7112;
+      return (int)rescode.err_cbf_invalid_con_type;
     if (v == "errCbfInvalidDomainDimension")
-      return 7113;
+      return (int)rescode.err_cbf_invalid_domain_dimension;
     if (v == "errCbfDuplicateObjacoord")
-      return 7114;
+      return (int)rescode.err_cbf_duplicate_objacoord;
     if (v == "errCbfDuplicateBcoord")
-      return 7115;
+      return (int)rescode.err_cbf_duplicate_bcoord;
     if (v == "errCbfDuplicateAcoord")
-      return 7116;
+      return (int)rescode.err_cbf_duplicate_acoord;
     if (v == "errCbfTooFewVariables")
-      return 7117;
+      return (int)rescode.err_cbf_too_few_variables;
     if (v == "errCbfTooFewConstraints")
-      return 7118;
+      return (int)rescode.err_cbf_too_few_constraints;
     if (v == "errCbfTooFewInts")
-      return 7119;
+      return (int)rescode.err_cbf_too_few_ints;
     if (v == "errCbfTooManyInts")
-      return 7120;
+      return (int)rescode.err_cbf_too_many_ints;
     if (v == "errCbfInvalidIntIndex")
-      return 7121;
+      return (int)rescode.err_cbf_invalid_int_index;
     if (v == "errCbfUnsupported")
-      return 7122;
+      return (int)rescode.err_cbf_unsupported;
     if (v == "errCbfDuplicatePsdvar")
-      return 7123;
+      return (int)rescode.err_cbf_duplicate_psdvar;
     if (v == "errCbfInvalidPsdvarDimension")
-      return 7124;
+      return (int)rescode.err_cbf_invalid_psdvar_dimension;
     if (v == "errCbfTooFewPsdvar")
-      return 7125;
+      return (int)rescode.err_cbf_too_few_psdvar;
     if (v == "errMioInvalidRootOptimizer")
-      return 7130;
+      return (int)rescode.err_mio_invalid_root_optimizer;
     if (v == "errMioInvalidNodeOptimizer")
-      return 7131;
+      return (int)rescode.err_mio_invalid_node_optimizer;
     if (v == "errToconicConstrQNotPsd")
-      return 7150;
+      return (int)rescode.err_toconic_constr_q_not_psd;
     if (v == "errToconicConstraintFx")
-      return 7151;
+      return (int)rescode.err_toconic_constraint_fx;
     if (v == "errToconicConstraintRa")
-      return 7152;
+      return (int)rescode.err_toconic_constraint_ra;
     if (v == "errToconicConstrNotConic")
-      return 7153;
+      return (int)rescode.err_toconic_constr_not_conic;
     if (v == "errToconicObjectiveNotPsd")
-      return 7155;
+      return (int)rescode.err_toconic_objective_not_psd;
     if (v == "errServerConnect")
-      return 8000;
+      return (int)rescode.err_server_connect;
     if (v == "errServerProtocol")
-      return 8001;
+      return (int)rescode.err_server_protocol;
     if (v == "errServerStatus")
-      return 8002;
+      return (int)rescode.err_server_status;
     if (v == "errServerToken")
-      return 8003;
+      return (int)rescode.err_server_token;
     if (v == "trmMaxIterations")
-      return 10000;
+      return (int)rescode.trm_max_iterations;
     if (v == "trmMaxTime")
-      return 10001;
+      return (int)rescode.trm_max_time;
     if (v == "trmObjectiveRange")
-      return 10002;
+      return (int)rescode.trm_objective_range;
     if (v == "trmMioNearRelGap")
-      return 10003;
+      return (int)rescode.trm_mio_near_rel_gap;
     if (v == "trmMioNearAbsGap")
-      return 10004;
+      return (int)rescode.trm_mio_near_abs_gap;
     if (v == "trmMioNumRelaxs")
-      return 10008;
+      return (int)rescode.trm_mio_num_relaxs;
     if (v == "trmMioNumBranches")
-      return 10009;
+      return (int)rescode.trm_mio_num_branches;
     if (v == "trmNumMaxNumIntSolutions")
-      return 10015;
+      return (int)rescode.trm_num_max_num_int_solutions;
     if (v == "trmStall")
-      return 10006;
+      return (int)rescode.trm_stall;
     if (v == "trmUserCallback")
-      return 10007;
+      return (int)rescode.trm_user_callback;
     if (v == "trmMaxNumSetbacks")
-      return 10020;
+      return (int)rescode.trm_max_num_setbacks;
     if (v == "trmNumericalProblem")
-      return 10025;
+      return (int)rescode.trm_numerical_problem;
     if (v == "trmInternal")
-      return 10030;
+      return (int)rescode.trm_internal;
     if (v == "trmInternalStop")
-      return 10031;
+      return (int)rescode.trm_internal_stop;
     return -1;
   }
 
   private static int String_to_scalingtype_value(string v)
   {
     if (v == "free")
-      return 0;
+      return scalingtype.free;
     if (v == "none")
-      return 1;
+      return scalingtype.none;
     if (v == "moderate")
-      return 2;
+      return scalingtype.moderate;
     if (v == "aggressive")
-      return 3;
+      return scalingtype.aggressive;
     return -1;
   }
 
   private static int String_to_prosta_value(string v)
   {
     if (v == "unknown")
-      return 0;
+      return (int)prosta.unknown;
     if (v == "primAndDualFeas")
-      return 1;
+      return (int)prosta.prim_and_dual_feas;
     if (v == "primFeas")
-      return 2;
+      return (int)prosta.prim_feas;
     if (v == "dualFeas")
-      return 3;
+      return (int)prosta.dual_feas;
     if (v == "nearPrimAndDualFeas")
-      return 8;
+      return (int)prosta.near_prim_and_dual_feas;
     if (v == "nearPrimFeas")
-      return 9;
+      return (int)prosta.near_prim_feas;
     if (v == "nearDualFeas")
-      return 10;
+      return (int)prosta.near_dual_feas;
     if (v == "primInfeas")
-      return 4;
+      return (int)prosta.prim_infeas;
     if (v == "dualInfeas")
-      return 5;
+      return (int)prosta.dual_infeas;
     if (v == "primAndDualInfeas")
-      return 6;
+      return (int)prosta.prim_and_dual_infeas;
     if (v == "illPosed")
-      return 7;
+      return (int)prosta.ill_posed;
     if (v == "primInfeasOrUnbounded")
-      return 11;
+      return (int)prosta.prim_infeas_or_unbounded;
     return -1;
   }
 
   private static int String_to_rescodetype_value(string v)
   {
     if (v == "ok")
-      return 0;
+      return (int)rescodetype.ok;
     if (v == "wrn")
-      return 1;
+      return (int)rescodetype.wrn;
     if (v == "trm")
-      return 2;
+      return (int)rescodetype.trm;
     if (v == "err")
-      return 3;
+      return (int)rescodetype.err;
     if (v == "unk")
-      return 4;
+      return (int)rescodetype.unk;
     return -1;
   }
 }
