@@ -11,8 +11,6 @@ namespace evnerel.fusion
 {
    using Int32  = System.Int32;
    using Int64  = System.Int64;
-   using MSKint32t = System.Int32;
-   using MSKint64t = System.Int64;
 
     public abstract class BaseVariable : Variable
     {

@@ -2,7 +2,6 @@ using System;using System.Collections.Generic;
 
 using evnerel.fusion;
 using evnerel;
-using IntSet = evnerel.fusion.IntSet;
 namespace evnerel
 {
   namespace fusion

@@ -2,7 +2,6 @@ namespace evnerel.fusion
 {
     using System;
     using evnerel.fusion.Utils;
-    using Internal = evnerel.fusion.Fusion.Internal;
 
     /// <summary>
     /// Represents non-zero structure of a constraint.

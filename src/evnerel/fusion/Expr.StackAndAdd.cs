@@ -1,7 +1,6 @@
 using System;
 using evnerel.fusion.Utils;
 using evnerel.fusion;
-using monty = evnerel.fusion.Utils.Tools;
 
 namespace evnerel.fusion
 {
@@ -116,9 +115,9 @@ namespace evnerel.fusion
         long numrowb = 0;
         for (int k = 0, dk = flat_exprs.Length; k < dk; ++k)
         {
-          monty.Arraycopy(flat_exprs[k].Cof, 0, cof, nsubji, flat_exprs[k].Nnz);
+          Tools.Arraycopy(flat_exprs[k].Cof, 0, cof, nsubji, flat_exprs[k].Nnz);
           if (flat_exprs[k].Bfix != null)
-            monty.Arraycopy(flat_exprs[k].Bfix, 0, bfix, nrowi, flat_exprs[k].Bfix.Length);
+            Tools.Arraycopy(flat_exprs[k].Bfix, 0, bfix, nrowi, flat_exprs[k].Bfix.Length);
           for (int i = 0; i < flat_exprs[k].Ptrb.Length - 1; ++i)
             ptrb[nrowi+1+i] = flat_exprs[k].Ptrb[i+1] + nsubji;
           for (long i = 0; i < flat_exprs[k].Nnz; ++i)
@@ -185,9 +184,9 @@ namespace evnerel.fusion
             {
               long currSize = flat_exprs[k].Ptrb[(int)(currbi[k] + Dsi[k])] - flat_exprs[k].Ptrb[(int)currbi[k]];
 
-              monty.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
+              Tools.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
               if (flat_exprs[k].Bfix != null)
-                monty.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, Dsi[k]);
+                Tools.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, Dsi[k]);
               long flatrowi = flat_exprs[k].Ptrb[(int)currbi[k]];
               for (long d = 0; d < currSize; ++d)
                 subj[(int)(subji + d)] = flat_exprs[k].Subj[(int)(flatrowi + d)] + part_offsets[k];
@@ -215,9 +214,9 @@ namespace evnerel.fusion
               {
                 long currSize = flat_exprs[k].Ptrb[(int)(currbi[k] + Dsi[k])] - flat_exprs[k].Ptrb[(int)currbi[k]];
 
-                monty.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
+                Tools.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
                 if (flat_exprs[k].Bfix != null)
-                  monty.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, Dsi[k]);
+                  Tools.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, Dsi[k]);
                 long flatrowi = flat_exprs[k].Ptrb[(int)currbi[k]];
                 for (long d = 0; d < currSize; ++d)
                   subj[(int)(subji + d)] = flat_exprs[k].Subj[(int)(flatrowi + d)] + part_offsets[k];
@@ -241,9 +240,9 @@ namespace evnerel.fusion
 
                 long currSize = flat_exprs[k].Ptrb[(int)(currbi[k] + newsize)] - flat_exprs[k].Ptrb[(int)currbi[k]];
 
-                monty.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
+                Tools.Arraycopy(flat_exprs[k].Cof, flat_exprs[k].Ptrb[(int)currbi[k]], cof, subji, currSize);
                 if (flat_exprs[k].Bfix != null)
-                  monty.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, newsize);
+                  Tools.Arraycopy(flat_exprs[k].Bfix, currbi[k], bfix, rowi, newsize);
                 long flatrowi = flat_exprs[k].Ptrb[(int)currbi[k]];
                 for (long d = 0; d < currSize; ++d)
                   subj[(int)(subji + d)] = flat_exprs[k].Subj[(int)(flatrowi + d)] + part_offsets[k];
@@ -356,7 +355,7 @@ namespace evnerel.fusion
           {
             long rownnz = Flat[k].Ptrb[row + 1] - Flat[k].Ptrb[row];
 
-            monty.Arraycopy(Flat[k].Cof, Flat[k].Ptrb[(int)row], cof, ptrb[(int)(row + 1)], rownnz);
+            Tools.Arraycopy(Flat[k].Cof, Flat[k].Ptrb[(int)row], cof, ptrb[(int)(row + 1)], rownnz);
             for (long t = 0; t < rownnz; ++t)
             {
               subj[(int)(ptrb[(int)(row + 1)] + t)] = Flat[k].Subj[(int)(Flat[k].Ptrb[(int)row] + t)] + part_offsets[k];
@@ -393,12 +392,12 @@ namespace evnerel.fusion
           if (Flat[i].Inst != null)
             inst[i] = Flat[i].Inst;
           else
-            inst[i] = monty.Range(Flat[i].Ptrb.Length - 1L);
+            inst[i] = Tools.Range(Flat[i].Ptrb.Length - 1L);
           instLengths[i] = inst[i].Length;
         }
 
         int nrows = 0;
-        int[] heap = monty.Range(Flat.Length);
+        int[] heap = Tools.Range(Flat.Length);
 
         int hlen = Flat.Length;
         for (int i = 0; i < hlen; )
@@ -443,7 +442,7 @@ namespace evnerel.fusion
         for (int i = 0, l = part.Length; i < l; ++i)
           part[i] = 0;
         int ri = 0;
-        heap = monty.Range(Flat.Length);
+        heap = Tools.Range(Flat.Length);
         hlen = Flat.Length;
         for (int i = 0; i < hlen; )
         {
@@ -469,7 +468,7 @@ namespace evnerel.fusion
               int j = heap[i];
               long len = Flat[j].Ptrb[part[j]];
               long rownnz = Flat[j].Ptrb[part[j] + 1];
-              monty.Arraycopy(Flat[j].Cof, len, fcof, fptr[ri + 1], rownnz - len);
+              Tools.Arraycopy(Flat[j].Cof, len, fcof, fptr[ri + 1], rownnz - len);
               for (long k = 0; k < rownnz - len; ++k)
                 fsubj[(int)(fptr[(int)(ri + 1)] + k)] = Flat[j].Subj[(int)(len + k)] + part_offsets[j];
               fptr[(int)(ri + 1)] += rownnz - len;
@@ -574,7 +573,7 @@ namespace evnerel.fusion
 
       long nnz = size0 * vs.Length;
 
-      long[] ptrb = monty.Range(0L, nnz + vs.Length, (long)vs.Length);
+      long[] ptrb = Tools.Range(0L, nnz + vs.Length, (long)vs.Length);
 
       {
         int sizei = 0;
@@ -667,8 +666,8 @@ namespace evnerel.fusion
       long[] inst1  = f1.Inst,
              inst2  = f2.Inst;
       int nnz = 0;
-      if (inst1 == null) inst1 = monty.Range(shape.Size);
-      if (inst2 == null) inst2 = monty.Range(shape.Size);
+      if (inst1 == null) inst1 = Tools.Range(shape.Size);
+      if (inst2 == null) inst2 = Tools.Range(shape.Size);
       int i = 0,
           o1 = 0,
           o2 = 0;
@@ -724,7 +723,7 @@ namespace evnerel.fusion
         if (inst1[i] < inst2[o2])
         {
           long nsj = ptrb1[i + 1] - ptrb1[i];
-          monty.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
+          Tools.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
           for (long k = 0; k < nsj; ++k) cof[(int)(psubj + k)] = cof1[(int)(ptrb1[i] + k)] * m1;
           psubj += nsj;
           ptrb[o1] = inst1[i];
@@ -750,7 +749,7 @@ namespace evnerel.fusion
         {
           // Copy segment 1
           long nsj = ptrb1[i + 1] - ptrb1[i];
-          monty.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
+          Tools.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
           for (long k = 0; k < nsj; ++k) cof[(int)(psubj + k)] = cof1[(int)(ptrb1[i] + k)] * m1;
           psubj += nsj;
 
@@ -774,7 +773,7 @@ namespace evnerel.fusion
       while (i < inst1.Length)
       {
         long nsj = ptrb1[i + 1] - ptrb1[i];
-        monty.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
+        Tools.Arraycopy(subj1, ptrb1[i], subj, psubj, nsj);
         for (long k = 0; k < nsj; ++k) cof[(int)(psubj + k)] = cof1[(int)(ptrb1[i] + k)] * m1;
         psubj += nsj;
 

@@ -1,4 +1,4 @@
-using System; using app=System; using jhs=System.Collections.Generic; using su = evnerel.fusion.Utils.Tools; namespace evnerel.fusion{ 
+using System; namespace evnerel.fusion{ 
 /// <summary>
 /// <para>A constraint that a bound set of expression is contained in a semidefinite cone.</para>
 /// <para>The domain of the constraint is a set of semidefinite cones.</para>

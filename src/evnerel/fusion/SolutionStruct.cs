@@ -2,7 +2,6 @@ namespace evnerel.fusion
 {
     using System;
     using evnerel.fusion.Utils;
-    using Internal = evnerel.fusion.Fusion.Internal;
 
     /// <summary>
     /// This class contains a solution, including primal and dual variables and other information about the solution.

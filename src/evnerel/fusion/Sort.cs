@@ -1,7 +1,6 @@
 namespace evnerel.fusion
 {
     using evnerel.fusion.Utils;
-    using Internal = evnerel.fusion.Fusion.Internal;
 
     /// <summary>
     /// A class of advanced sorting methods that can be faster then the generic ocnes given in the Tools class.

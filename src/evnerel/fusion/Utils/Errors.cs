@@ -6,5 +6,3 @@ namespace evnerel.fusion.Utils
     public class SliceError : evnerel.fusion.SliceError { public SliceError(string msg) : base(msg) { } }
     public class DimensionError : evnerel.fusion.DimensionError { public DimensionError(string msg) : base(msg) { } }
 }
-
-namespace evnerel.fusion.Fusion.Internal { }
