@@ -292,7 +292,6 @@ namespace evnerel.fusion
             base.Add_l(esubi, eptrb, esubj, esubk, esubl, ecof, ebfix, subibase, srcoffset, num);
             if (ebfix != null)
             {
-                long size = this.Dom.Shape.Size;
                 double[] lbs = new double[num];
                 double[] ubs = new double[num];
                 int[] indexes = new int[num];

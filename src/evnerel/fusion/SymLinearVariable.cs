@@ -79,7 +79,6 @@ namespace evnerel
         else {
           for (int idx=first_idx,idx_end=last_idx; idx < idx_end; ++idx)
             {
-              long idx_it_1 = Tril_lin_idx(index[idx]-index_offset);
               long idx_it   = Tril_idx(index[idx]-index_offset);
               if (!Idxmap.HasItem(idx_it))
                 {
