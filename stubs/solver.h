@@ -56,7 +56,7 @@ typedef struct {
 
 typedef struct {
   void *ctx;
-  /* called with the CB_* codes of native.md section 4; non-zero asks the solve to stop */
+  /* called with the CB_* codes above; non-zero asks the solve to stop */
   int (*progress)(void *ctx, int32_t code, const sdp_result *r);
   /* receives the text CSDP printed (captured from stdout), never NULL text */
   void (*log)(void *ctx, const char *text);

@@ -100,7 +100,7 @@ static const char *const solsta_names[17] = { "UNKNOWN", "OPTIMAL", "PRIMAL_FEAS
 static const char *const bk_names[5] = { "lo", "up", "fx", "fr", "ra" };
 static const char *const sol_names[3] = { "Interior-point", "Basic", "Integer" };
 
-/* native.md section 5 */
+/* the stream and callback functions the C# side hands in */
 typedef void (*xx_streamfunc)(void *handle, const char *str);
 typedef int32_t (*xx_callbackfunc)(void *task, void *handle, int32_t caller, const double *douinf,
                                    const int32_t *intinf, const int64_t *lintinf);

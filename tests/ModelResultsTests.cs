@@ -7,7 +7,7 @@ using static evnerel.Tests.ModelTests;
 
 namespace evnerel.Tests
 {
-    // Results, solver control and utilities of a Model (jobs.md H, I), on the models of ModelTests.
+    // Results, solver control and utilities of a Model, on the models of ModelTests.
     public class ModelResultsTests
     {
         [Fact]

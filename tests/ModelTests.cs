@@ -6,7 +6,7 @@ using Xunit;
 
 namespace evnerel.Tests
 {
-    // Model jobs for linear and integer models (jobs.md A, B1, B2, B6, F1, F2, F5, F6, G1-G3), through the stand-in.
+    // Model jobs for linear and integer models, through the stand-in.
     // Dual convention (MOSEK's, as the stand-in documents it): y = slc - suc and c - A'y = slx - sux;
     // the slacks are >= 0 for a minimization and <= 0 for a maximization. Constraint.Dual() reads y,
     // Variable.Dual() reads slx - sux.
