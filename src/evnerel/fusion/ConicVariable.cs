@@ -49,7 +49,7 @@ namespace evnerel.fusion{
 
       csb.A("(");
       csb.A(Shape_p.Dim(0));
-      for (int i = 1,_8_lim = Shape_p.Nd;i < _8_lim; ++i) {
+      for (int i = 1;i < Shape_p.Nd; ++i) {
         csb.A(",").A(Shape_p.Dim(i));
       }
       csb.A(") )");
@@ -68,7 +68,7 @@ namespace evnerel.fusion{
 
     protected internal override void FlushNames() {
       if (!Names_flushed && Name.Length > 0) {
-        for (int i = 0,_9_lim = Nativeidxs.Length;i < _9_lim; ++i) {
+        for (int i = 0;i < Nativeidxs.Length; ++i) {
           this.Model.Varname(Nativeidxs[i],
             new StringBuffer().A(Name).A("[").A(Shape_p.Getname(i)).A("]").ToString());
         }
@@ -83,7 +83,7 @@ namespace evnerel.fusion{
         long index_offset,
         long dst_offset,int[] dst_nindex,int[] dst_nsubi,int[] dst_nsubj) {
       if (Nativeidxs != null) {
-        for (int i = first_idx,_10_lim = last_idx;i < _10_lim; ++i)
+        for (int i = first_idx;i < last_idx; ++i)
           dst_nindex[(int)(dst_offset+(i-first_idx))] = Nativeidxs[(int)index[(int)(i-index_offset)]];
       }
     }
@@ -109,7 +109,7 @@ namespace evnerel.fusion{
         int rank = strides.Length;
         IndexCounter ic = new IndexCounter(start,nsize,strides);
 
-        for (int i = 0,_11_lim = rank;i < _11_lim; ++i)
+        for (int i = 0;i < rank; ++i)
           size *= nsize[i];
 
         int[] nidx = new int[size > 0 ? size : 0];
@@ -155,10 +155,10 @@ namespace evnerel.fusion{
 
       double[] vals = ( (primal)? this.Model.GetSolution_xx(SolutionType.Default) : this.Model.GetSolution_snx(SolutionType.Default));
 
-      for (int i = 0,_21_lim = rank;i < _21_lim; ++i)
+      for (int i = 0;i < rank; ++i)
         size *= nsize[i];
 
-      for (long i = 0,_22_lim = size;i < _22_lim; ++i) {
+      for (long i = 0;i < size; ++i) {
         target[offset+i] = vals[Nativeidxs[(int)ic.Get()]];
         ic.Inc();
       }
@@ -168,7 +168,7 @@ namespace evnerel.fusion{
     public override void Values(long[] idxs, int offset, double [] target, bool primal) {
       double [] vals = ( (primal)? this.Model.GetSolution_xx(SolutionType.Default) : this.Model.GetSolution_snx(SolutionType.Default));
 
-      for (int i = 0,_23_lim = idxs.Length;i < _23_lim; ++i) {
+      for (int i = 0;i < idxs.Length; ++i) {
         target[offset+i] = vals[Nativeidxs[(int)idxs[i]]];
       }
     }
@@ -181,7 +181,7 @@ namespace evnerel.fusion{
       Model m = GetModel();
 
       int[] idx = new int[0 + idxs.Length];
-      {int _24_itr=0; for(int _25_itr = 0,_26_lim=idxs.Length;_25_itr < _26_lim;++_25_itr,++_24_itr){idx[_24_itr] = Nativeidxs[(int)idxs[_25_itr]];}}
+      {int k=0; for(int i = 0;i < idxs.Length;++i,++k){idx[k] = Nativeidxs[(int)idxs[i]];}}
       m.Task_var_putcontlist(idx);
     }
 
@@ -193,7 +193,7 @@ namespace evnerel.fusion{
       Model m = GetModel();
 
       int[] idx = new int[0 + idxs.Length];
-      {int _27_itr=0; for(int _28_itr = 0,_29_lim=idxs.Length;_28_itr < _29_lim;++_28_itr,++_27_itr){idx[_27_itr] = Nativeidxs[(int)idxs[_28_itr]];}}
+      {int k=0; for(int i = 0;i < idxs.Length;++i,++k){idx[k] = Nativeidxs[(int)idxs[i]];}}
       m.Task_var_putintlist(idx);
     }
 

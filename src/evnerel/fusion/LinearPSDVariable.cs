@@ -32,7 +32,7 @@ namespace evnerel.fusion
 			this.Coneidx = coneidx_;
 			this.Sdpvardim = n;
 			this.Numcones = 1;
-			for (int i = 1, _tmp_i = shp_.Nd; i < _tmp_i; i++)
+			for (int i = 1; i < shp_.Nd; i++)
 				this.Numcones *= shp_.Dim (i);
 		}
 
@@ -55,7 +55,7 @@ namespace evnerel.fusion
 			if (Name.Length > 0)
 				sb.A ("\'").A (Name).A ("\',");
 			sb.A (Shape_p.Dim (0));
-			for (int i = 1, _tmp_i = Shape_p.Nd; i < _tmp_i; i++)
+			for (int i = 1; i < Shape_p.Nd; i++)
 				sb.A (",").A (Shape_p.Dim (i));
 			sb.A (")");
 			return sb.ToString ();
@@ -66,12 +66,12 @@ namespace evnerel.fusion
 		/// </summary>
 		public override void Inst (long[] index, int first_idx, int last_idx, long index_offset, long dst_offset, int[] dst_nindex, int[] dst_nsubi, int[] dst_nsubj)
 		{
-			for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++)
+			for (int v_i = first_idx; v_i < last_idx; v_i++)
 				if (index [v_i] < index_offset || index [v_i] >= Shape_p.Size + index_offset)
 					throw new IndexError ("Index out of bounds");
 			long bpos = dst_offset;
 			int dim = Sdpvardim;
-			for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++) {
+			for (int v_i = first_idx; v_i < last_idx; v_i++) {
 				long lidx = (long)index [v_i] - index_offset;
 				int blockidx = (int)(lidx % Numcones);
 				long blockpos = lidx / Numcones;
@@ -141,10 +141,10 @@ namespace evnerel.fusion
 			int nd = strides.Length;
 			IndexCounter cnt = new IndexCounter (start, nsize, strides);
 			double[][] result = primal ? Model.GetSolution_barx (SolutionType.Default) : Model.GetSolution_bars (SolutionType.Default);
-			for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+			for (int i = 0; i < nd; i++)
 				nelm *= nsize [i];
 
-			for (long i = 0, _tmp_i = nelm; i < _tmp_i; i++) {
+			for (long i = 0; i < nelm; i++) {
 				long blockpos = cnt.Get () % (long)Numcones;
 				long spos = cnt.Get () / (long)Numcones;
 				target [offset + i] = result [Coneidx + blockpos] [spos];
@@ -162,10 +162,10 @@ namespace evnerel.fusion
 		public override void Values (long[] idxs, int offset, double[] target, bool primal)
 		{
 			double[][] sol = primal ? Model.GetSolution_barx (SolutionType.Default) : Model.GetSolution_bars (SolutionType.Default);
-			for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++)
+			for (int v_i = 0; v_i < idxs.Length; v_i++)
 				if (idxs [v_i] < 0 || idxs [v_i] >= Shape_p.Size)
 					throw new IndexError ("Index out of bounds");
-			for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+			for (int v_i = 0; v_i < idxs.Length; v_i++) {
 				long blockpos = idxs [v_i] % (long)Numcones;
 				long spos = idxs [v_i] / (long)Numcones;
 				target [offset + v_i] = sol [Coneidx + blockpos] [spos];

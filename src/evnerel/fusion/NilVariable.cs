@@ -45,7 +45,7 @@ namespace evnerel.fusion{
     public override Variable Index(int[] first) { throw new SliceError("Slice is out of bounds"); }
     public override Variable Index(int first) { throw new SliceError("Slice is out of bounds"); }
     public override Variable Slice(int[] first,int[] last) {
-      for (int i = 0,_36_lim = first.Length;i < _36_lim; ++i)
+      for (int i = 0;i < first.Length; ++i)
         if (last[i] > first[i]) throw new SliceError("Slice is out of bounds");
       return this;
     }

@@ -48,7 +48,7 @@ namespace evnerel.fusion
 			if (Name.Length > 0)
 				sb.A ("\'").A (Name).A ("\',");
 			sb.A (Shape_p.Dim (0));
-			for (int i = 1, _tmp_i = Shape_p.Nd; i < _tmp_i; i++)
+			for (int i = 1; i < Shape_p.Nd; i++)
 				sb.A (",").A (Shape_p.Dim (i));
 			sb.A (")");
 			return sb.ToString ();
@@ -91,11 +91,11 @@ namespace evnerel.fusion
 		/// </summary>
 		public override void Inst (long[] index, int first_idx, int last_idx, long index_offset, long dst_offset, int[] dst_nindex, int[] dst_nsubi, int[] dst_nsubj)
 		{
-			for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++)
+			for (int v_i = first_idx; v_i < last_idx; v_i++)
 				if (index [v_i] < index_offset || index [v_i] >= Shape_p.Size + index_offset)
 					throw new IndexError ("Index out of bounds");
 			long bpos = dst_offset;
-			for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++) {
+			for (int v_i = first_idx; v_i < last_idx; v_i++) {
 				long li = index [v_i] - index_offset;
 				int cone = (int)(li / (Conesize * Conesize));
 				long pos = (long)li - Conesize * Conesize * cone;
@@ -163,10 +163,10 @@ namespace evnerel.fusion
 			IndexCounter cnt = new IndexCounter (start, nsize, strides);
 			double[][] result = primal ? Model.GetSolution_barx (SolutionType.Default) : Model.GetSolution_bars (SolutionType.Default);
 			int conevol = Conesize * Conesize;
-			for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+			for (int i = 0; i < nd; i++)
 				nelm *= nsize [i];
 
-			for (long i = 0, _tmp_i = nelm; i < _tmp_i; i++) {
+			for (long i = 0; i < nelm; i++) {
 				long cone = cnt.Get () / (long)conevol;
 				long pos = cnt.Get () - cone * (long)conevol;
 				long r = pos / (long)Conesize;
@@ -190,7 +190,7 @@ namespace evnerel.fusion
 		{
 			double[][] sol = primal ? Model.GetSolution_barx (SolutionType.Default) : Model.GetSolution_bars (SolutionType.Default);
 			int conevol = Conesize * Conesize;
-			for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+			for (int v_i = 0; v_i < idxs.Length; v_i++) {
 				long cone = idxs [v_i] / (long)conevol;
 				long pos = (long)idxs [v_i] - cone * (long)conevol;
 				long r = pos / (long)Conesize;

@@ -52,12 +52,12 @@ namespace evnerel.fusion
 		{
 			if (!Names_flushed && Name.Length > 0) {
 				if (Nativeidxs != null)
-					for (int i = 0, _tmp_i = Nativeidxs.Length; i < _tmp_i; i++)
+					for (int i = 0; i < Nativeidxs.Length; i++)
 						Model.Varname (Nativeidxs [i], new StringBuffer ().A (Name).A ("[").A (Shape_p.Getname (i)).A ("]").ToString ());
 				else {
 					long[] keys = Idxmap.Keys ();
 					int[] vals = Idxmap.Values ();
-					for (int i = 0, _tmp_i = keys.Length; i < _tmp_i; i++)
+					for (int i = 0; i < keys.Length; i++)
 						Model.Varname (vals [i], new StringBuffer ().A (Name).A ("[").A (Shape_p.Getname (i)).A ("]").ToString ());
 				}
 				Names_flushed = true;
@@ -69,11 +69,11 @@ namespace evnerel.fusion
 		{
 			/* if the nativeidxs exists, it means it is full, and we can take indexes directly from it */
 			if (Nativeidxs != null) {
-				for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++)
+				for (int v_i = first_idx; v_i < last_idx; v_i++)
 					dst_nindex [dst_offset + v_i - first_idx] = Nativeidxs [index [v_i - index_offset]];
 			} else
 				/* Otherwise, we need to first create all the missing ones on the task, and update the Idxmap as needed */
-				for (int v_i = first_idx, _tmp_v_i = last_idx; v_i < _tmp_v_i; v_i++)
+				for (int v_i = first_idx; v_i < last_idx; v_i++)
 				if (!Idxmap.HasItem (index [v_i - index_offset])) {
 					int taskidx = Model.Append_rangedvar (this, index [v_i - index_offset], Dom.Get_lb_item (index [v_i - index_offset]), Dom.Get_ub_item (index [v_i - index_offset]));
 					Idxmap.SetItem (index [v_i - index_offset], taskidx);
@@ -135,18 +135,18 @@ namespace evnerel.fusion
 			long nelm = 1L;
 			int nd = strides.Length;
 			IndexCounter cnt = new IndexCounter (start, nsize, strides);
-			for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+			for (int i = 0; i < nd; i++)
 				nelm *= nsize [i];
 
 			double[] su = Model.GetSolution_sux (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (long i = 0L, _tmp_i = nelm; i < _tmp_i; i++) {
+				for (long i = 0L; i < nelm; i++) {
 					int j = Nativeidxs [(int)cnt.Get ()];
 					target [(int)(i + offset)] = su [j];
 					cnt.Inc ();
 				}
 			} else {
-				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
+				for (int i = 0; i < (int)nelm; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = su[j];
@@ -162,12 +162,12 @@ namespace evnerel.fusion
 		{
 			double[] su = Model.GetSolution_sux (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					int j = Nativeidxs [idxs [v_i]];
 					target [offset + v_i] = su [j];
 				}
 			} else {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = this.Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = su [j];
@@ -183,17 +183,17 @@ namespace evnerel.fusion
 			long nelm = 1L;
 			int nd = strides.Length;
 			IndexCounter cnt = new IndexCounter (start, nsize, strides);
-			for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+			for (int i = 0; i < nd; i++)
 				nelm *= nsize [i];
 			double[] sl = Model.GetSolution_slx (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (long i = 0L, _tmp_i = nelm; i < _tmp_i; i++) {
+				for (long i = 0L; i < nelm; i++) {
 					int j = Nativeidxs [(int)cnt.Get ()];
 					target [(int)(i + offset)] = sl [j];
 					cnt.Inc ();
 				}
 			} else {
-				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
+				for (int i = 0; i < (int)nelm; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j];
@@ -209,12 +209,12 @@ namespace evnerel.fusion
 		{
 			double[] sl = Model.GetSolution_slx (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					int j = Nativeidxs [idxs [v_i]];
 					target [offset + v_i] = sl [j];
 				}
 			} else {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j];
@@ -230,18 +230,18 @@ namespace evnerel.fusion
 			long nelm = 1L;
 			int nd = strides.Length;
 			IndexCounter cnt = new IndexCounter (start, nsize, strides);
-			for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+			for (int i = 0; i < nd; i++)
 				nelm *= nsize [i];
 			double[] sl = Model.GetSolution_slx (SolutionType.Default);
 			double[] su = Model.GetSolution_sux (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (long i = 0L, _tmp_i = nelm; i < _tmp_i; i++) {
+				for (long i = 0L; i < nelm; i++) {
 					int j = Nativeidxs [(int)cnt.Get ()];
 					target [(int)(i + offset)] = sl [j] - su [j];
 					cnt.Inc ();
 				}
 			} else {
-				for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
+				for (int i = 0; i < (int)nelm; i++) {
 					if (Idxmap.HasItem (cnt.Get ())) {
 						int j = Idxmap.GetItem (cnt.Get ());
 						target [(int)(offset + i)] = sl [j] - su [j];
@@ -257,12 +257,12 @@ namespace evnerel.fusion
 			double[] sl = Model.GetSolution_slx (SolutionType.Default);
 			double[] su = Model.GetSolution_sux (SolutionType.Default);
 			if (Nativeidxs != null) {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					int j = Nativeidxs [idxs [v_i]];
 					target [offset + v_i] = sl [j] - su [j];
 				}
 			} else {
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					if (Idxmap.HasItem (idxs [v_i])) {
 						int j = Idxmap.GetItem (idxs [v_i]);
 						target [offset + v_i] = sl [j] - su [j];
@@ -290,12 +290,12 @@ namespace evnerel.fusion
 				long nelm = 1L;
 				int nd = strides.Length;
 				IndexCounter cnt = new IndexCounter (start, nsize, strides);
-				for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+				for (int i = 0; i < nd; i++)
 					nelm *= nsize [i];
 				if (Nativeidxs != null) {
 					int[] nativesubs = new int[(int)nelm];
 					int nssiz = 0;
-					for (long v_i = 0L, _tmp_v_i = nelm; v_i < _tmp_v_i; v_i++) {
+					for (long v_i = 0L; v_i < nelm; v_i++) {
 						nativesubs [nssiz] = Nativeidxs [cnt.Next ()];
 						nssiz++;
 					}
@@ -303,7 +303,7 @@ namespace evnerel.fusion
 					if (offset > 0) {
 						int vssiz = 0;
 						double[] vsub = new double[(int)nelm];
-						for (int v_i = 0, _tmp_v_i = (int)nelm; v_i < _tmp_v_i; v_i++) {
+						for (int v_i = 0; v_i < (int)nelm; v_i++) {
 							vsub [vssiz] = val [offset + v_i];
 							vssiz++;
 						}
@@ -313,12 +313,12 @@ namespace evnerel.fusion
 					Model.SetSolution_xx (nativesubs, subvalue);
 				} else {
 					int[] subs = new int[(int)nelm];
-					for (long v_i = 0L, _tmp_v_i = nelm; v_i < _tmp_v_i; v_i++) {
+					for (long v_i = 0L; v_i < nelm; v_i++) {
 						Inst (cnt.Next (), v_i, subs, null, null);
 					}
 					int npsiz = 0;
 					double[] npvalue = new double[(int)nelm];
-					for (long v_i = 0L, _tmp_v_i = nelm; v_i < _tmp_v_i; v_i++) {
+					for (long v_i = 0L; v_i < nelm; v_i++) {
 						npvalue [npsiz] = val [offset + v_i];
 						npsiz++;
 					}
@@ -338,22 +338,22 @@ namespace evnerel.fusion
 			if (primal) {
 				if (Nativeidxs != null) {
 					int[] subs = new int[idxs.Length];
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						subs [v_i] = Nativeidxs [idxs [v_i]];
 					}
 					double[] sub= new double[idxs.Length];
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						sub [v_i] = val [v_i];
 					}
 					Model.SetSolution_xx (subs, sub);
 				} else {
 					int[] subs = new int[idxs.Length];
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						Inst (idxs [v_i], v_i, subs, null, null);
 					}
 
 					double[] sub= new double[idxs.Length];
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						sub [v_i] = val [v_i];
 					} Model.SetSolution_xx (subs, sub);
 				}
@@ -375,18 +375,18 @@ namespace evnerel.fusion
 				int nd = strides.Length;
 				IndexCounter cnt = new IndexCounter (start, nsize, strides);
 				double[] sol = Model.GetSolution_xx (SolutionType.Default);
-				for (int i = 0, _tmp_i = nd; i < _tmp_i; i++)
+				for (int i = 0; i < nd; i++)
 					nelm *= nsize [i];
 
 				if (Nativeidxs != null) {
-					for (long i = 0, _tmp_i = (long)nelm; i < _tmp_i; i++) {
+					for (long i = 0; i < nelm; i++) {
 						target [i + offset] = sol [Nativeidxs [cnt.Get ()]];
 						cnt.Inc ();
 					}
 				} else {
 					SolutionStatus status;
 					status = Model.GetPrimalSolutionStatus ();
-					for (int i = 0, _tmp_i = (int)nelm; i < _tmp_i; i++) {
+					for (int i = 0; i < (int)nelm; i++) {
 						if (Idxmap.HasItem (cnt.Get ())) {
 							target [(int)(offset + i)] = sol [Idxmap.GetItem (cnt.Get ())];
 						} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
@@ -414,13 +414,13 @@ namespace evnerel.fusion
 			if (primal) {
 				double[] sol = Model.GetSolution_xx (SolutionType.Default);
 				if (Nativeidxs != null) {
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						target [offset + v_i] = sol [Nativeidxs [idxs [v_i]]];
 					}
 				} else {
 					SolutionStatus status;
 					status = Model.GetPrimalSolutionStatus ();
-					for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+					for (int v_i = 0; v_i < idxs.Length; v_i++) {
 						if (Idxmap.HasItem (idxs [v_i])) {
 							target [offset + v_i] = sol [Idxmap.GetItem (idxs [v_i])];
 						} else if (status == SolutionStatus.Optimal || status == SolutionStatus.NearOptimal || status == SolutionStatus.Feasible || status == SolutionStatus.NearFeasible) {
@@ -444,7 +444,7 @@ namespace evnerel.fusion
 			if (Nativeidxs != null) {
 				Model m = GetModel ();
 				int[] subs = new int[idxs.Length];
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					subs [v_i] = Nativeidxs [idxs [v_i]];
 				}
 				m.Task_var_putcontlist (subs);
@@ -464,7 +464,7 @@ namespace evnerel.fusion
 			if (Nativeidxs != null) {
 				Model m = GetModel ();
 				int[] subs = new int[idxs.Length];
-				for (int v_i = 0, _tmp_v_i = idxs.Length; v_i < _tmp_v_i; v_i++) {
+				for (int v_i = 0; v_i < idxs.Length; v_i++) {
 					subs [v_i] = Nativeidxs [idxs [v_i]];
 				}
 				m.Task_var_putintlist (subs);

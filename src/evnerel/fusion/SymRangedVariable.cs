@@ -37,7 +37,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       evnerel.fusion.Utils.StringBuffer sb = new evnerel.fusion.Utils.StringBuffer(); sb.A("RangedVariable(");
       if (Name.Length>0) { sb.A("\'").A(Name).A("\',"); }
       sb.A(Shape_p.Dim(0));
-      for (int d =  1, _5 = Shape_p.Nd; d < _5; ++d) sb.A(",").A(Shape_p.Dim(d));
+      for (int d =  1; d < Shape_p.Nd; ++d) sb.A(",").A(Shape_p.Dim(d));
       sb.A(") )");
       return sb.ToString();
     }/* toString */
@@ -46,12 +46,12 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
     protected  internal override void FlushNames() {
         if (!Names_flushed && Name.Length > 0) {
           if (Nativeidxs!=null) {
-        for (int i =  0, _6 = Dim * Dim; i < _6; ++i)
+        for (int i =  0; i < Dim * Dim; ++i)
             if (Tril_idx(i) == i) Model.Varname(Nativeidxs[(int)Tril_lin_idx(i)], new evnerel.fusion.Utils.StringBuffer().A(Name).A("[").A(Shape_p.Getname(i)).A("]").ToString());
       } else {
         long[] keys = Idxmap.Keys();
         int[]   vals = Idxmap.Values();
-        for (int i =  0, _7 = keys.Length; i < _7; ++i)
+        for (int i =  0; i < keys.Length; ++i)
             Model.Varname(vals[i], new evnerel.fusion.Utils.StringBuffer()
             .A(Name).A("[").A(Shape_p.Getname(keys[i])).A("]").ToString());
       }
@@ -66,10 +66,10 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         long dst_offset,int[] dst_nindex, int[] dst_nsubi,int[] dst_nsubj)
     {
       if (Nativeidxs != null) {
-        for (int i =  first_idx, _8 = last_idx; i < _8; ++i)
+        for (int i =  first_idx; i < last_idx; ++i)
             dst_nindex[     dst_offset + i - first_idx] = Nativeidxs[(int)(this.Tril_lin_idx(index_[i] - index_offset))];
       } else {
-        for (int i =  first_idx, _9 = last_idx; i < _9; ++i)
+        for (int i =  first_idx; i < last_idx; ++i)
         {
           long idx = Tril_lin_idx(index_[i] - index_offset);
           long idx2 = Tril_idx(index_[i] - index_offset);
@@ -130,7 +130,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         }
       } else {
         SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-        for (int i =  0, _33 = (int)size; i < _33; ++i)  
+        for (int i =  0; i < (int)size; ++i)  
         {
           long lidx = Tril_idx(cnt.Get());
           if (Idxmap.HasItem(lidx))
@@ -163,7 +163,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         
         double[] _su = Model.GetSolution_sux(SolutionType.Default);
         if (Nativeidxs != null) {
-            for (int i =  0, _34 = idxs.Length; i < _34; ++i) 
+            for (int i =  0; i < idxs.Length; ++i) 
             { 
                 int idx = (int)Nativeidxs[(int)Tril_lin_idx(idxs[i])];
                 target[offset + i] 
@@ -171,7 +171,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
             }
         } else {
             SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-            for (int i =  0, _35 = idxs.Length; i < idxs.Length; ++i)  {
+            for (int i =  0; i < idxs.Length; ++i)  {
             long lidx = Tril_idx(idxs[i]);
                 if (Idxmap.HasItem(lidx))
                 {
@@ -213,7 +213,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         }
       } else {
         SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-        for (int i =  0, _36 = (int)size; i < _36; ++i) 
+        for (int i =  0; i < (int)size; ++i) 
         {
           long lidx = Tril_idx(cnt.Get());
           if (Idxmap.HasItem(lidx))
@@ -243,7 +243,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
     protected internal virtual void Dual_l(long[] idxs, int offset, double[] target) {
         double[] _sl = Model.GetSolution_slx(SolutionType.Default);
         if (Nativeidxs != null) {
-            for (int i =  0, _37 = idxs.Length; i < _37; ++i) 
+            for (int i =  0; i < idxs.Length; ++i) 
             {
             int idx = (int)(this.Nativeidxs[(int)Tril_lin_idx(idxs[i])]);
                 target[offset + i]    
@@ -251,7 +251,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
             }
         } else {
             SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-            for (int i =  0, _38 = idxs.Length; i < idxs.Length; ++i) {
+            for (int i =  0; i < idxs.Length; ++i) {
                 if (Idxmap.HasItem(Tril_idx(idxs[i])))
                 {
                   int idx = Idxmap.GetItem(Tril_idx(idxs[i]));
@@ -293,7 +293,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         }
       } else {
         SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-        for (int i =  0, _39 = (int)size; i < _39; ++i) {
+        for (int i =  0; i < (int)size; ++i) {
           if (Idxmap.HasItem(Tril_idx(cnt.Get())))
           {
             int idx = Idxmap.GetItem(Tril_idx(cnt.Get()));
@@ -323,7 +323,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       double[] _su = Model.GetSolution_sux(SolutionType.Default);
       if (Nativeidxs != null)
       {
-        for (int i =  0, _40 = idxs.Length; i < _40; ++i) 
+        for (int i =  0; i < idxs.Length; ++i) 
         {
             int idx = (int)(this.Nativeidxs[(int)Tril_lin_idx(idxs[i])]);
             target[offset + i]  
@@ -334,7 +334,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       else
       {
         SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-        for (int i =  0, _41 = idxs.Length; i < idxs.Length; ++i) {
+        for (int i =  0; i < idxs.Length; ++i) {
           if (Idxmap.HasItem(Tril_idx(idxs[i])))
           {
             int idx = Idxmap.GetItem(Tril_idx(idxs[i]));
@@ -403,11 +403,11 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
           Model.SetSolution_xx(Nativeidxs, ux);
         } else {
           int[] indexes = new int[(int)idxs.Length];
-          for (long i =  0, _43 = (int)idxs.Length; i < _43; ++i) 
+          for (long i =  0; i < idxs.Length; ++i) 
             Inst(idxs[i], i, indexes, null, null);
           
           double[] slx = new double[(int)idxs.Length];
-          for (int i =  0, _44 = (int)idxs.Length; i < _44; ++i) 
+          for (int i =  0; i < idxs.Length; ++i) 
             slx[i] = val[(int)i];
           
           Model.SetSolution_xx(indexes, slx);
@@ -437,7 +437,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
         else
         {
           SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
-          for (int i =  0, _45 = (int)size; i < _45; ++i) {
+          for (int i =  0; i < (int)size; ++i) {
             if (Idxmap.HasItem(Tril_idx(cnt.Get())))
             {
               target[offset + i] = x[Idxmap.GetItem(Tril_idx(cnt.Get()))];
@@ -469,13 +469,13 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       {
         double[] x = Model.GetSolution_xx(SolutionType.Default);
         if (Nativeidxs!=null) {
-          for (int i =  0, _46 = idxs.Length; i < _46; ++i) 
+          for (int i =  0; i < idxs.Length; ++i) 
             target[offset + i] = x[Nativeidxs[(int)Tril_lin_idx(idxs[i])]];
         } else {
           SolutionStatus psol = this.Model.GetPrimalSolutionStatus();
           if (psol == SolutionStatus.Optimal || psol == SolutionStatus.NearOptimal || psol == SolutionStatus.Feasible || psol == SolutionStatus.NearFeasible)
           {
-            for (int i =  0, _47 = idxs.Length; i < _47; ++i)
+            for (int i =  0; i < idxs.Length; ++i)
             {
               long predvar  = (idxs[i]);
               if (Idxmap.HasItem(Tril_idx(predvar)))
@@ -490,7 +490,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
           }
           else
           {
-            for (int i =  0, _48 = idxs.Length; i < idxs.Length; ++i)
+            for (int i =  0; i < idxs.Length; ++i)
             {
               if (Idxmap.HasItem(Tril_idx(idxs[i])))
               {
@@ -531,7 +531,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       if (Nativeidxs != null) {
         Model mod = GetModel();
         int[] nidxs = new int[idxs.Length];
-        for (int i =  0, _49 = (int)idxs.Length; i < _49; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
+        for (int i =  0; i < idxs.Length; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
         mod.Task_var_putcontlist(nidxs);
         return;
       } else {
@@ -548,7 +548,7 @@ public class  SymRangedVariable : ModelVariable, SymmetricVariable
       if (Nativeidxs != null) {
         int[] nidxs = new int[idxs.Length];
         Model mod = GetModel();
-        for (int i =  0, _50 = (int)idxs.Length; i < _50; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
+        for (int i =  0; i < idxs.Length; ++i) nidxs[i] = Nativeidxs[(int)Tril_lin_idx(idxs[i])];
         mod.Task_var_putintlist(nidxs);
         return;
       } else {
