@@ -52,9 +52,9 @@ namespace evnerel.fusion
         {
             base.FlushNames();
             if (!this.Names_flushed && Name.Length > 0) {
-                        for (int i = this.First_slack, _tmp_idx_754 = (this.Last_slack); i < _tmp_idx_754; ++i)
+                        for (int i = this.First_slack; i < this.Last_slack; ++i)
                    { this.Model.Task_var_name(i, Name.Length == 0 ? "" : new StringBuffer().A(Name).A("[").A(this.Shape_p.Getname(i - First_slack)).A("].coneslack").ToString()); }
-                for (int i = this.First, _tmp_idx_755 = (this.Last); i < _tmp_idx_755; ++i)
+                for (int i = this.First; i < this.Last; ++i)
                 {this.Model.Task_cone_name(i, Name.Length == 0 ? "" : new StringBuffer().A(Name).A("[").A(i-First).A("]").ToString()); }
                 
                 this.Names_flushed = true;
@@ -71,7 +71,7 @@ namespace evnerel.fusion
 
             StringBuffer sb = new StringBuffer();
             sb.A("ConicConstraint( (").A(Shape_p.Dim(0));
-            for (int i = 1, _tmp_idx_756 = (Shape_p.Nd); i < _tmp_idx_756; ++i)
+            for (int i = 1; i < Shape_p.Nd; ++i)
             { sb.A(",").A(Shape_p.Dim(i)); }
             sb.A("),");
 
@@ -81,7 +81,7 @@ namespace evnerel.fusion
             { sb.A(" RotatedQuadCone,").Lf(); }
 
             sb.A("  ").A(rows[0]);
-            for (int i = 1, _tmp_idx_757 = (rows.Length); i < _tmp_idx_757; ++i)
+            for (int i = 1; i < rows.Length; ++i)
             { sb.A(",").Lf().A("  ").A(rows[i]); }
 
             sb.A(" )");
@@ -107,8 +107,8 @@ namespace evnerel.fusion
             IndexCounter counter = new IndexCounter(start, nsize, strides);
 
             double[] xx = this.Model.GetSolution_snx(SolutionType.Default);
-            for (int _tmp_idx_758 = 0, _tmp_idx_759 = (nd); _tmp_idx_758 < _tmp_idx_759; ++_tmp_idx_758)
-                allsize *= nsize[_tmp_idx_758];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             for (long i = 0; i < allsize; i++)
             {
@@ -124,7 +124,7 @@ namespace evnerel.fusion
         protected internal override void Dual_values(long[] idxs, int offset, double[] target)
         {
             double[] xx = this.Model.GetSolution_snx(SolutionType.Default);
-            for (int i = 0, _tmp_idx_760 = (idxs.Length); i < _tmp_idx_760; ++i)
+            for (int i = 0; i < idxs.Length; ++i)
             { target[offset + i] = xx[this.First_slack + idxs[i]]; }
         }
 
@@ -141,8 +141,8 @@ namespace evnerel.fusion
             double[] xx = this.Model.GetSolution_xx(SolutionType.Default);
             double[] xc = this.Model.GetSolution_xc(SolutionType.Default);
 
-            for (int _tmp_idx_761 = 0, _tmp_idx_762 = (nd); _tmp_idx_761 < _tmp_idx_762; ++_tmp_idx_761)
-                allsize *= nsize[_tmp_idx_761];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             for (long i = 0; i < allsize; i++)
             {
@@ -159,7 +159,7 @@ namespace evnerel.fusion
             double[] xx = this.Model.GetSolution_xx(SolutionType.Default);
             double[] xc = this.Model.GetSolution_xc(SolutionType.Default);
 
-            for (int i = 0, _tmp_idx_763 = (idxs.Length); i < _tmp_idx_763; ++i)
+            for (int i = 0; i < idxs.Length; ++i)
             { target[offset + i] = xc[this.Nativeindexes[(int)idxs[i]]] + xx[this.First_slack + idxs[i]]; }
         }
 

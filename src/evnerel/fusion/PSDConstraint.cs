@@ -39,12 +39,12 @@ protected internal override  void DomainToString(long i, evnerel.fusion.Utils.St
                 
 int[] _key = Shape_p.Idxtokey(i) ; 
 sb.A(" : element (").A(_key[0]) ;
-for (int _j = 1, _jTo = _key.Length; _j < _jTo; _j++)
+for (int _j = 1; _j < _key.Length; _j++)
 {
 sb.A(",").A(_key[_j]) ; 
 }
 sb.A(") in a positive semi-definite cone of size (").A(Shape_p.Dim(0)) ;
-for (int _j = 1, _jTo = _key.Length; _j < _jTo; _j++)
+for (int _j = 1; _j < _key.Length; _j++)
 {
 sb.A(",").A(Shape_p.Dim(_j)) ; 
 }
@@ -64,12 +64,12 @@ string[] _result = new string[_n] ;
 long[] _tmp1 = evnerel.fusion.Utils.Tools.Arange(0L, _n);
 ToStringArray(_tmp1, 0 , _result, false) ;
 _out = (new evnerel.fusion.Utils.StringBuffer()).A("PSDConstraint( (").A(Shape_p.Dim(0)) ;
-for (int _i = 1, _iTo = Shape_p.Nd; _i < _iTo; _i++) 
+for (int _i = 1; _i < Shape_p.Nd; _i++) 
 {
 _out.A(",").A(Shape_p.Dim(_i)) ;
 }
 _out . A("),").Lf() . A("  ") . A(_result[0]) ; 
-for (int _i = 1, _iTo = _result.Length; _i < _iTo; _i++)
+for (int _i = 1; _i < _result.Length; _i++)
 {
 _out . A(",").Lf() . A("  ").A(_result[_i]) ;
 }
@@ -99,7 +99,7 @@ ToStringArray(subi,dstidx,result,true);
 /// <param name="result">Resulting strings describing the constraint instances.</param>
 /// <param name="dom">True if domain is included in string</param>
 protected internal virtual  void ToStringArray(long[] subi , long dstidx ,string[] result,bool dom) {
-for (int _i = 0, _iTo = subi.Length; _i < _iTo; _i++)
+for (int _i = 0; _i < subi.Length; _i++)
 {
 if ((subi[_i] < 0L || subi[_i] >= Shape_p.Size)) 
 {
@@ -113,7 +113,7 @@ throw new evnerel.fusion.LengthError("Result array is too small to hold the resu
 
 evnerel.fusion.Utils.StringBuffer _buf = new evnerel.fusion.Utils.StringBuffer() ;
 long _nbarent = Cache.Order_barentries() ;
-for (int _k = 0, _kTo = subi.Length; _k < _kTo; _k++) {
+for (int _k = 0; _k < subi.Length; _k++) {
 long _ii = subi[_k] ; /// key         
 long _ppidx = _ii / (Conesize*Conesize);
 long _idx = _ii % (Conesize*Conesize) , _iidx = _idx / Conesize, _jidx = _idx % Conesize ; 
@@ -146,7 +146,7 @@ for ( ; _barptrb < _nbarent && Cache.Barsubi[_barptrb] < _tidx ; _barptrb++)
 int _barptre = _barptrb ;
 for ( ; _barptrb < _nbarent && Cache.Barsubi[_barptrb] == _tidx; _barptrb++) 
 ;
-for (int _t = _nzend, _tTo = _nzbeg; _t < _tTo; _t++) {
+for (int _t = _nzend; _t < _nzbeg; _t++) {
 double _v = Cache.Cof[_t] ;
 if (_v > 0.0) {
 _buf.A(" + ").A(_v).A(" ") ;
@@ -170,7 +170,7 @@ int _j = Cache.Barsubj[_barptrb];
 _barptrb ++ ; 
 for ( ; _barptrb < _barptrTo && Cache.Barsubj[_barptrb] == _j ; _barptrb ++ ) ;
 _buf.A("").A(Cache.Barmatidx[_i]) ;
-for (int _u = _i + 1, _uTo = _barptrb; _u < _uTo; _u++) 
+for (int _u = _i + 1; _u < _barptrb; _u++) 
 _buf.A(" + M").A(Cache.Barmatidx[_u]) ;
 _buf.A(" ; ").A(Model.Vars[Model.Natbarvarmap_Var[Cache.Barsubj[_i]]].Name.Length > 0 ? Model.Vars[Model.Natbarvarmap_Var[Cache.Barsubj[_i]]].Name : "_") . A(" >") ;
 }
@@ -211,11 +211,11 @@ if ((!Names_flushed && Name.Length > 0)) {
     if (Numcones > 1)
     {
         int _nidx = 0 ;
-        for (int _i = 0, _iTo = Numcones; _i < _iTo; _i++)
+        for (int _i = 0; _i < Numcones; _i++)
         {
-            for (int _j = 0, _jTo = Conesize; _j < _jTo; _j++)
+            for (int _j = 0; _j < Conesize; _j++)
             {
-                for (int _k = 0, _kTo = _j+1; _k < _kTo; _k++)
+                for (int _k = 0; _k < _j+1; _k++)
                 {
                     Model.Task_con_name(Nativeindexes[ _nidx ] , _buf.Clear().A(Name).A("[").A(_i).A(",").A(_j).A(",").A(_k).A("]").ToString() ) ;
                     _nidx ++ ;
@@ -226,9 +226,9 @@ if ((!Names_flushed && Name.Length > 0)) {
     else 
     {
         int _nidx = 0 ;
-        for (int _j = 0, _jTo = Conesize; _j < _jTo; _j++)
+        for (int _j = 0; _j < Conesize; _j++)
         {
-            for (int _k = 0, _kTo = _j+1; _k < _kTo; _k++)
+            for (int _k = 0; _k < _j+1; _k++)
             {
                 Model.Task_con_name(Nativeindexes[ _nidx ], _buf.Clear().A(Name).A("[").A(_j).A(",").A(_k).A("]").ToString() ) ;
                 _nidx ++ ;
@@ -236,7 +236,7 @@ if ((!Names_flushed && Name.Length > 0)) {
         }
     }
 
-    for (int _i = 0, _iTo = Numcones; _i < _iTo; _i++)
+    for (int _i = 0; _i < Numcones; _i++)
     {
         Model.Task_barvar_name(Coneidx + _i , _buf.Clear().A(Name).A("[").A(_i).A("].coneslack").ToString() ) ;
     }
@@ -251,11 +251,11 @@ protected internal override  void Add_fx(long[] subi , double[] bfix , long subi
     double[] _bfix = new double[num] ;
     int[] _subi = new int[num] ;
 
-    for (int _i = 0, _iTo = num; _i < _iTo; _i++)
+    for (int _i = 0; _i < num; _i++)
     {
         _subi[ _i ] = Nativeindexes[(int)( subi[srcoffset + _i] - subibase )] ;
     }
-    for (int _i = 0, _iTo = _bfix.Length; _i < _iTo; _i++)
+    for (int _i = 0; _i < _bfix.Length; _i++)
     {
         _bfix[ _i ] = - bfix[(int)( subi[srcoffset + _i] - subibase )] ;
     }
@@ -274,12 +274,12 @@ long[] _vpos = new long[_nnz] ;
 
 double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
 int _soo = Conesize * Conesize ;
-for (int _i = 0, _iTo = _nnz; _i < _iTo; _i++) 
+for (int _i = 0; _i < _nnz; _i++) 
 _vpos[_i] = start ; 
 
-for (int _i = 0, _iTo = _nnz; _i < _iTo; _i++) 
+for (int _i = 0; _i < _nnz; _i++) 
 _cc *= nsize[_i] ;
-for (long _k = 0, _kTo = _cc; _k < _kTo; _k++) 
+for (long _k = 0; _k < _cc; _k++) 
 {
 long _p = _vpos[0] / _soo ;
 long _e = _vpos[0] - _p * _soo ; 
@@ -301,7 +301,7 @@ _cpos[_scan] = 0 ;
 _cpos[_scan+1]++;
 _vpos[_scan+1] = _vpos[_scan+1] + strides[_nnz - 2 - _scan];
 }
-for (int _i = 0, _iTo = _scan; _i < _iTo; _i++) 
+for (int _i = 0; _i < _scan; _i++) 
 _vpos[_i] = _vpos[_scan] ; 
 }
 }
@@ -311,7 +311,7 @@ protected internal override  void Dual_values(long[] idxs
 , double[] target) {
 double[][] _barx = Model.GetSolution_bars(SolutionType.Default);
 int _soo = Conesize * Conesize;
-for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
+for (int _i = 0; _i < idxs.Length; _i++) 
 {
 long _p = idxs[_i] / _soo + Coneidx; 
 long _e = idxs[_i] - (_p - Coneidx) * _soo ; 
@@ -340,12 +340,12 @@ long[] _vpos = new long[_nnz] ;
 
 double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
 int _soo = Conesize * Conesize ;
-for (int _i = 0, _iTo = _nnz; _i < _iTo; _i++) 
+for (int _i = 0; _i < _nnz; _i++) 
 _vpos[_i] = start ; 
 
-for (int _i = 0, _iTo = _nnz; _i < _iTo; _i++) 
+for (int _i = 0; _i < _nnz; _i++) 
 _cc *= nsize[_i] ;
-for (long _k = 0, _kTo = _cc; _k < _kTo; _k++) 
+for (long _k = 0; _k < _cc; _k++) 
 {
 long _p = _vpos[0] / _soo ;
 long _e = _vpos[0] - _p * _soo ; 
@@ -367,7 +367,7 @@ _cpos[_scan] = 0 ;
 _cpos[_scan+1]++;
 _vpos[_scan+1] = _vpos[_scan+1] + strides[_nnz - 2 - _scan];
 }
-for (int _i = 0, _iTo = _scan; _i < _iTo; _i++) 
+for (int _i = 0; _i < _scan; _i++) 
 _vpos[_i] = _vpos[_scan] ; 
 }
 }
@@ -377,7 +377,7 @@ protected internal override  void Level_values(long[] idxs
 , double[] target) {
 double[][] _barx = Model.GetSolution_barx(SolutionType.Default);
 int _soo = Conesize * Conesize;
-for (int _i = 0, _iTo = idxs.Length; _i < _iTo; _i++) 
+for (int _i = 0; _i < idxs.Length; _i++) 
 {
 long _p = idxs[_i] / _soo + Coneidx; 
 long _e = idxs[_i] - (_p - Coneidx) * _soo ; 

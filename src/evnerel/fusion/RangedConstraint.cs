@@ -43,10 +43,10 @@ namespace evnerel.fusion
             double[] oldvals = new double[num];
             int[] origidxs = new int[num];
 
-            for (int i = 0, _tmp_idx_736 = (num); i < _tmp_idx_736; ++i)
+            for (int i = 0; i < num; ++i)
             { origidxs[i] = this.Nativeindexes[(int)(subi[srcoffset + i] - subibase)]; }
 
-            for (int i = 0, _tmp_idx_737 = (bvals.Length); i < _tmp_idx_737; ++i)
+            for (int i = 0; i < bvals.Length; ++i)
             {
                 bvals[i] = Dom.Get_lb_item(subi[srcoffset + i] - subibase) - bfix[(int)(subi[srcoffset + i] - subibase)];
                 oldvals[i] = Dom.Get_ub_item(subi[srcoffset + i] - subibase) - bfix[(int)(subi[srcoffset + i] - subibase)];
@@ -65,8 +65,8 @@ namespace evnerel.fusion
             IndexCounter counter = new IndexCounter(start, nsize, strides);
             double[] xx = Model.GetSolution_suc(SolutionType.Default);
 
-            for (int _tmp_idx_738 = 0, _tmp_idx_739 = (nd); _tmp_idx_738 < _tmp_idx_739; ++_tmp_idx_738)
-                allsize *= nsize[_tmp_idx_738];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             if (Nativeindexes != null)
             {
@@ -94,12 +94,12 @@ namespace evnerel.fusion
             double[] xx = Model.GetSolution_suc(SolutionType.Default);
             if (Nativeindexes != null)
             {
-                for (int i = 0, _tmp_idx_740 = (idxs.Length); i < _tmp_idx_740; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {
-                for (int i = 0, _tmp_idx_741 = (idxs.Length); i < _tmp_idx_741; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 {
                     if (Idxmap.HasItem(idxs[i]))
                         target[offset + i] = xx[(int)Idxmap.GetItem(idxs[i])] + Cache.Bfix[(int)idxs[i]];
@@ -116,8 +116,8 @@ namespace evnerel.fusion
             IndexCounter counter = new IndexCounter(start, nsize, strides);
             double[] xx = Model.GetSolution_slc(SolutionType.Default);
 
-            for (int _tmp_idx_742 = 0, _tmp_idx_743 = (nd); _tmp_idx_742 < _tmp_idx_743; ++_tmp_idx_742)
-                allsize *= nsize[_tmp_idx_742];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             if (Nativeindexes != null)
             {
@@ -145,12 +145,12 @@ namespace evnerel.fusion
             double[] xx = Model.GetSolution_slc(SolutionType.Default);
             if (Nativeindexes != null)
             {
-                for (int i = 0, _tmp_idx_744 = (idxs.Length); i < _tmp_idx_744; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {
-                for (int i = 0, _tmp_idx_745 = (idxs.Length); i < _tmp_idx_745; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 {
                     if (Idxmap.HasItem(idxs[i]))
                         target[offset + i] = xx[(int)Idxmap.GetItem(idxs[i])] + Cache.Bfix[(int)idxs[i]];
@@ -177,8 +177,8 @@ namespace evnerel.fusion
             IndexCounter counter = new IndexCounter(start, nsize, strides);
             double[] xx = this.Model.GetSolution_y(SolutionType.Default);
 
-            for (int _tmp_idx_746 = 0, _tmp_idx_747 = (nd); _tmp_idx_746 < _tmp_idx_747; ++_tmp_idx_746)
-                allsize *= nsize[_tmp_idx_746];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             if (Nativeindexes != null)
             {
@@ -211,12 +211,12 @@ namespace evnerel.fusion
             double[] xx = Model.GetSolution_y(SolutionType.Default);
             if (Nativeindexes != null)
             {
-                for (int i = 0, _tmp_idx_748 = (idxs.Length); i < _tmp_idx_748; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]]; }
             }
             else
             {
-                for (int i = 0, _tmp_idx_749 = (idxs.Length); i < _tmp_idx_749; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 {
                     if (Idxmap.HasItem(idxs[i]))
                         target[offset + i] = xx[(int)Idxmap.GetItem(idxs[i])] + Cache.Bfix[(int)idxs[i]];
@@ -236,8 +236,8 @@ namespace evnerel.fusion
             IndexCounter counter = new IndexCounter(start, nsize, strides);
             double[] xx = Model.GetSolution_xc(SolutionType.Default);
 
-            for (int _tmp_idx_750 = 0, _tmp_idx_751 = (nd); _tmp_idx_750 < _tmp_idx_751; ++_tmp_idx_750)
-                allsize *= nsize[_tmp_idx_750];
+            for (int i = 0; i < nd; ++i)
+                allsize *= nsize[i];
 
             if (Nativeindexes != null)
             {
@@ -270,12 +270,12 @@ namespace evnerel.fusion
             double[] xx = Model.GetSolution_xc(SolutionType.Default);
             if (Nativeindexes != null)
             {
-                for (int i = 0, _tmp_idx_752 = (idxs.Length); i < _tmp_idx_752; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 { target[offset + i] = xx[Nativeindexes[(int)idxs[i]]] + Cache.Bfix[(int)idxs[i]]; }
             }
             else
             {
-                for (int i = 0, _tmp_idx_753 = (idxs.Length); i < _tmp_idx_753; ++i)
+                for (int i = 0; i < idxs.Length; ++i)
                 {
                     if (Idxmap.HasItem(idxs[i]))
                         target[offset + i] = xx[(int)Idxmap.GetItem(idxs[i])] + Cache.Bfix[(int)idxs[i]];

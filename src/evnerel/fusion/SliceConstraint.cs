@@ -58,20 +58,20 @@ namespace evnerel.fusion
             /* ptrb without the jump */
             {
                 long lastptr = ptrb[srcoffset + num] - ptrb[srcoffset];
-                for (int i = 0, _tmp_idx_717 = (num + 1); i < _tmp_idx_717; ++i)
+                for (int i = 0; i < num + 1; ++i)
                 { nptrb[i] = ptrb[srcoffset + i]; }
             }
         
 
             if (this.Shape_p.Nd == 1) {
             {
-                for (int i = 0, _tmp_idx_718 = (num); i < _tmp_idx_718; ++i)
+                for (int i = 0; i < num; ++i)
                     origindexes[i] = subi[i + srcoffset] - subibase + First;
             }
         }
         else
         {
-            for (int i = 0, _tmp_idx_719 = (num); i < _tmp_idx_719; ++i)
+            for (int i = 0; i < num; ++i)
                 origindexes[i] = Origin_idx(subi[srcoffset + i] - subibase);
         }
 
@@ -98,11 +98,11 @@ namespace evnerel.fusion
 
             evnerel.fusion.Utils.Tools.Arraycopy(bfix, srcoffset, nbfix, 0, num);
 
-            for (int i = 0, _tmp_idx_721 = (num); i < _tmp_idx_721; ++i)
+            for (int i = 0; i < num; ++i)
             {
                 int[] indexes_ = this.Shape_p.Idxtokey(subi[srcoffset + i]);
                 long outidx = First;
-                for (int j = 0, _tmp_idx_722 = (indexes_.Length); j < _tmp_idx_722; ++j)
+                for (int j = 0; j < indexes_.Length; ++j)
                 { outidx += indexes_[j] * Strides[j]; }
                 origindexes[i] = outidx;
             }
@@ -129,13 +129,13 @@ int[] _tmp_idx_724 = _tmp_idx_727;
             {
                 int dense_str_nd = nsize.Length;
                 bool dense = dense_str_nd == this.Shape_p.Nd;
-                for (int i = 0, _tmp_idx_732 = (dense_str_nd); i < _tmp_idx_732 && dense != false; ++i) dense = strides_[i] == this.Shape_p.Stride(i);
+                for (int i = 0; i < dense_str_nd && dense != false; ++i) dense = strides_[i] == this.Shape_p.Stride(i);
 
                 if (dense)
                 {
                     long start2 = First;
                     long _start = start;
-                    for (int i = 0, _tmp_idx_733 = (this.Shape_p.Nd); i < _tmp_idx_733; ++i)
+                    for (int i = 0; i < this.Shape_p.Nd; ++i)
                     {
                         long j_ = _start / strides_[i];
                         _start -= strides_[i] * j_;
@@ -146,8 +146,8 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                 else
                 {
                     long allsize = 1;
-                    for (int _tmp_idx_734 = 0, _tmp_idx_735 = (nsize.Length); _tmp_idx_734 < _tmp_idx_735; ++_tmp_idx_734)
-                        allsize *= nsize[_tmp_idx_734];
+                    for (int i = 0; i < nsize.Length; ++i)
+                        allsize *= nsize[i];
 
                     long[] idxs = new long[allsize];
                     int[] cntrs_ = new int[nsize.Length];
@@ -156,7 +156,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
 
 
 
-                    for (int i = 0, _tmp_idx_736 = (nsize.Length); i < _tmp_idx_736; ++i)
+                    for (int i = 0; i < nsize.Length; ++i)
                         locoffsets[i] = 0;
 
                     for (long i = 0; i < allsize; i++)
@@ -164,7 +164,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                         long _idx = start + locoffsets[0];
                         long outidx = First;
 
-                        for (int j = 0, _tmp_idx_737 = (this.Shape_p.Nd); j < _tmp_idx_737; ++j)
+                        for (int j = 0; j < this.Shape_p.Nd; ++j)
                         {
                             long j_ = _idx / this.Shape_p.Stride(j);
                             outidx += Strides[j] * j_;
@@ -181,7 +181,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
                             cntrs_[k] = 0;
                             cntrs_[k + 1]++;
                         }
-                        for (int j = 0, _tmp_idx_738 = (k); j < _tmp_idx_738; ++j)
+                        for (int j = 0; j < k; ++j)
                             locoffsets[j] = locoffsets[k];
                     }
 
@@ -199,7 +199,7 @@ int[] _tmp_idx_724 = _tmp_idx_727;
         protected internal override void Dual_values(long[] idxs, int offset, double[] target)
         {
             long[] originidxs = new long[idxs.Length];
-            for (int i = 0, _tmp_idx_739 = (idxs.Length); i < _tmp_idx_739; ++i)
+            for (int i = 0; i < idxs.Length; ++i)
                 originidxs[i] = Origin_idx(idxs[i]);
             this.Origin.Dual_values(originidxs, offset, target);
         }
@@ -222,13 +222,13 @@ int[] _tmp_idx_742 = _tmp_idx_744;
             {
                 int dense_str_nd = nsize.Length;
                 bool dense = dense_str_nd == this.Shape_p.Nd;
-                for (int i = 0, _tmp_idx_749 = (dense_str_nd); i < _tmp_idx_749 && dense != false; ++i) dense = strides_[i] == this.Shape_p.Stride(i);
+                for (int i = 0; i < dense_str_nd && dense != false; ++i) dense = strides_[i] == this.Shape_p.Stride(i);
 
                 if (dense)
                 {
                     long start2 = First;
                     long _start = start;
-                    for (int i = 0, _tmp_idx_750 = (this.Shape_p.Nd); i < _tmp_idx_750; ++i)
+                    for (int i = 0; i < this.Shape_p.Nd; ++i)
                     {
                         long j_ = _start / strides_[i];
                         _start -= strides_[i] * j_;
@@ -239,8 +239,8 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                 else
                 {
                     long allsize = 1;
-                    for (int _tmp_idx_751 = 0, _tmp_idx_752 = (nsize.Length); _tmp_idx_751 < _tmp_idx_752; ++_tmp_idx_751)
-                        allsize *= nsize[_tmp_idx_751];
+                    for (int i = 0; i < nsize.Length; ++i)
+                        allsize *= nsize[i];
 
                     long[] idxs = new long[allsize];
                     int[] cntrs_ = new int[nsize.Length];
@@ -249,7 +249,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
 
 
 
-                    for (int i = 0, _tmp_idx_753 = (nsize.Length); i < _tmp_idx_753; ++i)
+                    for (int i = 0; i < nsize.Length; ++i)
                         locoffsets[i] = 0;
 
                     for (long i = 0; i < allsize; i++)
@@ -257,7 +257,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                         long _idx = start + locoffsets[0];
                         long outidx = First;
 
-                        for (int j = 0, _tmp_idx_754 = (this.Shape_p.Nd); j < _tmp_idx_754; ++j)
+                        for (int j = 0; j < this.Shape_p.Nd; ++j)
                         {
                             long j_ = _idx / this.Shape_p.Stride(j);
                             outidx += Strides[j] * j_;
@@ -274,7 +274,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
                             cntrs_[k] = 0;
                             cntrs_[k + 1]++;
                         }
-                        for (int j = 0, _tmp_idx_755 = (k); j < _tmp_idx_755; ++j)
+                        for (int j = 0; j < k; ++j)
                             locoffsets[j] = locoffsets[k];
                     }
 
@@ -292,7 +292,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
         protected internal override void Level_values(long[] idxs, int offset, double[] target)
         {
             long[] originidxs = new long[idxs.Length];
-            for (int i = 0, _tmp_idx_756 = (idxs.Length); i < _tmp_idx_756; ++i)
+            for (int i = 0; i < idxs.Length; ++i)
                 originidxs[i] = Origin_idx(idxs[i]);
             this.Origin.Level_values(originidxs, offset, target);
         }
@@ -305,7 +305,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
         protected internal override void ToStringArray(long[] subi, long dstidx, string[] result)
         {
             long[] a = new long[subi.Length];
-            for (int i = 0, _tmp_idx_758 = (subi.Length); i < _tmp_idx_758; ++i)
+            for (int i = 0; i < subi.Length; ++i)
                 a[i] = Origin_idx(subi[i]);
 
             this.Origin.ToStringArray(a, dstidx, result);
@@ -318,7 +318,7 @@ int[] _tmp_idx_742 = _tmp_idx_744;
         {
             int[] indexes = this.Shape_p.Idxtokey(idx);
             long outidx = First;
-            for (int j = 0, _tmp_idx_759 = (this.Shape_p.Nd); j < _tmp_idx_759; ++j)
+            for (int j = 0; j < this.Shape_p.Nd; ++j)
             { outidx += indexes[j] * Strides[j]; }
             return outidx;
         }
