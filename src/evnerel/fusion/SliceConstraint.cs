@@ -119,11 +119,10 @@ namespace evnerel.fusion
 
             if (start == 0 && nsize.Length == 1 && nsize[0] == this.Shape_p.Size && strides_[0] == 1)
             {
-int _tmp_idx_728 = 0,_tmp_idx_729 = 0;
-int _tmp_idx_730 = (this.Shape_p.Nd);int _tmp_idx_726 = (_tmp_idx_730 > _tmp_idx_729 ? _tmp_idx_730 - _tmp_idx_729 : 0);int[] _tmp_idx_727 = (new int[_tmp_idx_726]); 
-for (int _tmp_idx_723 = (_tmp_idx_729); _tmp_idx_723 < _tmp_idx_730; ++_tmp_idx_723){_tmp_idx_727[_tmp_idx_728] = this.Shape_p.Dim(_tmp_idx_723);_tmp_idx_728++;} 
-int[] _tmp_idx_724 = _tmp_idx_727; 
-                this.Origin.Dual_values(First,_tmp_idx_724, Strides, offset, target);
+int pos = 0,firstdim = 0;
+int nd = this.Shape_p.Nd;int len = nd > firstdim ? nd - firstdim : 0;int[] dims = new int[len]; 
+for (int d = firstdim; d < nd; ++d){dims[pos] = this.Shape_p.Dim(d);pos++;} 
+                this.Origin.Dual_values(First,dims, Strides, offset, target);
             }
             else
             {
@@ -212,11 +211,10 @@ int[] _tmp_idx_724 = _tmp_idx_727;
 
             if (start == 0 && nsize.Length == 1 && nsize[0] == this.Shape_p.Size && strides_[0] == 1)
             {
-int _tmp_idx_745 = 0,_tmp_idx_746 = 0;
-int _tmp_idx_747 = (this.Shape_p.Nd);int _tmp_idx_743 = (_tmp_idx_747 > _tmp_idx_746 ? _tmp_idx_747 - _tmp_idx_746 : 0);int[] _tmp_idx_744 = (new int[_tmp_idx_743]); 
-for (int _tmp_idx_741 = (_tmp_idx_746); _tmp_idx_741 < _tmp_idx_747; ++_tmp_idx_741){_tmp_idx_744[_tmp_idx_745] = this.Shape_p.Dim(_tmp_idx_741);_tmp_idx_745++;} 
-int[] _tmp_idx_742 = _tmp_idx_744; 
-                this.Origin.Level_values(First,_tmp_idx_742, Strides, offset, target);
+int pos = 0,firstdim = 0;
+int nd = this.Shape_p.Nd;int len = nd > firstdim ? nd - firstdim : 0;int[] dims = new int[len]; 
+for (int d = firstdim; d < nd; ++d){dims[pos] = this.Shape_p.Dim(d);pos++;} 
+                this.Origin.Level_values(First,dims, Strides, offset, target);
             }
             else
             {
