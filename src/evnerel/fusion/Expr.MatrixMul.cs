@@ -168,7 +168,7 @@ namespace evnerel.fusion
                 if (ex.Inst == null)
                 {
                     long nrows = 1;
-                    for (long p = 1, pEnd_ = nmnz; p < pEnd_; ++p)
+                    for (long p = 1; p < nmnz; ++p)
                         if (subitrd[(int)p] > subitrd[(int)p - 1]) ++nrows;
                     long nresrow = nrows * nexpcols;
 
@@ -176,7 +176,7 @@ namespace evnerel.fusion
                     long totalnz = (long)0;
                     int currow = subitrd[0];
                     long rowbase = 0;
-                    for (long p = (long)0, pEnd_ = nmnz; p < pEnd_; ++p)
+                    for (long p = (long)0; p < nmnz; ++p)
                     {
                         if (currow < subitrd[(int)p])
                         {
@@ -640,7 +640,7 @@ namespace evnerel.fusion
                 long[] subj = new long[m_.Nnz];
                 {
                     int i = (int)0;
-                    for (long n_i = (long)0, n_iTo_ = (long)(m_.Nnz); n_i < n_iTo_; ++n_i)
+                    for (long n_i = (long)0; n_i < m_.Nnz; ++n_i)
                     {
                         subj[i] = (long)m_.Subj[(int)n_i] * m_.Dimi + m_.Subi[(int)n_i];
                         ++i;
@@ -698,15 +698,15 @@ namespace evnerel.fusion
                     Set shp = null;
 
                     int ptr = 0;
-                    for (int i = 0, iEnd_ = szv; i < iEnd_; ++i)
+                    for (int i = 0; i < szv; ++i)
                     {
                         ptrb[i + 1] = ptrb[i];
-                        for (int j = 0, jEnd_ = nelms; j < jEnd_; ++j)
+                        for (int j = 0; j < nelms; ++j)
                         {
                             long m = e.Ptrb[ptr + 1] - e.Ptrb[ptr];
                             double c = m_.Data[j * szv + i];
                             Utils.Tools.Arraycopy(e.Subj, e.Ptrb[ptr], subj, ptrb[i + 1], m);
-                            for (long t = 0, tEnd_ = m; t < tEnd_; ++t)
+                            for (long t = 0; t < m; ++t)
                                 cof[(int)(ptrb[i + 1] + t)] = c * e.Cof[(int)(e.Ptrb[ptr] + t)];
                             if (e.Bfix != null)
                                 bfix[i] += c * e.Bfix[ptr];
@@ -934,7 +934,7 @@ namespace evnerel.fusion
 
                                 Utils.Tools.Arraycopy(e.Subj, e.Ptrb[(int)vj], subjo, ptrb[(int)ptr], m);
 
-                                for (int i = 0, iEnd_ = (int)m; i < iEnd_; ++i)
+                                for (int i = 0; i < (int)m; ++i)
                                     cofo[ptrb[ptr] + i] = vval * e.Cof[e.Ptrb[vj] + i];
                                 if (bfix != null)
                                     bfix[ptr - 1] += vval * e.Bfix[vj];

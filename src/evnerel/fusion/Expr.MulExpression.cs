@@ -28,7 +28,7 @@ namespace evnerel.fusion
       {
         sperm = new long[e.Ptrb.Length-1];
         perm = Tools.Range((long)sperm.Length);
-        for (int i = 0, _p3 = sperm.Length; i < _p3; ++i)
+        for (int i = 0; i < sperm.Length; ++i)
         {
           long  _1i = e.Inst[i] / edimj, // Row in the original expression
             _1j = e.Inst[i] % edimj; // Column in the original expression
@@ -40,7 +40,7 @@ namespace evnerel.fusion
       {
         int r = 0;
         sperm = new long[e.Ptrb.Length-1];
-        for (long k = 0, _p1A = (int)e.Ptrb.Length-1; k < _p1A; k++)
+        for (long k = 0; k < e.Ptrb.Length-1; k++)
         {
           sperm[r] = (k % edimj) * edimi + k / edimj;
           ++r;
@@ -48,7 +48,7 @@ namespace evnerel.fusion
 
         r = 0;
         perm = new long[e.Ptrb.Length-1];
-        for (long k = 0, _p1B = (int)e.Ptrb.Length-1; k < _p1B; k++)
+        for (long k = 0; k < e.Ptrb.Length-1; k++)
         {
           perm[r] = (k % edimi) * edimj + k / edimi;
           ++r;
@@ -65,8 +65,7 @@ namespace evnerel.fusion
         {
           pbsize = 0;
           int prevrow = -1;
-          for (int k = 0,
-          _p2 = sperm.Length; k < _p2; ++k)
+          for (int k = 0; k < sperm.Length; ++k)
           {
             int row = (int)(sperm[(int)perm[k]] / mdense.Dimj);
             if (row > prevrow) { ++pbsize; prevrow = row; }
@@ -83,8 +82,7 @@ namespace evnerel.fusion
 
         int prevrow_ = -1;
         long k_ = 0;
-        for (int k = 0,
-        _p3 = sperm.Length; k < _p3; ++k)
+        for (int k = 0; k < sperm.Length; ++k)
         {
           int row = (int)(sperm[(int)perm[k]] / edimi);
           if (row > prevrow_)
@@ -95,8 +93,7 @@ namespace evnerel.fusion
             instvec[(int)(k_ - 1)] = row;
           }
           long nzj = e.Ptrb[(int)perm[k] + 1] - e.Ptrb[(int)perm[k]];
-          for (long l = 0,
-          _p4 = nzj; l < _p4; ++l)
+          for (long l = 0; l < nzj; ++l)
           {
             subjarr[(int)(ptrb[(int)k_] + l)] = e.Subj[(int)(e.Ptrb[(int)perm[k]] + l)];
             cofarr[(int)(ptrb[(int)k_] + l)] = e.Cof[(int)(e.Ptrb[(int)perm[k]] + l)] * mdense.Data[(int)sperm[(int)perm[k]]];
@@ -109,8 +106,7 @@ namespace evnerel.fusion
           int prevrow = -1;
           int p = 0;
           bfix = new double[pbsize];
-          for (int k = 0,
-          _p5 = sperm.Length; k < _p5; ++k)
+          for (int k = 0; k < sperm.Length; ++k)
           {
             int row = (int)(sperm[(int)perm[k]] / mdense.Dimj);
             if (row > prevrow) { ++p; prevrow = row; }
@@ -180,8 +176,7 @@ namespace evnerel.fusion
               ptrb[(int)k2] = ptrb[(int)(k2 - 1)];
             }
             long z = e.Ptrb[(int)(perm[j_2] + 1)] - e.Ptrb[(int)perm[j_2]];
-            for (long l = 0,
-            _p6 = z; l < _p6; ++l)
+            for (long l = 0; l < z; ++l)
             {
               subj[(int)(ptrb[(int)k2] + l)] = e.Subj[(int)(e.Ptrb[(int)perm[j_2]] + l)];
               cof[(int)(ptrb[(int)k2] + l)] = e.Cof[(int)(e.Ptrb[(int)perm[j_2]] + l)] * mcof[(int)index];
@@ -247,8 +242,8 @@ namespace evnerel.fusion
       int[] intj = new int[nnz];
       double[] val  = new double[nnz];
       m.GetDataAsTriplets(inti,intj,val);
-      int r1_ = 0; long k = 0; long _2 = nnz; long[] minst = new long[0 < _2 - k ? _2 - k : 0];
-      for (; k < _2; ++k)
+      int r1_ = 0; long k = 0; long[] minst = new long[0 < nnz - k ? nnz - k : 0];
+      for (; k < nnz; ++k)
       {
         minst[r1_] = inti[(int)k] * m.NumColumns() + intj[(int)k]; ++r1_;
       }
@@ -268,8 +263,8 @@ namespace evnerel.fusion
       int[] intj = new int[nnz];
       double[] val  = new double[nnz];
       m.GetDataAsTriplets(inti,intj,val);
-      int r1_ = 0; long k = 0; long _2 = nnz; long[] minst = new long[0 < _2 - k ? _2 - k : 0];
-      for (; k < _2; ++k)
+      int r1_ = 0; long k = 0; long[] minst = new long[0 < nnz - k ? nnz - k : 0];
+      for (; k < nnz; ++k)
       {
         minst[r1_] = inti[(int)k] * m.NumColumns() + intj[(int)k]; ++r1_;
       }
@@ -302,13 +297,11 @@ namespace evnerel.fusion
       if (spm == null || expr == null)
         throw new System.ArgumentNullException("Arguments for mulElm may not be null");
 
-      for (int i = 0,_4 = spm.Dims.Length; i < _4; ++i)
+      for (int i = 0; i < spm.Dims.Length; ++i)
         if (spm.Dims[i] != expr.Shape().Dim(i)) throw new DimensionError("Dimensions of operands do not match");
-      for (int i = spm.Dims.Length,
-      _5 = expr.Shape().Nd; i < _5; ++i)
+      for (int i = spm.Dims.Length; i < expr.Shape().Nd; ++i)
         if (1 != expr.Shape().Dim(i)) throw new DimensionError("Dimensions of operands do not match");
-      for (int i = 0,
-      _6 = spm.Dims.Length; i < _6; ++i)
+      for (int i = 0; i < spm.Dims.Length; ++i)
         if (spm.Dims[i] != expr.Shape().Dim(i)) throw new LengthError("Dimension mismatch");
 
       FlatExpr ee= expr.Eval();
@@ -319,8 +312,7 @@ namespace evnerel.fusion
     {
       if (v.Shape().Nd != spm.Dims.Length)
         throw new LengthError("Dimension mismatch");
-      for (int i = 0,
-      _7 = spm.Dims.Length; i < _7; ++i)
+      for (int i = 0; i < spm.Dims.Length; ++i)
         if (spm.Dims[i] != v.Shape().Dim(i)) throw new LengthError("Dimension mismatch");
 
       return Dotmul_(spm.Inst, spm.Cof, v, v.Shape());
@@ -372,8 +364,7 @@ namespace evnerel.fusion
         else if (minst[ii] > einst[jj]) { ++jj; }
         else
         {
-          for (long i2 = eptrb[(int)jj],
-          _8 = eptrb[(int)(jj + 1)]; i2 < _8; ++i2)
+          for (long i2 = eptrb[(int)jj]; i2 < eptrb[(int)(jj + 1)]; ++i2)
           {
             subj[(int)s] = esubj[(int)i2];
             cof[(int)s] = ecof[(int)i2] * mval[(int)ii];
@@ -629,11 +620,10 @@ namespace evnerel.fusion
 
       FlatExpr i_e = expr.Eval();
 
-      for (int k = 0,_10 = i_e.Cof.Length; k < _10; ++k) i_e.Cof[(int)k] *= val;
+      for (int k = 0; k < i_e.Cof.Length; ++k) i_e.Cof[(int)k] *= val;
 
       if (i_e.Bfix != null)
-        for (int k = 0,
-        _11 = i_e.Bfix.Length; k < _11; ++k) i_e.Bfix[(int)k] *= val;
+        for (int k = 0; k < i_e.Bfix.Length; ++k) i_e.Bfix[(int)k] *= val;
 
       return new Expr(i_e.Ptrb,i_e.X,i_e.Subj,i_e.Cof,i_e.Bfix,i_e.Shape,i_e.Inst,1);
     }
@@ -665,8 +655,8 @@ namespace evnerel.fusion
           ++z;
         }
         int[] i_r = i_t;
-        int r1_ = 0; int k_ = 0; int _1 = einst.Length; int[] j_r = new int[0 < _1 - k_ ? _1 - k_ : 0];
-        for (; k_ < _1; ++k_)
+        int r1_ = 0; int k_ = 0; int ninst = einst.Length; int[] j_r = new int[0 < ninst - k_ ? ninst - k_ : 0];
+        for (; k_ < ninst; ++k_)
         {
           j_r[r1_] = (int)(einst[(int)k_] % edimj); ++r1_;
         }
@@ -741,8 +731,7 @@ namespace evnerel.fusion
               else
               {
                 ++count;
-                for (long zz1 = eptrb[(int)ind[(int)r]],
-                _2 = eptrb[(int)(ind[(int)r] + 1)]; zz1 < _2; ++zz1)
+                for (long zz1 = eptrb[(int)ind[(int)r]]; zz1 < eptrb[(int)(ind[(int)r] + 1)]; ++zz1)
                 {
                   mul_subj[(int)z1] = esubj[(int)zz1];
                   mul_cof[(int)z1] = ecof[(int)zz1] * mcof[(int)q];
@@ -900,8 +889,7 @@ namespace evnerel.fusion
             else
             {
               double z = mcof[(int)mind[(int)qq2]];
-              for (long k = eptrb[(int)qq1],
-              _12 = eptrb[(int)(qq1 + 1)]; k < _12; ++k)
+              for (long k = eptrb[(int)qq1]; k < eptrb[(int)(qq1 + 1)]; ++k)
               {
                 rsubj[(int)rmaxj__1] = esubj[(int)k];
                 rcof[(int)rmaxj__1] = z * ecof[(int)k];

@@ -18,16 +18,15 @@ namespace evnerel.fusion
     long p_11 = 0;
     int q_13 = 0;
 
-    for (int ii = 0, _gorl_i_max = mdimi; ii < _gorl_i_max; ++ii) { 
-      for (int jj = 0, _gorl_i_max_1 = edimj; jj < _gorl_i_max_1; ++jj) { 
-        for (int kk = 0, _gorl_i_max_2 = edimi; kk < _gorl_i_max_2; ++kk)
+    for (int ii = 0; ii < mdimi; ++ii) { 
+      for (int jj = 0; jj < edimj; ++jj) { 
+        for (int kk = 0; kk < edimi; ++kk)
     {
       double w_15 = mcof[mdimj * ii + kk];
-      for (long _luq_zvvc0,_luq_zoaagw0_17 = eptrb[kk*edimj+jj],_luq_zoncg0_18 = eptrb[kk*edimj+jj+1]; _luq_zoaagw0_17 < _luq_zoncg0_18; ++_luq_zoaagw0_17)
+      for (long nz = eptrb[kk*edimj+jj]; nz < eptrb[kk*edimj+jj+1]; ++nz)
       {
-        _luq_zvvc0 = _luq_zoaagw0_17;
-        acof_7[(int)(p_11)] = (w_15 * ecof[(int)(_luq_zvvc0)]);
-        asubj_5[(int)(p_11)] = esubj[(int)(_luq_zvvc0)];
+        acof_7[(int)(p_11)] = (w_15 * ecof[(int)(nz)]);
+        asubj_5[(int)(p_11)] = esubj[(int)(nz)];
         p_11 = (long)(p_11 + (long)1);
       }
     }
@@ -41,9 +40,9 @@ namespace evnerel.fusion
       abfix_9 = new double[nnz_2];
       int q2_19 = 0;
 
-      for (int ii = 0, _gorl_i_max_1 = mdimi; ii < _gorl_i_max_1; ++ii) { 
-        for (int k = 0, _gorl_i_max_2 = edimj; k < _gorl_i_max_2; ++k) { 
-          for (int j = 0, _gorl_i_max_3 = edimi; j < _gorl_i_max_3; ++j)
+      for (int ii = 0; ii < mdimi; ++ii) { 
+        for (int k = 0; k < edimj; ++k) { 
+          for (int j = 0; j < edimi; ++j)
       {
         abfix_9[q2_19] = (double)(abfix_9[q2_19] + ebfix[j*edimj+k] * mcof[mdimj*ii+j]);
       }
@@ -67,16 +66,16 @@ namespace evnerel.fusion
     int p_12 = 0;
     int q_14 = 0;
 
-    for (int ii = 0, _gorl_i_max = edimi; ii < _gorl_i_max; ++ii) { 
-      for (int jj = 0, _gorl_i_max_1 = mdimj; jj < _gorl_i_max_1; ++jj)
+    for (int ii = 0; ii < edimi; ++ii) { 
+      for (int jj = 0; jj < mdimj; ++jj)
     {
       int i1_17 = ii*edimj;
       aptrb_3[q_14+1] = aptrb_3[q_14];
-      for (int kk = 0, _gorl_i_max_2 = mdimi; kk < _gorl_i_max_2; ++kk)
+      for (int kk = 0; kk < mdimi; ++kk)
       {
         aptrb_3[q_14+1] = (long)(aptrb_3[q_14+1] + (eptrb[i1_17+kk+1] - eptrb[i1_17+kk]));
         double w_18 = mcof[mdimj * kk + jj];
-        for (long y_20 = eptrb[i1_17+kk],z_23 = eptrb[i1_17+kk+1]; y_20 < z_23; ++y_20)
+        for (long y_20 = eptrb[i1_17+kk]; y_20 < eptrb[i1_17+kk+1]; ++y_20)
         {
           asubj_6[(int)(p_12)] = esubj[(int)(y_20)];
           acof_8[(int)(p_12)] = (ecof[(int)(y_20)] * w_18);
@@ -91,11 +90,11 @@ namespace evnerel.fusion
       abfix_10 = new double[edimi * mdimj];
       int p1_24 = 0;
 
-      for (int i = 0, _gorl_i_max = edimi; i < _gorl_i_max; ++i) { 
-        for (int j = 0, _gorl_i_max_1 = mdimj; j < _gorl_i_max_1; ++j)
+      for (int i = 0; i < edimi; ++i) { 
+        for (int j = 0; j < mdimj; ++j)
     {
       int i1_25 = i*edimj;
-      for (int k = 0, _gorl_i_max_2 = mdimi; k < _gorl_i_max_2; ++k)
+      for (int k = 0; k < mdimi; ++k)
       {
         abfix_10[p1_24] = (double)(abfix_10[p1_24] + ebfix[i1_25+k] * mcof[mdimj*k+j]);
       }
@@ -134,13 +133,13 @@ namespace evnerel.fusion
       mval_8 = new double[nnz];
       ardims_22 = new long[nnz];
       mx.GetDataAsTriplets(msubi_10,msubj_12,mval_8);
-      for (int k = 0, _gorl_i_max = msubi_10.Length; k < _gorl_i_max; ++k)
+      for (int k = 0; k < msubi_10.Length; ++k)
       ardims_22[k] = (long)(((long)msubi_10[k] * (long)cdim) + msubj_12[k]);
     }
     int aidx_24 = 0;
-    for (long i = 0, _gorl_i_max_1 = nnz; i < _gorl_i_max_1; ++i)
+    for (long i = 0; i < nnz; ++i)
     {
-      for (int j = 0, _gorl_i_max_2 = esubj.Length; j < _gorl_i_max_2; ++j)
+      for (int j = 0; j < esubj.Length; ++j)
     {
       subj_16[aidx_24] = esubj[j];
       cof_18[aidx_24] = (ecof[j] * mval_8[i]);
@@ -150,7 +149,7 @@ namespace evnerel.fusion
     if (ebfix != null)
     {
       bfix_20 = new double[nnz];
-      for (long i = 0, _gorl_i_max = nnz; i < _gorl_i_max; ++i)
+      for (long i = 0; i < nnz; ++i)
         bfix_20[i] = (double)(mval_8[i] * ebfix[0]);
     }
     return_1 = new Expr(ptrb_14, x, subj_16, cof_18, bfix_20, new NDSet(rdim,cdim), ardims_22);
@@ -267,9 +266,9 @@ namespace evnerel.fusion
           Tools.Arraycopy(val_0,0,subj_3,i*acc_0,acc_0);
         int p_cof_4idx = 0;
         var p_cof_4 = new long[1024];
-        for (long i_7 = 0, _gorl_i_max_6 = acc_1; i_7 < _gorl_i_max_6; ++i_7)
+        for (long i_7 = 0; i_7 < acc_1; ++i_7)
         {
-        for (long j_10 = 0, _gorl_i_max_9 = acc_0; j_10 < _gorl_i_max_9; ++j_10)
+        for (long j_10 = 0; j_10 < acc_0; ++j_10)
         {
           if (p_cof_4idx >= p_cof_4.Length)
           {
@@ -452,11 +451,11 @@ namespace evnerel.fusion
 
       int p_subj_16idx = 0;
       var p_subj_16 = new long[1024];
-      for (long i_19 = 0, _gorl_i_max_18 = resshape_9; i_19 < _gorl_i_max_18; ++i_19)
+      for (long i_19 = 0; i_19 < resshape_9; ++i_19)
       {
-        for (long k_21 = 0, _gorl_i_max_20 = mresi_10; k_21 < _gorl_i_max_20; ++k_21)
+        for (long k_21 = 0; k_21 < mresi_10; ++k_21)
         {
-          for (long j_23 = 0, _gorl_i_max_22 = arows_6; j_23 < _gorl_i_max_22; ++j_23)
+          for (long j_23 = 0; j_23 < arows_6; ++j_23)
           {
             if (p_subj_16idx >= p_subj_16.Length)
             {
@@ -475,11 +474,11 @@ namespace evnerel.fusion
 
       int p_cof_27idx = 0;
       var p_cof_27 = new double[1024];
-      for (long i_30 = 0, _gorl_i_max_29 = resshape_9; i_30 < _gorl_i_max_29; ++i_30)
+      for (long i_30 = 0; i_30 < resshape_9; ++i_30)
       {
-      for (long k_32 = 0, _gorl_i_max_31 = mresi_10; k_32 < _gorl_i_max_31; ++k_32)
+      for (long k_32 = 0; k_32 < mresi_10; ++k_32)
       {
-      for (long j_34 = 0, _gorl_i_max_33 = arows_6; j_34 < _gorl_i_max_33; ++j_34)
+      for (long j_34 = 0; j_34 < arows_6; ++j_34)
       {
         if (p_cof_27idx >= p_cof_27.Length)
         {
@@ -737,11 +736,11 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
         var subj_22 = new long[nzcount_14];
         var cof_23 = new double[nzcount_14];
         int p_subj_22idx = 0;
-        for (int i_25 = 0, _gorl_i_max_24 = mxrdim_2; i_25 < _gorl_i_max_24; ++i_25)
+        for (int i_25 = 0; i_25 < mxrdim_2; ++i_25)
         {
-        for (int j_27 = 0, _gorl_i_max_26 = acols_7; j_27 < _gorl_i_max_26; ++j_27)
+        for (int j_27 = 0; j_27 < acols_7; ++j_27)
         {
-        for (int s_29 = 0, _gorl_i_max_28 = mxcdim_3; s_29 < _gorl_i_max_28; ++s_29)
+        for (int s_29 = 0; s_29 < mxcdim_3; ++s_29)
         {
           subj_22[(int)(p_subj_22idx)] = (long)s_29 * (long)acols_7 + j_27;
           cof_23[(int)(p_subj_22idx)] = cof_15[(int)(i_25*mxcdim_3+s_29)];
@@ -866,21 +865,21 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     {
       throw new System.ArgumentNullException("Arguments for dot may not be null");
     }
-    for (int t_forlist_0 = 0, t_forlist_max_2 = spm.Dims.Length; t_forlist_0 < t_forlist_max_2; ++t_forlist_0)
+    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
     {
       if (spm.Dims[t_forlist_0] != expr.Shape().Dim(t_forlist_0))
       {
         throw new DimensionError("Dimensions of operands do not match");
       }
     }
-    for (int i = spm.Dims.Length, _gorl_i_max = expr.Shape().Nd; i < _gorl_i_max; ++i)
+    for (int i = spm.Dims.Length; i < expr.Shape().Nd; ++i)
     {
       if (1 != expr.Shape().Dim(i))
       {
         throw new DimensionError("Dimensions of operands do not match");
       }
     }
-    for (int t_forlist_0 = 0, t_forlist_max_2 = spm.Dims.Length; t_forlist_0 < t_forlist_max_2; ++t_forlist_0)
+    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
     {
       if (spm.Dims[t_forlist_0] != expr.Shape().Dim(t_forlist_0))
       {
@@ -899,7 +898,7 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     {
       throw new LengthError("Dimension mismatch");
     }
-    for (int t_forlist_0 = 0, t_forlist_max_1 = spm.Dims.Length; t_forlist_0 < t_forlist_max_1; ++t_forlist_0)
+    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
     {
       if (spm.Dims[t_forlist_0] != v.Shape().Dim(t_forlist_0))
       {
@@ -972,7 +971,7 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
         }
         else
         {
-          for (long i_20 = eptrb[(int)(j_18)], _gorl_i_max_19 = eptrb[(int)(j_18)+1]; i_20 < _gorl_i_max_19; ++i_20)
+          for (long i_20 = eptrb[(int)(j_18)]; i_20 < eptrb[(int)(j_18)+1]; ++i_20)
           {
             subj_12[p_16] = esubj[(int)(i_20)];
             cof_13[p_16] = (ecof[(int)(i_20)] * mval[i_17]);

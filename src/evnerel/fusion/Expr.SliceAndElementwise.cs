@@ -1245,7 +1245,7 @@ namespace evnerel.fusion {
       if (v == null)
         throw new ExpressionError("Array v must not be null");
 
-      for (int i = 0, _n = v.Length; i < _n; ++i)
+      for (int i = 0; i < v.Length; ++i)
       {
         if (v[i] == null)
           throw new ExpressionError("Array elements of v must not be null");
@@ -1282,7 +1282,7 @@ namespace evnerel.fusion {
             bool isOk = true;
             long size = shape_p.Size;
 
-            for (int i = 1, _n = inst_.Length; i < _n; ++i)
+            for (int i = 1; i < inst_.Length; ++i)
               isOk = isOk && (inst_[i] >= 0 && inst_[i] < size && inst_[i] > inst_[i - 1]);
 
             if (!isOk)
@@ -1310,7 +1310,7 @@ namespace evnerel.fusion {
 
       bool isSorted = true;
 
-      for (int i = 0, _n = n_inst; i < _n; ++i)
+      for (int i = 0; i < n_inst; ++i)
         isSorted = isSorted && !(ptrb_[i] > ptrb_[i + 1]);
 
       if (!isSorted)
@@ -1319,7 +1319,7 @@ namespace evnerel.fusion {
       // check array subj
       bool hasValidSubj = true;
 
-      for (long i = 0, _n = nnz; i < _n; ++i)
+      for (long i = 0; i < nnz; ++i)
         hasValidSubj = hasValidSubj && (subj_[(int)i] >= 0 && subj_[(int)i] < varsize);
 
       if (!hasValidSubj)
