@@ -110,23 +110,23 @@ namespace evnerel.fusion
 			evnerel.fusion.Utils.Tools.Arraycopy(m.Usubi,0,usubi,nnzu,nnzumx);
 			evnerel.fusion.Utils.Tools.Arraycopy(this.Usubj,0,usubj,0,nnzu);
 
-			for (int i=0,_n=nnzumx; i<_n; ++i) usubj[i+nnzu] = m.Usubj[i]+D1;
+			for (int i=0; i<nnzumx; ++i) usubj[i+nnzu] = m.Usubj[i]+D1;
 
 			if (!(this.Scale>1.0 || this.Scale<1.0))
 				evnerel.fusion.Utils.Tools.Arraycopy(this.Uval,0,uval,0,nnzu);
 			else
-				for (int i=0,_n=nnzu; i<_n; ++i) uval[i] = this.Scale*this.Uval[i];
+				for (int i=0; i<nnzu; ++i) uval[i] = this.Scale*this.Uval[i];
 
 			if (!(m.Scale>1.0 || m.Scale<1.0))
 				evnerel.fusion.Utils.Tools.Arraycopy(m.Uval,0,uval,nnzu,nnzumx);
 			else
-				for (int i=0,_n=nnzumx; i<_n; ++i) uval[i+nnzu] = m.Scale*m.Uval[i];
+				for (int i=0; i<nnzumx; ++i) uval[i+nnzu] = m.Scale*m.Uval[i];
 
 
 			// Lower block
 	
 			evnerel.fusion.Utils.Tools.Arraycopy(this.Vsubi,0,vsubi,0,nnzv);
-			for (int i=0,_n=nnzvmx; i<_n; ++i) vsubi[i+nnzv] = m.Vsubi[i]+D1;
+			for (int i=0; i<nnzvmx; ++i) vsubi[i+nnzv] = m.Vsubi[i]+D1;
 
 			evnerel.fusion.Utils.Tools.Arraycopy(this.Vsubj,0,vsubj,0,nnzv);
 			evnerel.fusion.Utils.Tools.Arraycopy(m.Vsubj,0,vsubj,nnzv,nnzvmx);
@@ -134,12 +134,12 @@ namespace evnerel.fusion
 			if (!(this.Scale>1.0 || this.Scale<1.0))
 				evnerel.fusion.Utils.Tools.Arraycopy(this.Vval,0,vval,0,nnzv);
 			else
-				for (int i=0,_n=nnzv; i<_n; ++i) vval[i] = this.Scale*this.Vval[i];
+				for (int i=0; i<nnzv; ++i) vval[i] = this.Scale*this.Vval[i];
 			
 			if (!(m.Scale>1.0 || m.Scale<1.0))
 				evnerel.fusion.Utils.Tools.Arraycopy(m.Vval,0,vval,nnzv,nnzvmx);
 			else
-				for (int i=0,_n=nnzvmx; i<_n; ++i) vval[i+nnzv] = m.Scale*m.Vval[i];
+				for (int i=0; i<nnzvmx; ++i) vval[i+nnzv] = m.Scale*m.Vval[i];
 
 			return new SymmetricMatrix(D0,D1+m.D1,usubi,usubj,uval,vsubi,vsubj,vval,1.0);
 		}
@@ -174,33 +174,33 @@ namespace evnerel.fusion
 		{
 			long[] inst = new long[sub.GetLength(0)];
 			Size=1L;
-			for (int i=0,_n=dims_.Length; i<_n; ++i) Size *= dims_[i];
+			for (int i=0; i<dims_.Length; ++i) Size *= dims_[i];
 
 			int rank_ = dims_.Length;
 			if (sub.GetLength(0)!=cof_.Length)
 				throw new LengthError("Mismatching data array length");
 			if (sub.GetLength(1)!=rank_)
 				throw new IndexError("An index key in sub has wrong length");
-			for (int i=0,_n=sub.GetLength(0); i<_n; ++i) {
-				for (int j=0,_k=sub.GetLength(1); j<_k; ++j)
+			for (int i=0; i<sub.GetLength(0); ++i) {
+				for (int j=0; j<sub.GetLength(1); ++j)
 					if (sub[i,j]<0 || sub[i,j]>=dims_[j])  
 						throw new IndexError("An index in sub is out of bounds");
 			}
-			for (int i=0,_n=sub.GetLength(0); i<_n; ++i) {
+			for (int i=0; i<sub.GetLength(0); ++i) {
 				long ii=0;
-				for (int j=0,_k=sub.GetLength(1); j<_k; ++j) ii=ii*dims_[j]+sub[i,j];
+				for (int j=0; j<sub.GetLength(1); ++j) ii=ii*dims_[j]+sub[i,j];
 				inst[i]=ii;
 			}
 			
 			Dims = evnerel.fusion.Utils.Tools.Arraycopy(dims_);
 
 			bool sorted=true;
-			for (int i=1,_n=inst.Length; i<_n; ++i) sorted=sorted && (inst[i]>=inst[i-1]);
+			for (int i=1; i<inst.Length; ++i) sorted=sorted && (inst[i]>=inst[i-1]);
 			
 			if (sorted) 
 			{
 				int nuniq = inst.Length > 0 ? 1 : 0;
-				for (int i=1,_n=inst.Length; i<_n; ++i) 
+				for (int i=1; i<inst.Length; ++i) 
 				  if (inst[i-1]<inst[i]) 
 				      nuniq++;
 				    
@@ -213,7 +213,7 @@ namespace evnerel.fusion
 					Inst[0]=inst[0];
 					Cof = new double[nuniq];
 					Cof[0]=cof_[0];
-					for (int i=1,_n=inst.Length,j=0; i<_n; ++i) {			
+					for (int i=1,j=0; i<inst.Length; ++i) {			
 						if (inst[i]>inst[i-1]) {
 							++j;
 							Inst[j] = inst[i];
@@ -230,7 +230,7 @@ namespace evnerel.fusion
 				CommonTools.ArgQsort(p /* perm ref. */,inst,(long[])null,(long)0,(long)inst.Length);
 				int nuniq = 1;
 
-				for (int i=1,_n =inst.Length; i<_n; ++i)
+				for (int i=1; i<inst.Length; ++i)
 					if (inst[(int)p[i-1]]<inst[(int)p[i]])
 				    nuniq++;
 				    
@@ -240,7 +240,7 @@ namespace evnerel.fusion
 				Cof  = new double[nuniq];
 				Cof[0]=cof_[(int)p[0]];
 				
-				for (int i=1,_n = inst.Length,j=0; i<_n; ++i) 
+				for (int i=1,j=0; i<inst.Length; ++i) 
 				{			
 					if (inst[(int)p[i]]>inst[(int)p[i-1]]) 
 					{
@@ -257,22 +257,22 @@ namespace evnerel.fusion
 		private NDSparseArray(int[] dims_,long[] inst_, double[] cof_)
 		{
 			Size=1L;
-			for (int i=0,_n=dims_.Length; i<_n; ++i) Size *= dims_[i];
+			for (int i=0; i<dims_.Length; ++i) Size *= dims_[i];
 
 			if (inst_.Length!=cof_.Length)
 				throw new LengthError("Mismatching data array length");
-			for (int i=0,_n=inst_.Length; i<_n; ++i)  if (inst_[i]<0 || inst_[i]>=Size)  
+			for (int i=0; i<inst_.Length; ++i)  if (inst_[i]<0 || inst_[i]>=Size)  
 				throw new IndexError("An index in inst is out of bounds");
 			
 			Dims = evnerel.fusion.Utils.Tools.Arraycopy(dims_);
 
 			bool sorted=true;
-			for (int i=1,_n=inst_.Length; i<_n; ++i) sorted=sorted && (inst_[i]>=inst_[i-1]);
+			for (int i=1; i<inst_.Length; ++i) sorted=sorted && (inst_[i]>=inst_[i-1]);
 			
 			if (sorted) 
 			{
 				int nuniq = inst_.Length > 0 ? 1 : 0;
-				for (int i=1,_n = inst_.Length; i<_n; ++i) if (inst_[i-1]<inst_[i]) nuniq++;
+				for (int i=1; i<inst_.Length; ++i) if (inst_[i-1]<inst_[i]) nuniq++;
 
 				if (nuniq==inst_.Length) {
 					Inst = evnerel.fusion.Utils.Tools.Arraycopy(inst_);
@@ -283,7 +283,7 @@ namespace evnerel.fusion
 					Inst[0]=inst_[0];
 					Cof = new double[nuniq];
 					Cof[0]=cof_[0];
-					for (int i=1,_n = inst_.Length,j=0; i<_n; ++i) {			
+					for (int i=1,j=0; i<inst_.Length; ++i) {			
 						if (inst_[i]>inst_[i-1]) {
 							++j;
 							Inst[j] = inst_[i];
@@ -300,7 +300,7 @@ namespace evnerel.fusion
 				CommonTools.ArgQsort(p,inst_,(long[])null,(long)0,(long)inst_.Length);
 				int nuniq = 1;
 
-				for (int i=1,_n = inst_.Length; i<_n; ++i) 
+				for (int i=1; i<inst_.Length; ++i) 
 					if (inst_[(int)p[i-1]]<inst_[(int)p[i]]) nuniq++;
 
 				Inst = new long[nuniq];
@@ -309,7 +309,7 @@ namespace evnerel.fusion
 				Cof  = new double[nuniq];
 				Cof[0]=cof_[(int)p[0]];
 				
-				for (int i=1,_n = inst_.Length,j=0; i<_n; ++i) 
+				for (int i=1,j=0; i<inst_.Length; ++i) 
 				{			
 					if (inst_[(int)p[i]]>inst_[(int)p[i-1]])
 					{
@@ -401,7 +401,7 @@ namespace evnerel.fusion
 			long nnz  = 0;
 			int  dimi = 0, dimj = 0;
 
-			for (int i=0,_n=md.Length; i<_n; ++i) 
+			for (int i=0; i<md.Length; ++i) 
 			{
 				dimi = dimi+md[i].Dimi;
 				dimj = dimj+md[i].Dimj;
@@ -414,7 +414,7 @@ namespace evnerel.fusion
 
 			int    di = 0, dj = 0;
 			long q = 0;
-			for (int i=0,_n=md.Length; i<_n; ++i) 
+			for (int i=0; i<md.Length; ++i) 
 			{
 				long      block_nz    = md[i].NumNonzeros();
 				int[]     block_subi = new int[block_nz];
@@ -653,8 +653,8 @@ namespace evnerel.fusion
 			int nnz=0;
 			int[] subi= new int[1024];
 			
-			for (int i=0,_i=dimi;i<_i;++i)
-			  for (int j=0,_j=dimj;j<_j;++j)
+			for (int i=0;i<dimi;++i)
+			  for (int j=0;j<dimj;++j)
 			  {
 			  	if (nnz>=subi.Length)	{
 			  	  int[] newsubi=new int[subi.Length*2];
@@ -668,8 +668,8 @@ namespace evnerel.fusion
 
 			int nnz1=0;
 			int [] subj= new int[1024];
-			for (int i=0,_i=dimi;i<_i;++i)
-			  for (int j=0,_j=dimj;j<_j;++j)
+			for (int i=0;i<dimi;++i)
+			  for (int j=0;j<dimj;++j)
 			  {
 			  	if (nnz1>=subj.Length)	{
 			  	  int[] newsubj=new int[subj.Length*2];
@@ -683,8 +683,8 @@ namespace evnerel.fusion
 
 			int nnz2=0;
 			double[] val= new double[1024];
-			for (int i=0,_i=dimi;i<_i;++i)
-			  for (int j=0,_j=dimj;j<_j;++j)
+			for (int i=0;i<dimi;++i)
+			  for (int j=0;j<dimj;++j)
 			  {
 			  	if (nnz2>=val.Length)	{
 			  	  double[] newval=new double[val.Length*2];
@@ -716,7 +716,7 @@ namespace evnerel.fusion
 			int ncut=subi.Length;
 			if (ncut>subj.Length) ncut=subj.Length;
 
-			for (int k=0,_n=ncut; k<_n; ++k) {
+			for (int k=0; k<ncut; ++k) {
 				if (nrow<subi[k]) nrow=subi[k];
 				if (ncol<subj[k]) ncol=subj[k];
 			}
@@ -731,7 +731,7 @@ namespace evnerel.fusion
 			if (ncut>subj.Length) ncut=subj.Length;
 			if (ncut>val.Length) ncut = val.Length;
 
-			for (int k=0,_n=ncut; k<_n; ++k) {
+			for (int k=0; k<ncut; ++k) {
 				if (nrow<subi[k]) nrow=subi[k];
 				if (ncol<subj[k]) ncol=subj[k];
 			}

@@ -14,7 +14,7 @@ public static Variable Compress(Variable v) {
 
   int [] shp = new int[rnd];
   int j = 0;
-  for (int i = 0,_37_lim = v.GetShape().Nd;i < _37_lim; ++i) if (v.GetShape().Dim(i) > 1)
+  for (int i = 0;i < v.GetShape().Nd; ++i) if (v.GetShape().Dim(i) > 1)
     { shp[j] = v.GetShape().Dim(i); ++j; }
 
   return Reshape(v,(Set)new NDSet(shp));
@@ -68,13 +68,13 @@ public static Variable Compress(Variable v) {
 
   protected internal static Variable Index_flip_(Variable v, int[] idxs) {
     long [] strd = (0<v.GetShape().Nd-0?v.GetShape().Nd-0:0) > 0?new long[(0<v.GetShape().Nd-0?v.GetShape().Nd-0:0)]:null;{
-int _44_itr=0; for(int _45_itr = 0,_46_lim=v.GetShape().Nd;_45_itr < _46_lim;++_45_itr,++_44_itr){strd[_44_itr] = v.GetShape().Stride(_45_itr);}}
+int pos=0; for(int d = 0;d < v.GetShape().Nd;++d,++pos){strd[pos] = v.GetShape().Stride(d);}}
     int [] dim = (0<v.GetShape().Nd-0?v.GetShape().Nd-0:0) > 0?new int[(0<v.GetShape().Nd-0?v.GetShape().Nd-0:0)]:null;{
-int _47_itr=0; for(int _48_itr = 0,_49_lim=v.GetShape().Nd;_48_itr < _49_lim;++_48_itr,++_47_itr){dim[_47_itr] = v.GetShape().Dim(_48_itr);}}
+int pos=0; for(int d = 0;d < v.GetShape().Nd;++d,++pos){dim[pos] = v.GetShape().Dim(d);}}
 
     long ofs = 0;
 
-    for (int i = 0,_50_lim = idxs.Length;i < _50_lim; ++i) {
+    for (int i = 0;i < idxs.Length; ++i) {
       ofs += strd[idxs[i]]*(dim[idxs[i]]-1);
       strd[idxs[i]] = -strd[idxs[i]];
     }
@@ -84,9 +84,9 @@ int _47_itr=0; for(int _48_itr = 0,_49_lim=v.GetShape().Nd;_48_itr < _49_lim;++_
 
   protected internal static Variable Index_permute_(Variable v, int[] perm) {
     long [] strd = (0<v.GetShape().Nd-0?v.GetShape().Nd-0:0) > 0?new long[(0<v.GetShape().Nd-0?v.GetShape().Nd-0:0)]:null;{
-int _51_itr=0; for(int _52_itr = 0,_53_lim=v.GetShape().Nd;_52_itr < _53_lim;++_52_itr,++_51_itr){strd[_51_itr] = v.GetShape().Stride(perm[_52_itr]);}}
+int pos=0; for(int d = 0;d < v.GetShape().Nd;++d,++pos){strd[pos] = v.GetShape().Stride(perm[d]);}}
     int [] dim = (0<v.GetShape().Nd-0?v.GetShape().Nd-0:0) > 0?new int[(0<v.GetShape().Nd-0?v.GetShape().Nd-0:0)]:null;{
-int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_55_itr,++_54_itr){dim[_54_itr] = v.GetShape().Dim(perm[_55_itr]);}}
+int pos=0; for(int d = 0;d < v.GetShape().Nd;++d,++pos){dim[pos] = v.GetShape().Dim(perm[d]);}}
 
     return new SliceVariable(v,new NDSet(dim),0,strd);
   }
@@ -128,13 +128,13 @@ int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_
   /// </summary>
   public static Variable Stack(Variable[][] vlist) {
     Model m = null;
-    for (int i = 0,_57_lim = vlist.Length;i < _57_lim; ++i)
-      for (int j = 0,_58_lim = vlist[i].Length;j < _58_lim; ++j)
+    for (int i = 0;i < vlist.Length; ++i)
+      for (int j = 0;j < vlist[i].Length; ++j)
         if (m == null) m = vlist[i][j].GetModel();
         else if (vlist[i][j].GetModel() != null && vlist[i][j].GetModel() != m) throw new ModelError("Variables belong to different models");
 
     int n = 0;
-    for (int i = 0,_59_lim = vlist.Length;i < _59_lim; ++i)
+    for (int i = 0;i < vlist.Length; ++i)
       if (vlist[i].Length > 0) n++;
 
     Variable [] comp = new Variable[n];
@@ -142,7 +142,7 @@ int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_
       return new NilVariable();
 
     int l =  0;
-    for (int i = 0,_60_lim = vlist.Length;i < _60_lim; ++i)
+    for (int i = 0;i < vlist.Length; ++i)
       if (vlist[i].Length != 0)
         if (vlist[i].Length == 1) {
           Variable c = vlist[i][0];
@@ -150,12 +150,12 @@ int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_
           ++l;
         } else {
           int k = 0;
-          for (int j = 0,_61_lim = vlist[i].Length;j < _61_lim; ++j) if (vlist[i][j].GetShape().Size > 0) ++k;
+          for (int j = 0;j < vlist[i].Length; ++j) if (vlist[i][j].GetShape().Size > 0) ++k;
 
           Variable [] vars = new Variable[k];
 
           int kk = 0;
-          for (int j = 0,_62_lim = vlist[i].Length;j < _62_lim; ++j) {
+          for (int j = 0;j < vlist[i].Length; ++j) {
             Variable c = vlist[i][j];
 
             if (c.GetShape().Size > 0) {
@@ -194,7 +194,7 @@ int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_
 
   protected internal static Variable Dstack(Variable [] v, int dim) {
     Model m = null;
-    for (int i = 0,_63_lim = v.Length;i < _63_lim; ++i)
+    for (int i = 0;i < v.Length; ++i)
       if (m == null) m = v[i].GetModel();
       else if (v[i].GetModel() != null && v[i].GetModel() != m) {
         StringBuffer buf = new StringBuffer();
@@ -213,17 +213,17 @@ int _54_itr=0; for(int _55_itr = 0,_56_lim=v.GetShape().Nd;_55_itr < _56_lim;++_
     int k = v.Length;
 
     int dims = dim+1;
-    for (int i = 0,_64_lim = k;i < _64_lim; ++i) if  (v[i].GetShape().Nd > dims) dims = v[i].GetShape().Nd;
+    for (int i = 0;i < k; ++i) if  (v[i].GetShape().Nd > dims) dims = v[i].GetShape().Nd;
 
     int [] shp = (0<dims-0?dims-0:0) > 0?new int[(0<dims-0?dims-0:0)]:null;{
-int _65_itr=0; for(int _66_itr = 0,_67_lim=dims;_66_itr < _67_lim;++_66_itr,++_65_itr){shp[_65_itr] = v[0].GetShape().Dim(_66_itr);}}
+int pos=0; for(int d = 0;d < dims;++d,++pos){shp[pos] = v[0].GetShape().Dim(d);}}
 
     Variable [] comp = new Variable[k];
 
     comp[0] = Reshape(v[0],(Set)new NDSet(shp));
 
-    for (int i = 1,_68_lim = k;i < _68_lim; ++i) {
-      for (int j = 0,_69_lim = dims;j < _69_lim; ++j) if (j != dim) if (v[i].GetShape().Dim(j) != shp[j]) throw new DimensionError("Variable dimensions do not match");
+    for (int i = 1;i < k; ++i) {
+      for (int j = 0;j < dims; ++j) if (j != dim) if (v[i].GetShape().Dim(j) != shp[j]) throw new DimensionError("Variable dimensions do not match");
       shp[dim] = v[i].GetShape().Dim(dim);
 
       comp[i] = Reshape(v[i],(Set)new NDSet(shp));
