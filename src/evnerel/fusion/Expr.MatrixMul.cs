@@ -602,11 +602,9 @@ namespace evnerel.fusion
                 int nnz = 0;
                 long[] tmpi = new long[1024];
 
-                int iEnd__ = m_.Dimi;
-                for (int i = 0; i < iEnd__; ++i)
+                for (int i = 0; i < m_.Dimi; ++i)
                 {
-                    int jEnd__ = m_.Dimj;
-                    for (int j = 0; j < jEnd__; ++j)
+                    for (int j = 0; j < m_.Dimj; ++j)
                     {
                         if (nnz >= tmpi.Length)
                         {
@@ -648,8 +646,7 @@ namespace evnerel.fusion
                 }
                 double[] values = m_.Val;
                 {
-                    int iEnd__ = (int)m_.Nnz;
-                    for (int i = 0; i < iEnd__; ++i)
+                    for (int i = 0; i < (int)m_.Nnz; ++i)
                         ptrb[m_.Subi[i] + 1]++;
                 }
                 for (int i = 0; i < m_.Dimi; ++i)
@@ -723,8 +720,8 @@ namespace evnerel.fusion
                     {
                         long lastrow = -1;
                         {
-                            int i = 0, iEnd_ = e.Inst.Length;
-                            for (; i < iEnd_; ++i)
+                            int i = 0;
+                            for (; i < e.Inst.Length; ++i)
                             {
                                 long row = e.Inst[i] / nelms;
                                 {
@@ -749,8 +746,8 @@ namespace evnerel.fusion
                     long crow = (long)-1;
                     int ptr = (int)0;
                     {
-                        int i = (int)0, iEnd_ = e.Inst.Length;
-                        for (; i < iEnd_; ++i)
+                        int i = (int)0;
+                        for (; i < e.Inst.Length; ++i)
                         {
                             long row = e.Inst[(int)i] / nelms;
                             long col = e.Inst[(int)i] - row * nelms;
@@ -769,7 +766,7 @@ namespace evnerel.fusion
                             Utils.Tools.Arraycopy(e.Subj, e.Ptrb[(int)i], subj, ptrb[(int)ptr], m);
 
                             double c = m_.Data[(int)(col * szv + row)];
-                            for (long cidx_ = (long)(int)0, cidx_Beg_ = (long)0, cidx_End_ = m; cidx_ < cidx_End_; ++cidx_)
+                            for (long cidx_ = (long)(int)0; cidx_ < m; ++cidx_)
                                 cof[(int)(ptrb[(int)ptr] + (int)cidx_)] = c * e.Cof[(int)(e.Ptrb[(int)i] + (int)cidx_)];
                             if (bfix != null)
                                 bfix[(int)(ptr - (int)1)] += c * e.Bfix[(int)i];
@@ -800,8 +797,8 @@ namespace evnerel.fusion
                     long outnrows = 0, nnz = 0;
                     long mcrow = (long)-1;
                     {
-                        int i = (int)0, iEnd_ = (int)mnnz;
-                        for (; i < iEnd_; ++i)
+                        int i = (int)0;
+                        for (; i < (int)mnnz; ++i)
                         {
                             if (mcrow < subj[(int)perm[(int)i]])
                             {
@@ -827,8 +824,8 @@ namespace evnerel.fusion
                     mcrow = (long)-1;
                     int ptr = (int)0;
                     {
-                        int i = (int)0, iEnd_ = (int)mnnz;
-                        for (; i < iEnd_; ++i)
+                        int i = (int)0;
+                        for (; i < (int)mnnz; ++i)
                         {
                             if (mcrow < subj[(int)perm[(int)i]])
                             {
@@ -846,7 +843,7 @@ namespace evnerel.fusion
                             Utils.Tools.Arraycopy(e.Subj, e.Ptrb[(int)srcrow], subjo, ptrb[(int)ptr], m);
 
                             double c = val[(int)perm[(int)i]];
-                            for (long cidx_ = (long)(int)0, cidx_Beg_ = (int)0, cidx_End_ = m; cidx_ < cidx_End_; ++cidx_)
+                            for (long cidx_ = (long)(int)0; cidx_ < m; ++cidx_)
                                 cofo[(int)(ptrb[(int)ptr] + (int)cidx_)] = c * e.Cof[(int)(e.Ptrb[(int)srcrow] + (int)cidx_)];
 
                             if (bfix != null)

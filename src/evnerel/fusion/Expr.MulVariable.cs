@@ -865,9 +865,9 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     {
       throw new System.ArgumentNullException("Arguments for dot may not be null");
     }
-    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
+    for (int i = 0; i < spm.Dims.Length; ++i)
     {
-      if (spm.Dims[t_forlist_0] != expr.Shape().Dim(t_forlist_0))
+      if (spm.Dims[i] != expr.Shape().Dim(i))
       {
         throw new DimensionError("Dimensions of operands do not match");
       }
@@ -879,9 +879,9 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
         throw new DimensionError("Dimensions of operands do not match");
       }
     }
-    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
+    for (int i = 0; i < spm.Dims.Length; ++i)
     {
-      if (spm.Dims[t_forlist_0] != expr.Shape().Dim(t_forlist_0))
+      if (spm.Dims[i] != expr.Shape().Dim(i))
       {
         throw new LengthError("Dimension mismatch");
       }
@@ -898,9 +898,9 @@ for (var i_17 = 0; i_17 < mx.NumNonzeros(); ++i_17) { t_fill_parm1_15[t_fill_par
     {
       throw new LengthError("Dimension mismatch");
     }
-    for (int t_forlist_0 = 0; t_forlist_0 < spm.Dims.Length; ++t_forlist_0)
+    for (int i = 0; i < spm.Dims.Length; ++i)
     {
-      if (spm.Dims[t_forlist_0] != v.Shape().Dim(t_forlist_0))
+      if (spm.Dims[i] != v.Shape().Dim(i))
       {
         throw new LengthError("Dimension mismatch");
       }
