@@ -127,7 +127,7 @@ namespace evnerel.fusion
             long len = Shape_p.Size;
 
             int _i = 0;
-            long _start = (long)0;
+            long _start = 0;
             long _end = len;
             long[] subi = new long[_end > _start ? _end - _start : 0L];
             for (long _p2 = _start; _p2 < _end; _p2++)
@@ -137,12 +137,12 @@ namespace evnerel.fusion
             }
 
             _i = 0;
-            _start = (long)0;
+            _start = 0;
             _end = len + 1;
             long[] ptrb = new long[_end > _start ? _end - _start : 0L];
             for (long _p2 = _start; _p2 < _end; _p2++)
             {
-                ptrb[_i] = (long)0;
+                ptrb[_i] = 0;
                 ++_i;
             }
 			int[] subj = new int[0];
@@ -181,7 +181,7 @@ namespace evnerel.fusion
                 throw new DimensionError("The added constant array does not have the same shape as the constraint");
 
             int _i = 0;
-            long _start = (long)0;
+            long _start = 0;
             long _end = len;
             long[] rowidxs = new long[_end > _start ? _end - _start : 0L];
             for (long _p2 = _start; _p2 < _end; _p2++)
@@ -191,12 +191,12 @@ namespace evnerel.fusion
             }
 
             _i = 0;
-            _start = (long)0;
+            _start = 0;
             _end = len + 1;
             long[] ptr = new long[_end > _start ? _end - _start : 0L];
             for (long _p2 = _start; _p2 < _end; _p2++)
             {
-                ptr[_i] = (long)0;
+                ptr[_i] = 0;
                 ++_i;
             }
 			int[] subj = new int[0]; 
@@ -274,7 +274,7 @@ namespace evnerel.fusion
             for (int i = 0, len_p = subj.Length; i < len_p; ++i)
             {
                 int mid = shp.Length / 2;
-                int lo = (int)(0);
+                int lo = 0;
                 int hi = (int)((shp.Length - 1));
                 int v = 0;
                 while (lo < hi)
@@ -359,7 +359,7 @@ namespace evnerel.fusion
             }
 
             _i = 0;
-            _start = (int)0;
+            _start = 0;
             _end = Shape_p.Nd;
             long[] shp_strides = new long[_end > _start ? _end - _start : 0];
             for (int _p2 = _start; _p2 < _end; _p2++)
@@ -489,7 +489,7 @@ namespace evnerel.fusion
         protected internal virtual void Level_values(int offset, double[] target)
         {
             int _i = 0;
-            int _start = (int)0;
+            int _start = 0;
             int _end = Shape_p.Nd;
             long[] shp_strides = new long[_end > _start ? _end - _start : 0];
             for (int _p2 = _start; _p2 < _end; _p2++)
@@ -499,7 +499,7 @@ namespace evnerel.fusion
             }
 
             _i = 0;
-            _start = (int)0;
+            _start = 0;
             _end = Shape_p.Nd;
             int[] nsize = new int[_end > _start ? _end - _start : 0];
             for (int _p2 = _start; _p2 < _end; _p2++)
@@ -657,7 +657,7 @@ namespace evnerel.fusion
             Name = c.Name;
 
             _i = 0;
-            _start = (int)0;
+            _start = 0;
             _end = c.Cache_bfix.Length;
             double[] _tmp_Cache_bfix = new double[_end > _start ? _end - _start : 0];
             for (int _p2 = _start; _p2 < _end; _p2++)

@@ -57,12 +57,12 @@ namespace evnerel
           Console.Write((String)("<null>"));
         }
         else
-        if (((double[])(val)).Length >(int)(0))
+        if (((double[])(val)).Length >0)
         {
           Console.Write("[ {0}",(Object)((double[])(val))[0]);
           {
             int i;
-            for (i = (int)(1); (bool)(((int)(i)<((double[])(val)).Length)); ++i)
+            for (i = 1; (bool)(((int)(i)<((double[])(val)).Length)); ++i)
             {
               Console.Write(",{0}",(Object)((double[])(val))[i]);
             }
@@ -85,12 +85,12 @@ namespace evnerel
           Console.Write((String)("<null>"));
         }
         else
-        if (((int[])(val)).Length >(int)(0))
+        if (((int[])(val)).Length >0)
         {
           Console.Write("[ {0}",(Object)((int[])(val))[0]);
           {
             int i;
-            for (i = (int)(1); (bool)(((int)(i)<((int[])(val)).Length)); ++i)
+            for (i = 1; (bool)(((int)(i)<((int[])(val)).Length)); ++i)
             {
               Console.Write(",{0}",(Object)((int[])(val))[i]);
             }
@@ -113,12 +113,12 @@ namespace evnerel
           Console.Write((String)("<null>"));
         }
         else
-        if (((long[])(val)).Length >(int)(0))
+        if (((long[])(val)).Length >0)
         {
           Console.Write("[ {0}",(Object)((long[])(val))[0]);
           {
             int i;
-            for (i = (int)(1); (bool)(((int)(i)<((long[])(val)).Length)); ++i)
+            for (i = 1; (bool)(((int)(i)<((long[])(val)).Length)); ++i)
             {
               Console.Write(",{0}",(Object)((long[])(val))[i]);
             }

@@ -50,7 +50,7 @@ namespace evnerel.fusion
 			{
 				var m = (SparseMatrix) m__0;
 				Data = evnerel.fusion.Utils.Tools.Zeros(m.Dimi * m.Dimj);
-				for (long k = (long) (0), klen = (long) (m.Nnz); k < klen; ++k)
+				for (long k = 0, klen = m.Nnz; k < klen; ++k)
 					Data[m.Subi[unchecked((int)k)] * Dimj + m.Subj[unchecked((int)k)]] = m.Val[unchecked((int)k)];
 			}
 			else
@@ -164,7 +164,7 @@ namespace evnerel.fusion
 		public override Matrix Transpose()
 		{
 			var res = new double[Dimi * Dimj];
-			int ct = (int) (0);
+			int ct = 0;
 			int rgap = Dimi;
 			for (int i = 0, ilen = Dimi; i < ilen; ++i)
 			{
@@ -210,7 +210,7 @@ namespace evnerel.fusion
 				throw new LengthError("Output arrays are not long enough.");
 			evnerel.fusion.Utils.Tools.Arraycopy(Data, 0, cof, 0, Data.Length);
 			{
-				int ct = (int) (0);
+				int ct = 0;
 				for (int i = 0, ilen = Dimi; i < ilen; ++i)
 					for (int j = 0, jlen = Dimj; j < jlen; ++j)
 					{

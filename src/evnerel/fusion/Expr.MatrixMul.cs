@@ -173,10 +173,10 @@ namespace evnerel.fusion
                     long nresrow = nrows * nexpcols;
 
                     long[] ptrb = new long[nresrow + 1];
-                    long totalnz = (long)0;
+                    long totalnz = 0;
                     int currow = subitrd[0];
                     long rowbase = 0;
-                    for (long p = (long)0; p < nmnz; ++p)
+                    for (long p = 0; p < nmnz; ++p)
                     {
                         if (currow < subitrd[(int)p])
                         {
@@ -403,7 +403,7 @@ namespace evnerel.fusion
         {
 
             for (int i = 0; i < numARows; ++i)
-                w[i] = (double)(0.0);
+                w[i] = 0.0;
 
             for (int i = 0; i < numARows; ++i)
                 for (long p = (long)(aPtrb[i]); p < aPtrb[i + 1]; ++p)
@@ -425,13 +425,13 @@ namespace evnerel.fusion
                          double[] b_cof,
                          int rows, int cols, int[] flag)
         {
-            int nextptr = (int)0;
-            int cacc = (int)0;
+            int nextptr = 0;
+            int cacc = 0;
             double[] acc = new double[cols];
             for (int j = 0; j < cols; ++j)
             {
-                flag[j] = (int)-1;
-                acc[j] = (double)0;
+                flag[j] = -1;
+                acc[j] = 0.0;
             }
 
             for (int i = 0; i < rows; ++i)
@@ -478,8 +478,8 @@ namespace evnerel.fusion
         private static long ComputeNz(long[] a_ptrb, int[] a_subj, long[] b_ptrb, int[] b_subj,
                                      int rows, int cols, int[] flag, long[] c_ptrb)
         {
-            long numNz = (long)0;
-            int cflagi = (int)0;
+            long numNz = 0;
+            int cflagi = 0;
             for (int j = 0; j < cols; ++j)
                 flag[j] = 0;
 
@@ -545,7 +545,7 @@ namespace evnerel.fusion
                         ++ptr;
                     }
 
-                return new Expr(ptrb, new Variable[] { v }, subj, cof, null, null, null, (int)1);
+                return new Expr(ptrb, new Variable[] { v }, subj, cof, null, null, null, 1);
             }
             else
             {
@@ -575,7 +575,7 @@ namespace evnerel.fusion
                     ptrb[i] = ptrb[i - 1];
                 ptrb[0] = 0;
 
-                return new Expr(ptrb, new Variable[] { v }, subj, cof, null, null, null, (int)1);
+                return new Expr(ptrb, new Variable[] { v }, subj, cof, null, null, null, 1);
             }
         }
 
@@ -626,7 +626,7 @@ namespace evnerel.fusion
                 double[] values = m_.Data;
 
 
-                return new Expr((long[])ptrb, new Variable[] { v }, (long[])subj, values, null, null, null, (int)1);
+                return new Expr((long[])ptrb, new Variable[] { v }, (long[])subj, values, null, null, null, 1);
             }
             else if (mm is SparseMatrix)
             {
@@ -637,8 +637,8 @@ namespace evnerel.fusion
 
                 long[] subj = new long[m_.Nnz];
                 {
-                    int i = (int)0;
-                    for (long n_i = (long)0; n_i < m_.Nnz; ++n_i)
+                    int i = 0;
+                    for (long n_i = 0; n_i < m_.Nnz; ++n_i)
                     {
                         subj[i] = (long)m_.Subj[(int)n_i] * m_.Dimi + m_.Subi[(int)n_i];
                         ++i;
@@ -652,7 +652,7 @@ namespace evnerel.fusion
                 for (int i = 0; i < m_.Dimi; ++i)
                     ptrb[i + 1] = ptrb[i] + ptrb[i + 1];
 
-                return new Expr((long[])ptrb, new Variable[] { v }, (long[])subj, (double[])values, null, null, null, (int)1);
+                return new Expr((long[])ptrb, new Variable[] { v }, (long[])subj, (double[])values, null, null, null, 1);
             }
 
             else
@@ -743,10 +743,10 @@ namespace evnerel.fusion
                     long[] inst = (outnrows < szv ? new long[outnrows] : null);
                     IntSet shp = new IntSet(szv);
 
-                    long crow = (long)-1;
-                    int ptr = (int)0;
+                    long crow = -1;
+                    int ptr = 0;
                     {
-                        int i = (int)0;
+                        int i = 0;
                         for (; i < e.Inst.Length; ++i)
                         {
                             long row = e.Inst[(int)i] / nelms;
@@ -758,18 +758,18 @@ namespace evnerel.fusion
                                         inst[(int)ptr] = row;
                                     ++ptr;
                                     crow = row;
-                                    ptrb[(int)ptr] = ptrb[(int)(ptr - (int)1)];
+                                    ptrb[(int)ptr] = ptrb[(int)(ptr - 1)];
                                 }
                             }
-                            long m = e.Ptrb[(int)(i + (int)1)] - e.Ptrb[(int)i];
+                            long m = e.Ptrb[(int)(i + 1)] - e.Ptrb[(int)i];
 
                             Utils.Tools.Arraycopy(e.Subj, e.Ptrb[(int)i], subj, ptrb[(int)ptr], m);
 
                             double c = m_.Data[(int)(col * szv + row)];
-                            for (long cidx_ = (long)(int)0; cidx_ < m; ++cidx_)
+                            for (long cidx_ = 0; cidx_ < m; ++cidx_)
                                 cof[(int)(ptrb[(int)ptr] + (int)cidx_)] = c * e.Cof[(int)(e.Ptrb[(int)i] + (int)cidx_)];
                             if (bfix != null)
-                                bfix[(int)(ptr - (int)1)] += c * e.Bfix[(int)i];
+                                bfix[(int)(ptr - 1)] += c * e.Bfix[(int)i];
                             ptrb[(int)ptr] = ptrb[(int)ptr] + m;
                         }
                     }
@@ -788,16 +788,16 @@ namespace evnerel.fusion
                 double[] val = new double[mnnz];
                 long[] perm = Utils.Tools.Range(mnnz);
                 m_.GetDataAsTriplets(subi, subj, val);
-                Utils.Tools.Argsort(perm, subj, subi, (long)0, mnnz);
+                Utils.Tools.Argsort(perm, subj, subi, 0, mnnz);
 
                 if (e.Inst == null)
                 {
 
                     // unfortunately we must actually find out how many rows should be there in the output 
                     long outnrows = 0, nnz = 0;
-                    long mcrow = (long)-1;
+                    long mcrow = -1;
                     {
-                        int i = (int)0;
+                        int i = 0;
                         for (; i < (int)mnnz; ++i)
                         {
                             if (mcrow < subj[(int)perm[(int)i]])
@@ -806,7 +806,7 @@ namespace evnerel.fusion
                                 mcrow = subj[(int)perm[(int)i]];
                             }
                             long srcrow = subj[(int)perm[(int)i]] * m_.Dimi + subi[(int)perm[(int)i]];
-                            nnz += e.Ptrb[(int)(srcrow + (long)1)] - e.Ptrb[(int)srcrow];
+                            nnz += e.Ptrb[(int)(srcrow + 1)] - e.Ptrb[(int)srcrow];
                         }
                     }
 
@@ -821,10 +821,10 @@ namespace evnerel.fusion
                     IntSet expshp = new IntSet(m_.Dimj);
 
 
-                    mcrow = (long)-1;
-                    int ptr = (int)0;
+                    mcrow = -1;
+                    int ptr = 0;
                     {
-                        int i = (int)0;
+                        int i = 0;
                         for (; i < (int)mnnz; ++i)
                         {
                             if (mcrow < subj[(int)perm[(int)i]])
@@ -833,21 +833,21 @@ namespace evnerel.fusion
                                     inst[(int)ptr] = subj[(int)perm[(int)i]];
                                 ++ptr;
                                 mcrow = subj[(int)perm[(int)i]];
-                                ptrb[(int)ptr] = ptrb[(int)(ptr - (int)1)];
+                                ptrb[(int)ptr] = ptrb[(int)(ptr - 1)];
                             }
                             long srcrow = subj[(int)perm[(int)i]] * m_.Dimi + subi[(int)perm[(int)i]];
 
-                            long m = e.Ptrb[(int)(srcrow + (long)1)] - e.Ptrb[(int)srcrow];
+                            long m = e.Ptrb[(int)(srcrow + 1)] - e.Ptrb[(int)srcrow];
 
 
                             Utils.Tools.Arraycopy(e.Subj, e.Ptrb[(int)srcrow], subjo, ptrb[(int)ptr], m);
 
                             double c = val[(int)perm[(int)i]];
-                            for (long cidx_ = (long)(int)0; cidx_ < m; ++cidx_)
+                            for (long cidx_ = 0; cidx_ < m; ++cidx_)
                                 cofo[(int)(ptrb[(int)ptr] + (int)cidx_)] = c * e.Cof[(int)(e.Ptrb[(int)srcrow] + (int)cidx_)];
 
                             if (bfix != null)
-                                bfix[(int)(ptr - (int)1)] += c * e.Bfix[(int)srcrow];
+                                bfix[(int)(ptr - 1)] += c * e.Bfix[(int)srcrow];
                             ptrb[(int)ptr] = ptrb[(int)ptr] + m;
                         }
                     }
@@ -856,10 +856,10 @@ namespace evnerel.fusion
                 else
                 {
 
-                    long outnrows = 0, outnz = (long)0;
+                    long outnrows = 0, outnz = 0;
                     {
-                        int vj = (int)0, mj = (int)0;
-                        long mcrow = (long)-1;
+                        int vj = 0, mj = 0;
+                        long mcrow = -1;
                         while (vj < (int)e.Inst.Length && mj < mnnz)
                         {
                             long ecrow = e.Inst[(int)vj] / e.Shape.Dim(1);
@@ -897,8 +897,8 @@ namespace evnerel.fusion
                     IntSet expshp = new IntSet(szv);
 
                     {
-                        int vj = (int)0, mj = (int)0, ptr = (int)0;
-                        long mcrow = (long)-1;
+                        int vj = 0, mj = 0, ptr = 0;
+                        long mcrow = -1;
 
                         while (vj < (int)e.Inst.Length && mj < mnnz)
                         {
@@ -921,7 +921,7 @@ namespace evnerel.fusion
                                         if (inst != null)
                                             inst[(int)ptr] = ecrow;
                                         ++ptr;
-                                        ptrb[(int)ptr] = ptrb[(int)(ptr - (int)1)];
+                                        ptrb[(int)ptr] = ptrb[(int)(ptr - 1)];
                                         mcrow = ecrow;
                                     }
                                 }

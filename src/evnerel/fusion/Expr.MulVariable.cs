@@ -27,7 +27,7 @@ namespace evnerel.fusion
       {
         acof_7[(int)(p_11)] = (w_15 * ecof[(int)(nz)]);
         asubj_5[(int)(p_11)] = esubj[(int)(nz)];
-        p_11 = (long)(p_11 + (long)1);
+        p_11 = p_11 + 1;
       }
     }
         aptrb_3[q_13+1] = p_11;

@@ -227,7 +227,7 @@ namespace evnerel.fusion
 			else 
 			{
 				long[] p = evnerel.fusion.Utils.Tools.Range((long)inst.Length);
-				CommonTools.ArgQsort(p /* perm ref. */,inst,(long[])null,(long)0,(long)inst.Length);
+				CommonTools.ArgQsort(p /* perm ref. */,inst,(long[])null,0,inst.Length);
 				int nuniq = 1;
 
 				for (int i=1; i<inst.Length; ++i)
@@ -297,7 +297,7 @@ namespace evnerel.fusion
 			else 
 			{
 				long[] p = evnerel.fusion.Utils.Tools.Range((long)inst_.Length);
-				CommonTools.ArgQsort(p,inst_,(long[])null,(long)0,(long)inst_.Length);
+				CommonTools.ArgQsort(p,inst_,(long[])null,0,inst_.Length);
 				int nuniq = 1;
 
 				for (int i=1; i<inst_.Length; ++i) 

@@ -50,7 +50,7 @@ namespace evnerel.fusion
 			{
 				if (subi_.Length < nelm || subj_.Length < nelm || val_.Length < nelm)
 					throw new SparseFormatError("Mismatching arrays in sparse data.");
-				for (long i = (long) (0), ilen = (long) (nelm); i < ilen; ++i)
+				for (long i = 0, ilen = nelm; i < ilen; ++i)
 				{
 					if (subi_[unchecked((int)i)] < 0 || subi_[unchecked((int)i)] >= Dimi || subj_[unchecked((int)i)] < 0 || subj_[unchecked((int)i)] >= Dimj)
 						throw new SparseFormatError("Subscript out of bounds.");
@@ -131,7 +131,7 @@ namespace evnerel.fusion
 		protected internal virtual long[] FormPtrb()
 		{
 			long[] ptrb = new long[Dimi + 1];
-			long p = (long) (0);
+			long p = 0;
 			for (int i = 0, ilen = Dimi; i < ilen; ++i)
 			{
 				ptrb[i] = p;
@@ -213,9 +213,9 @@ namespace evnerel.fusion
 
 			if (Subi != null && Subi.Length > 0)
 			{
-				evnerel.fusion.Utils.Tools.Arraycopy(Subi, (long) (0), subi_, (long) (0), Nnz);
-				evnerel.fusion.Utils.Tools.Arraycopy(Subj, (long) (0), subj_, (long) (0), Nnz);
-				evnerel.fusion.Utils.Tools.Arraycopy(Val, (long) (0), cof_, (long) (0), Nnz);
+				evnerel.fusion.Utils.Tools.Arraycopy(Subi, 0, subi_, 0, Nnz);
+				evnerel.fusion.Utils.Tools.Arraycopy(Subj, 0, subj_, 0, Nnz);
+				evnerel.fusion.Utils.Tools.Arraycopy(Val, 0, cof_, 0, Nnz);
 			}
 		}
 
