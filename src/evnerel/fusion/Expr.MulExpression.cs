@@ -30,9 +30,9 @@ namespace evnerel.fusion
         perm = Tools.Range((long)sperm.Length);
         for (int i = 0; i < sperm.Length; ++i)
         {
-          long  _1i = e.Inst[i] / edimj, // Row in the original expression
-            _1j = e.Inst[i] % edimj; // Column in the original expression
-          sperm[i] = _1j * edimi + _1i;
+          long  row = e.Inst[i] / edimj, // Row in the original expression
+            col = e.Inst[i] % edimj; // Column in the original expression
+          sperm[i] = col * edimi + row;
         }
         CommonTools.ArgQsort(perm, sperm, null, 0, perm.Length);
       }

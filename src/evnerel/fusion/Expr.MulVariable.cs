@@ -272,15 +272,15 @@ namespace evnerel.fusion
         {
           if (p_cof_4idx >= p_cof_4.Length)
           {
-            var _981_11 = new long[p_cof_4.Length*2];
-            Array.Copy(p_cof_4,0,_981_11,0,p_cof_4.Length);
-            p_cof_4 = _981_11;
+            var grown = new long[p_cof_4.Length*2];
+            Array.Copy(p_cof_4,0,grown,0,p_cof_4.Length);
+            p_cof_4 = grown;
           }
           p_cof_4[p_cof_4idx] = ((j_10*acc_1) + i_7);
           ++p_cof_4idx;
         }
       }
-        if (p_cof_4.Length > p_cof_4idx) { var _accs_12 = new long[p_cof_4idx]; System.Array.Copy(p_cof_4,0,_accs_12,0,p_cof_4idx); p_cof_4 = _accs_12; }
+        if (p_cof_4.Length > p_cof_4idx) { var trimmed = new long[p_cof_4idx]; System.Array.Copy(p_cof_4,0,trimmed,0,p_cof_4idx); p_cof_4 = trimmed; }
         var ptre_13 = p_cof_4;
         var cof_14 = (double[])null;
         return new Expr(ptrb_2,new Variable[]{var_1},ptre_13,subj_3,cof_14,null,null,1);
@@ -459,16 +459,16 @@ namespace evnerel.fusion
           {
             if (p_subj_16idx >= p_subj_16.Length)
             {
-              var _981_24 = new long[p_subj_16.Length*2];
-              Array.Copy(p_subj_16,0,_981_24,0,p_subj_16.Length);
-              p_subj_16 = _981_24;
+              var grown = new long[p_subj_16.Length*2];
+              Array.Copy(p_subj_16,0,grown,0,p_subj_16.Length);
+              p_subj_16 = grown;
             }
             p_subj_16[p_subj_16idx] = (long)((long)i_19 * (long)arows_6 + j_23);
             ++p_subj_16idx;
           }
         }
       }
-      if (p_subj_16.Length > p_subj_16idx) { var _accs_25 = new long[p_subj_16idx]; System.Array.Copy(p_subj_16,0,_accs_25,0,p_subj_16idx); p_subj_16 = _accs_25; }
+      if (p_subj_16.Length > p_subj_16idx) { var trimmed = new long[p_subj_16idx]; System.Array.Copy(p_subj_16,0,trimmed,0,p_subj_16idx); p_subj_16 = trimmed; }
       var ptre_26 = p_subj_16;
 
 
@@ -482,14 +482,14 @@ namespace evnerel.fusion
       {
         if (p_cof_27idx >= p_cof_27.Length)
         {
-          var _981_35 = new double[p_cof_27.Length*2];
-          Array.Copy(p_cof_27,0,_981_35,0,p_cof_27.Length);
-          p_cof_27 = _981_35;
+          var grown = new double[p_cof_27.Length*2];
+          Array.Copy(p_cof_27,0,grown,0,p_cof_27.Length);
+          p_cof_27 = grown;
         }
         p_cof_27[p_cof_27idx] = mval_14[j_34*mxcdim_3+k_32];
         ++p_cof_27idx;
       }}}
-      if (p_cof_27.Length > p_cof_27idx) { var _accs_36 = new double[p_cof_27idx]; System.Array.Copy(p_cof_27,0,_accs_36,0,p_cof_27idx); p_cof_27 = _accs_36; }
+      if (p_cof_27.Length > p_cof_27idx) { var trimmed = new double[p_cof_27idx]; System.Array.Copy(p_cof_27,0,trimmed,0,p_cof_27idx); p_cof_27 = trimmed; }
       var cof_37 = p_cof_27;
       return new Expr(ptrb_15,new Variable[]{var_0},ptre_26,cof_37,null,vi_12,null);
 

@@ -80,8 +80,8 @@ public override  string ToString() {
 evnerel.fusion.Utils.StringBuffer _out; {
 long _n = Shape_p.Size ;
 string[] _result = new string[_n] ;
-long[] _tmp1 = evnerel.fusion.Utils.Tools.Arange(0L, _n);
-ToStringArray(_tmp1, 0 , _result, false) ;
+long[] _idxs = evnerel.fusion.Utils.Tools.Arange(0L, _n);
+ToStringArray(_idxs, 0 , _result, false) ;
 _out = (new evnerel.fusion.Utils.StringBuffer()).A("LinearPSDConstraint( (").A(Shape_p.Dim(0)) ;
 for (int _i = 1; _i < Shape_p.Nd; _i++) 
 {

@@ -57,11 +57,11 @@ namespace evnerel
                     return X.ElementDesc(index / Count, sb);
                 else
                 {
-                    long _tmp1 = Xdims[Dim] * D2;
-                    long _tmp2 = index % _tmp1;
-                    long _tmp3 = index / (_tmp1 * Count);
+                    long block = Xdims[Dim] * D2;
+                    long inblock = index % block;
+                    long outer = index / (block * Count);
 
-                    long j = _tmp3 * _tmp1 + _tmp2;
+                    long j = outer * block + inblock;
                     return X.ElementDesc(j, sb);
                 }
             }
@@ -74,11 +74,11 @@ namespace evnerel
                     X.ElementName(index / Count, sb);
                 else
                 {
-                    long _tmp1 = X.GetShape().Dim(Dim) * D2;
-                    long _tmp2 = index % _tmp1;
-                    long _tmp3 = index / (_tmp1 * Count);
+                    long block = X.GetShape().Dim(Dim) * D2;
+                    long inblock = index % block;
+                    long outer = index / (block * Count);
 
-                    long j = _tmp3 * _tmp1 + _tmp2;
+                    long j = outer * block + inblock;
                     X.ElementName(j, sb);
                 }
             }
@@ -94,11 +94,11 @@ namespace evnerel
 
                 else
                 {
-                    long _tmp1 = X.GetShape().Dim(Dim) * D2;
-                    long _tmp2 = index % _tmp1;
-                    long _tmp3 = index / (_tmp1 * Count);
+                    long block = X.GetShape().Dim(Dim) * D2;
+                    long inblock = index % block;
+                    long outer = index / (block * Count);
 
-                    long j = _tmp3 * _tmp1 + _tmp2;
+                    long j = outer * block + inblock;
                     X.Inst(j, offset, nindex, nsubj, nsubi);
                 }
 
