@@ -411,6 +411,8 @@ namespace evnerel.fusion
           }
           else i++;
         }
+        int numnonempty = hlen;
+        int[] nonempty = (int[])heap.Clone();
         while (hlen > 0)
         {
           long minval = inst[heap[0]][part[heap[0]]];
@@ -442,19 +444,8 @@ namespace evnerel.fusion
         for (int i = 0, l = part.Length; i < l; ++i)
           part[i] = 0;
         int ri = 0;
-        heap = Tools.Range(Flat.Length);
-        hlen = Flat.Length;
-        for (int i = 0; i < hlen; )
-        {
-          if (instLengths[heap[i]] == 0)
-          {
-            int temp = heap[i];
-            heap[i] = heap[hlen - 1];
-            heap[hlen - 1] = temp;
-            --hlen;
-          }
-          else i++;
-        }
+        heap = nonempty;
+        hlen = numnonempty;
         while (hlen > 0)
         {
           long minval = inst[heap[0]][part[heap[0]]];
