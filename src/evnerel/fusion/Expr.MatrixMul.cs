@@ -146,8 +146,6 @@ namespace evnerel.fusion
 
                             if (bfix != null)
                                 bfix[ptr - 1] += ex.Bfix[(int)perm[i]] * c;
-                            if (inst != null)
-                                inst[ptr - 1] = (long)k * (long)nexpcols + inst_elems[(int)perm[i]];
 
                             ptrb[ptr] += m;
                         }
