@@ -181,6 +181,9 @@ namespace evnerel.Tests
                 Assert.Contains("c[1,0] :  + 1 v[0,1] ", c.ToString());
                 Variable Y = M.Variable("Y", 2, Domain.InPSDCone());
                 Assert.Contains("; Y >", M.Constraint(Expr.Dot(new double[,] { { 1, 0 }, { 0, 1 } }, Y), Domain.EqualsTo(1.0)).ToString());
+                // a second linear-PSD constraint, its cones after those of c and Y, prints its own rows
+                Constraint d = M.Constraint("d", Expr.Add(v.Slice(new[] { 0, 0 }, new[] { 3, 1 }), new double[,] { { 1 }, { 2 }, { 3 } }), Domain.IsLinPSD(2, 1));
+                Assert.Contains("d[0,2] :  + 1 v[2,0]  + 3 ", d.ToString());
                 string path = Path.Combine(Path.GetTempPath(), "evnerel-" + Guid.NewGuid().ToString("N") + ".opf");
                 M.WriteTask(path);
                 try { Assert.Matches(@"c\[1,0\] fx .*: 1\*x1\n", File.ReadAllText(path)); }

@@ -136,7 +136,7 @@ for (int _k = 0; _k < subi.Length; _k++) {
 long _ii = subi[_k] ; /// key         
 long _pidx = _ii % Numcones ;
 long _eidx = _ii / Numcones ; 
-long _tidx = _ii + Coneidx ; /// native index
+long _tidx = _ii ; /// row in the cache
 
 _buf.Clear().A(Name).A("[").A((double )_pidx).A(",").A((double )_eidx).A("] : ") ;
 int _nzrow = Nativeindexes[(int)_ii] ;
