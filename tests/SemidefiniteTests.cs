@@ -84,6 +84,9 @@ namespace evnerel.Tests
                 Near(new[] { 1.0 }, tr.Dual());
                 Near(new[] { 1.0, 1.0, 1.0, 1.0 }, X.Dual());
                 Near(new[] { -0.5, 0.5 }, Var.Vstack(X.Index(0, 1), X.Index(1, 1)).Level());
+                M.Objective(ObjectiveSense.Minimize, Var.Repeat(X, 2).Index(2, 1));    // X01 through a repeat
+                M.Solve();
+                Assert.Equal(-0.5, M.PrimalObjValue(), 5);
             }
         }
 

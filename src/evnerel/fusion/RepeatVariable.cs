@@ -87,10 +87,10 @@ namespace evnerel
                                       int[] nindex, int[] nsubi, int[] nsubj)
             {
                 if (Dim == 0)
-                    X.Inst(index % Xsize, offset, nindex, nsubj, nsubi);
+                    X.Inst(index % Xsize, offset, nindex, nsubi, nsubj);
 
                 else if (D1 * D2 == 1)
-                    X.Inst(index / Count, offset, nindex, nsubj, nsubi);
+                    X.Inst(index / Count, offset, nindex, nsubi, nsubj);
 
                 else
                 {
@@ -99,7 +99,7 @@ namespace evnerel
                     long outer = index / (block * Count);
 
                     long j = outer * block + inblock;
-                    X.Inst(j, offset, nindex, nsubj, nsubi);
+                    X.Inst(j, offset, nindex, nsubi, nsubj);
                 }
 
             }
