@@ -290,6 +290,13 @@ namespace evnerel.Tests
                 M.Solve();
                 Near(new[] { 6.0 }, t.Level());
                 Near(new[] { -2.0, -1, -1, -3 }, Y.Level());
+                // a row past the first gets its PSD terms sorted and merged: f[1] is X01 + X11 + X10 + X00
+                var f = M.Constraint("f", Var.Vstack(t, t), Domain.GreaterThan(0.0));
+                f.Add(Expr.Vstack(Expr.Add(X.Index(0, 0), X.Index(1, 1)), Expr.Add(new[] { X.Index(0, 1).AsExpr(), X.Index(1, 1).AsExpr(), X.Index(1, 0).AsExpr(), X.Index(0, 0).AsExpr() })));
+                string path = Path.Combine(Path.GetTempPath(), "evnerel-" + Guid.NewGuid().ToString("N") + ".opf");
+                M.WriteTask(path);
+                try { Assert.Contains("(0,0,1) (1,0,1) (1,1,1)\n", File.ReadAllText(path)); }
+                finally { File.Delete(path); }
             }
             // A constant added to a slice of a ranged constraint shifts the slice's own rows: 0 <= z1 + 1 <= 4.
             using (var M = new Model())

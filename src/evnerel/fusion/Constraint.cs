@@ -969,7 +969,7 @@ namespace evnerel.fusion
 
                             if (k0 - kstart > 1)
                             {
-                                CommonTools.ArgQsort(perm, subk, subl, kstart, k0 - kstart);
+                                CommonTools.ArgQsort(perm, subk, subl, kstart, k0);
                                 int nsparse = 1;
                                 for (long k = 1, end_p = k0 - kstart; k < end_p; ++k)
                                     if (subk[(int)perm[(int)(kstart + k - 1)]] != subk[(int)perm[(int)(kstart + k)]]
