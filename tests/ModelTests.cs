@@ -274,6 +274,10 @@ namespace evnerel.Tests
                 Constraint.Stack(c, Constraint.Stack(new[] { d })).Add(e);
                 M.Solve();
                 Near(new[] { 1.0, 5 }, x.Level());    // x0 <= 3, x1 <= 5, 2 x0 + x1 <= 7
+                // x0 + x1 more on every row, d's terms after c's: 2 x0 + x1 <= 3 (binding), x0 + 3 x1 <= 10
+                Constraint.Stack(c, d).Add(Expr.Mul(Matrix.Ones(4, 2), x));
+                M.Solve();
+                Near(new[] { 0.0, 3 }, x.Level());
             }
             // PSD terms: X fixed to [[2, 1], [1, 3]]; min t + sum(Y) s.t. t + <I, X> >= 11, Y + X >= 0: t = 6, Y = -X.
             using (var M = new Model())

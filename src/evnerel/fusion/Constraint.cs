@@ -844,7 +844,7 @@ namespace evnerel.fusion
             for (long k0 = 0, k1 = ptrb[srcoffset + num] - ptrb[srcoffset]; k0 < k1; ++k0)
                 perm[(int)k0] = ptrb[srcoffset] + k0;
 			for (int i = 0, len_p = num; i < len_p; ++i)
-				CommonTools.ArgQsort(perm, subj, (int[])null, ptrb[srcoffset + i], ptrb[srcoffset + i + 1]);
+				CommonTools.ArgQsort(perm, subj, (int[])null, ptrb[srcoffset + i] - ptrb[srcoffset], ptrb[srcoffset + i + 1] - ptrb[srcoffset]);
 
 			int nlintermc = 0;
             int nbartermc = 0;
